@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Game;
+
+public class DateGameSceneData
+{
+    public CocoSceneID sceneID;
+    public SceneKissRoleState roleState;
+    public string sketchPath;
+    public List<SceneWatchPoint> watchPoints = new List<SceneWatchPoint>();
+
+    public DateGameSceneData()
+    {
+    }
+
+    public DateGameSceneData(CocoSceneID pScendID, SceneKissRoleState pRoleState, string pSketchPath)
+    {
+        sceneID = pScendID;
+        roleState = pRoleState;
+        sketchPath = pSketchPath;
+    }
+
+    public void AddWatchPoint(SceneWatchPoint pPoint)
+    {
+        // Recreates the list if it was set to null, so adding never throws.
+        if (watchPoints == null)
+        {
+            watchPoints = new List<SceneWatchPoint>();
+        }
+        watchPoints.Add(pPoint);
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+using strange.extensions.signal.impl;
+using Game;
+using ZenmeNia;
+
+
+namespace ZenmeNia
+{
+    /// <summary>
+    /// MakeupClearButton dispatches this for painting categories, after the tag-based clean signal.
+    /// </summary>
+    public class MakeupClearSignal : Signal<ZenmeNia.CocoMakeupCategory>
+    {
+    }
+}
