@@ -9,7 +9,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
-        public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
+        public override string name { get => go is not null ? go.name : base.name; set { if (go is not null) go.name = value; else base.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.CompareTag(t);
 
@@ -47,7 +47,7 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (this is Transform) { if (go != null) go.DestroyNow(); else destroyed = true; return; }
+            if (this is Transform) { if (go is not null) go.DestroyNow(); else destroyed = true; return; }
             EngineHost.DestroyComponent(this);
         }
     }
@@ -60,7 +60,7 @@ namespace UnityEngine
             get => m_enabled;
             set { if (m_enabled == value) return; m_enabled = value; OnEnabledChanged(); }
         }
-        public bool isActiveAndEnabled => m_enabled && go != null && go.activeInHierarchy;
+        public bool isActiveAndEnabled => m_enabled && go is not null && go.activeInHierarchy;
         internal virtual void OnEnabledChanged() { }
     }
 }

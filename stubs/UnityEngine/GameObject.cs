@@ -12,7 +12,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfField = true, live;
+        internal bool activeSelfField = true, live, destroying;
         internal Scene rootScene;
         string m_tag = "Untagged";
 
@@ -38,7 +38,7 @@ namespace UnityEngine
         public Scene scene => transform.root.gameObject.rootScene;
 
         public bool activeSelf => activeSelfField;
-        public bool activeInHierarchy { get { var p = transform.parent; return activeSelfField && (p == null || p.gameObject.activeInHierarchy); } }
+        public bool activeInHierarchy { get { var p = transform.m_parent; return activeSelfField && (p is null || p.gameObject.activeInHierarchy); } }
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
@@ -95,7 +95,7 @@ namespace UnityEngine
             foreach (var c in g.transform.children.ToArray())
                 foreach (var d in Walk(c.gameObject, includeInactive)) yield return d;
         }
-        static IEnumerable<GameObject> Up(GameObject g) { for (var t = g.transform; t != null; t = t.parent) yield return t.gameObject; }
+        static IEnumerable<GameObject> Up(GameObject g) { for (var t = g.transform; t is not null; t = t.m_parent) yield return t.gameObject; }
 
         // Messages.
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -131,7 +131,7 @@ namespace UnityEngine
                 string first = i < 0 ? path : path.Substring(0, i), rest = i < 0 ? null : path.Substring(i + 1);
                 foreach (var g in EngineHost.objects.ToArray())
                 {
-                    if (g.transform.parent != null || g.name != first) continue;
+                    if (g.transform.m_parent is not null || g.name != first) continue;
                     var t = rest == null ? g.transform : g.transform.Find(rest);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }

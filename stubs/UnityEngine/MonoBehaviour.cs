@@ -13,7 +13,7 @@ namespace UnityEngine
 
         internal override void OnEnabledChanged()
         {
-            if (go == null || !go.live || !awoken || !go.activeInHierarchy) return;
+            if (go is null || !go.live || !awoken || !go.activeInHierarchy) return;
             if (enabled) EngineHost.Enable(this); else EngineHost.Disable(this);
         }
 

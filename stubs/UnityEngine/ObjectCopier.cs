@@ -45,6 +45,7 @@ namespace UnityEngine
             return go;
         }
 
+        static bool NotSer(FieldInfo f) => f.IsDefined(typeof(NonSerializedAttribute), false);
         static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
 
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
@@ -55,7 +56,7 @@ namespace UnityEngine
                 var engine = IsEngineType(t);
                 foreach (var f in t.GetFields(Fields))
                 {
-                    if (f.IsNotSerialized || f.IsLiteral) continue;
+                    if (NotSer(f) || f.IsLiteral) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serializable(f.FieldType))) continue;
                     if (f.IsDefined(typeof(CompilerGeneratedAttribute), false) && !engine) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, engine ? 0 : 1));
@@ -106,7 +107,7 @@ namespace UnityEngine
             var c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (var ct = t; ct != null && ct != typeof(object) && ct != typeof(ValueType); ct = ct.BaseType)
                 foreach (var f in ct.GetFields(Fields))
-                    if (!f.IsNotSerialized && !f.IsLiteral && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
+                    if (!NotSer(f) && !f.IsLiteral && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
                         f.SetValue(c, CopyValue(f.GetValue(v), f.FieldType, map, depth + 1));
             return c;
         }

@@ -10,7 +10,7 @@ namespace UnityEngine
         Material[] m_shared = new Material[0];
         [NonSerialized] bool instanced;
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && go != null && go.activeInHierarchy;
+        public bool isVisible => enabled && go is not null && go.activeInHierarchy;
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";

@@ -48,6 +48,12 @@ namespace UnityEngine
                 if (file != null) return new TextAsset(File.ReadAllBytes(file));
                 if (type == typeof(TextAsset)) return null;
             }
+            if ((type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite)) && File.Exists(full + ".png"))
+            {
+                var tex = new Texture2D(2, 2);
+                if (tex.LoadImage(File.ReadAllBytes(full + ".png")))
+                    return type == typeof(Sprite) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : (Object)tex;
+            }
             if (type == typeof(Object)) return null;
             if (typeof(Component).IsAssignableFrom(type))
             {

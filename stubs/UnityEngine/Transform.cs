@@ -24,16 +24,16 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => m_parent == null ? localPosition : m_parent.TransformPoint(localPosition);
-            set => localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value);
+            get => m_parent is null ? localPosition : m_parent.TransformPoint(localPosition);
+            set => localPosition = m_parent is null ? value : m_parent.InverseTransformPoint(value);
         }
         public Quaternion rotation
         {
-            get => m_parent == null ? lr : m_parent.rotation * lr;
-            set => localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
+            get => m_parent is null ? lr : m_parent.rotation * lr;
+            set => localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => m_parent == null ? ls : Vector3.Scale(m_parent.lossyScale, ls);
+        public Vector3 lossyScale => m_parent is null ? ls : Vector3.Scale(m_parent.lossyScale, ls);
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
@@ -42,12 +42,12 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p)
         {
             var r = localPosition + lr * Vector3.Scale(ls, p);
-            return m_parent == null ? r : m_parent.TransformPoint(r);
+            return m_parent is null ? r : m_parent.TransformPoint(r);
         }
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            var q = m_parent == null ? p : m_parent.InverseTransformPoint(p);
+            var q = m_parent is null ? p : m_parent.InverseTransformPoint(p);
             return Div(Quaternion.Inverse(lr) * (q - localPosition), ls);
         }
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
@@ -94,11 +94,11 @@ namespace UnityEngine
 
         // Hierarchy.
         public Transform parent { get => m_parent; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
+        public Transform root { get { var t = this; while (t.m_parent is not null) t = t.m_parent; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
+        public bool IsChildOf(Transform p) { for (var t = this; t is not null; t = t.m_parent) if (ReferenceEquals(t, p)) return true; return false; }
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -107,7 +107,7 @@ namespace UnityEngine
             Vector3 wp = position, wsc = lossyScale; var wr = rotation;
             var wasActive = go.activeInHierarchy;
             var oldScene = go.scene;
-            if (m_parent != null) m_parent.children.Remove(this);
+            if (m_parent is not null) m_parent.children.Remove(this);
             m_parent = p;
             if (p != null) p.children.Add(this);
             else go.rootScene = oldScene;
@@ -135,10 +135,10 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) => Find(path);
-        public int GetSiblingIndex() => m_parent == null ? 0 : m_parent.children.IndexOf(this);
+        public int GetSiblingIndex() => m_parent is null ? 0 : m_parent.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
-            if (m_parent == null) return;
+            if (m_parent is null) return;
             var l = m_parent.children; l.Remove(this);
             l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
         }
@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             var r = new RectTransform { go = go, lr = lr, ls = ls, m_parent = m_parent, children = children };
             r.LocalPos = lp;
-            if (m_parent != null) m_parent.children[m_parent.children.IndexOf(this)] = r;
+            if (m_parent is not null) m_parent.children[m_parent.children.IndexOf(this)] = r;
             foreach (var c in children) c.m_parent = r;
             go.components[0] = r;
             destroyed = true;
