@@ -64,5 +64,7 @@ namespace UnityEngine
         public Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3(r.width == 0 ? 0 : (s.x - r.x) / r.width, r.height == 0 ? 0 : (s.y - r.y) / r.height, s.z); }
         public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
         public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
+        // The ray from the near plane through a screen point (along the view for an orthographic camera).
+        public Ray ScreenPointToRay(Vector3 s) { var o = ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)); return new Ray(o, orthographic ? transform.forward : o - transform.position); }
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.Font and its FontStyle / TextAnchor enums (stubs/UnityEngine): a named placeholder, no glyphs.
+namespace UnityEngine
+{
+    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+
+    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+
+    public class Font : Object
+    {
+        public Font() { }
+        public Font(string name) { this.name = name; }
+    }
+}
