@@ -200,22 +200,3 @@ public class DateGameMissionData
         return data;
     }
 }
-
-/// <summary>
-/// 当前场景下的观察者相关数据
-/// </summary>
-public class DateGameMissionObserverData
-{
-    /// <summary>
-    /// 这个观察者的监视范围点位
-    /// </summary>
-    public SceneWatchPoint watchPoint;
-    /// <summary>
-    /// 观察者的数据
-    /// </summary>
-    public DateGameObserverData ObserverData;
-    /// <summary>
-    /// 观察者的等级配置表
-    /// </summary>
-    public DateGameObserverLevel observerLevel;
-}
