@@ -21,7 +21,7 @@ public class BgSwitch : MonoBehaviour
 
     public void Switch()
     {
-        var globalData = TallenorRoot.GetInstance<GameGlobalData>();
+        var globalData = CocoRoot.GetInstance<GameGlobalData>();
         // Falls back to the boy sprite when GameGlobalData is missing or the current role is not a
         // girl.
         var sprite = globalData != null && globalData.CurRoleIsGirl ? m_girlSpr : m_boySpr;

@@ -329,11 +329,11 @@ public class CCNailControl : MonoBehaviour {
 	/// <summary>
 	/// 指甲描绘工具
 	/// </summary>
-	private Dictionary<int, TallenorPaintKit> m_PaintDict;
+	private Dictionary<int, CocoMakeupPaintKit> m_PaintDict;
 	/// <summary>
 	/// 当前涂画使用的花纹
 	/// </summary>
-	private TallenorMakeupPattern m_Parttern;
+	private CocoMakeupPattern m_Parttern;
 	/// <summary>
 	/// Requires at least one Shape tag. Kits are keyed by finger index, which stays unique because
 	/// AddItem keeps one shape per finger.
@@ -341,21 +341,21 @@ public class CCNailControl : MonoBehaviour {
 	public void InitPaintDict()
 	{
 		this.ClearPaintData ();
-		m_PaintDict = new Dictionary<int, TallenorPaintKit> ();
+		m_PaintDict = new Dictionary<int, CocoMakeupPaintKit> ();
 		List<NailItemTag> shapeTags = m_NailTagDict [NailCategory.Shape];
 		foreach (NailItemTag itemTag in shapeTags) 
 		{
 			SkinnedMeshRenderer renderer = itemTag.GetComponentInChildren<SkinnedMeshRenderer> ();
 			// Painting draws into the slot-0 material present at this call.
 			Material mainMaterial = renderer.materials [0];
-			TallenorPaintKit paintupKit = new TallenorPaintKit (mainMaterial, "_MainTex");
+			CocoMakeupPaintKit paintupKit = new CocoMakeupPaintKit (mainMaterial, "_MainTex");
 			m_PaintDict.Add (itemTag.index, paintupKit);
 			// 创建一个画笔工具，画笔的大小为60x60
-            paintupKit.CurrentBrush = new TallenorMakeupBrush(Resources.Load<Texture2D>("brush/nail_brush"));
+            paintupKit.CurrentBrush = new CocoMakeupBrush(Resources.Load<Texture2D>("brush/nail_brush"));
             paintupKit.CurrentBrush.Size = new Vector2(60, 60);
             paintupKit.CurrentBrush.PointMaxSpacing = new Vector2(30, 30);
 			// 创建mask，我们不需要做涂画区域限制，所以我们用默认的白色图来做涂画mask
-			paintupKit.CurrentPaintMask = new TallenorMakeupMask(Texture2D.whiteTexture);
+			paintupKit.CurrentPaintMask = new CocoMakeupMask(Texture2D.whiteTexture);
 		}
 	}
 	/// <summary>
@@ -363,7 +363,7 @@ public class CCNailControl : MonoBehaviour {
 	/// </summary>
 	/// <returns>The paint kit.</returns>
 	/// <param name="index">Index.</param>
-	public TallenorPaintKit GetPaintKit(int index)
+	public CocoMakeupPaintKit GetPaintKit(int index)
 	{
 		// Null for a finger that had no shape when InitPaintDict ran.
 		if (m_PaintDict.ContainsKey (index)) 
@@ -439,7 +439,7 @@ public class CCNailControl : MonoBehaviour {
     {
 		Texture2D texture = Resources.Load<Texture2D>(NailCategoryExtensions.GetTexturePath(category, texture_index));
         //创建花纹
-        m_Parttern = new TallenorMakeupPattern(texture, TallenorMakeupPattern.FillMode.CanvasArea);
+        m_Parttern = new CocoMakeupPattern(texture, CocoMakeupPattern.FillMode.CanvasArea);
         //加载完成后，尝试释放texture资源
         Resources.UnloadAsset(texture);
     }
@@ -461,7 +461,7 @@ public class CCNailControl : MonoBehaviour {
 			if (hit.collider == null) {
 				continue;
 			}
-			TallenorPaintKit painupKit = GetPaintKit (tag.index);
+			CocoMakeupPaintKit painupKit = GetPaintKit (tag.index);
 			// Clears erase mode in case the kit was left erasing.
 			painupKit.IsEraseMode = false;
 			painupKit.CurrentPattern = m_Parttern;
@@ -513,7 +513,7 @@ public class CCNailControl : MonoBehaviour {
         }
         // The flag is cleared before resetting, so a second call does nothing.
         item.IsPatterned = false;
-        TallenorPaintKit painupKit = GetPaintKit(item.index);
+        CocoMakeupPaintKit painupKit = GetPaintKit(item.index);
         Texture2D blankTexture = Resources.Load<Texture2D>(NailCategoryExtensions.GetTexturePath(NailCategory.Polish, 0));
         SkinnedMeshRenderer renderer = item.GetComponentInChildren<SkinnedMeshRenderer>();
         painupKit.ResetTexture(renderer.materials[0], blankTexture);

@@ -2,7 +2,7 @@ using ZenmeNia;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CSResultItem : TallenorUINormalButton
+public class CSResultItem : CocoUINormalButton
 {
     [SerializeField]
     private CoverPhotoID m_PhotoID;
@@ -21,7 +21,7 @@ public class CSResultItem : TallenorUINormalButton
     private Image m_Photo;
 
 	[SerializeField]
-    TallenorUINormalButton scalePanel;
+    CocoUINormalButton scalePanel;
 
     public void SetSprite(Sprite _sprite)
     {

@@ -2,7 +2,7 @@ using ZenmeNia;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CSStartItem : TallenorUINormalButton
+public class CSStartItem : CocoUINormalButton
 {
     public System.Action<CSStartItem> onPhotoClick = (t) => { };
 

@@ -236,7 +236,7 @@ public class ChallengCharacterImageGraber : GameView
     /// </summary>
     void CreatRole(GameRoleDB pData, RoleGender pRoleGender)
     {
-        GameRoleID tGameRoleID = pRoleGender == RoleGender.Female ? GameRoleID.Coco : GameRoleID.Boy;
+        GameRoleID tGameRoleID = pRoleGender == RoleGender.Female ? GameRoleID.Tallenor : GameRoleID.Mark;
         string tFace = pRoleGender == RoleGender.Female ? "ChangleCoco" : "ChangleMark";
         string tLayerName = "ChallengRole";
         _cocoRoleEntity = roleCtrl.CreateTempRole(tFace, tLayerName, transform, false);

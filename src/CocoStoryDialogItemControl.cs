@@ -47,7 +47,7 @@ public class CocoStoryDialogItemControl : GameView, IBackButtonListener
 	private bool isBackButtonResponse = true;
 	//Injects
 	[Inject]
-	public IBackButtonService backButtonService {get;set;}
+	public BackButtonService backButtonService {get;set;}
 
 	 
 	[Inject]
@@ -396,7 +396,7 @@ public class CocoStoryDialogItemControl : GameView, IBackButtonListener
             var tCamera = this.gameObject.GetComponentInChildren<Camera>();
 			if(tCamera != null)
 			{
-				if(tData.ItemPerfabType == Coconut.UI.Control.StoryItemPerfabType.Left)
+				if(tData.ItemPerfabType == StoryPerfabType.Left)
 				{
 					LeanTween.moveLocalX(tCamera.gameObject, 0, 0.3f);
 				}
@@ -431,7 +431,7 @@ public class CocoStoryDialogItemControl : GameView, IBackButtonListener
 			{
 				// On close the camera shifts 15 units toward the speaker's side; InAnimation
 				// returns it to 0.
-				if(tData.ItemPerfabType == Coconut.UI.Control.StoryItemPerfabType.Left)
+				if(tData.ItemPerfabType == StoryPerfabType.Left)
 				{
 					LeanTween.moveLocalX(tCamera.gameObject, 15, 0.3f);
 				}
@@ -470,7 +470,7 @@ public class CocoStoryDialogItemControl : GameView, IBackButtonListener
 		CocoRoleEntity tRole = roleControl.CreateTempRole( gameGlobalData.GetRoleConfigID (pData.gameRoleID), tRoleID, tCamera.transform.parent, false);
 		tRole.transform.localScale = Vector3.one * 30;
 		// Left and right speakers get mirrored positions and a ±145° turn.
-		if(pData.ItemPerfabType == Coconut.UI.Control.StoryItemPerfabType.Left)
+		if(pData.ItemPerfabType == StoryPerfabType.Left)
 		{
 			tRole.transform.localPosition = new Vector3(-15f, -40f, 50f);
 			tRole.transform.localEulerAngles = new Vector3(0f, 145f, 0f);

@@ -90,7 +90,7 @@ public class CountryItemButtton : GameView
         m_CountryData = data;
         m_ScoreText.text = m_CountryData.score.ToString();
         m_CountryText.text = m_CountryData.countryName;
-        CocoSprite.SetSprite(m_FlagImage, m_CountryData.countrySimpleName);
+        TallenorSprite.SetSprite(m_FlagImage, m_CountryData.countrySimpleName);
         // The player's own country gets the focus background.
         if (m_CountryData.isMy)
         {
@@ -107,7 +107,7 @@ public class CountryItemButtton : GameView
     public void RefreshCountry()
     {
         m_CountryText.text = m_CountryData.countryName;
-        CocoSprite.SetSprite(m_FlagImage, m_CountryData.countrySimpleName);
+        TallenorSprite.SetSprite(m_FlagImage, m_CountryData.countrySimpleName);
     }
 
     public void SetNumber()
@@ -117,19 +117,19 @@ public class CountryItemButtton : GameView
         if (m_Index == 1)
         {
             rankIcon.gameObject.SetActive(true);
-            CocoSprite.SetSprite(rankIcon, "ico_top1", true);
+            TallenorSprite.SetSprite(rankIcon, "ico_top1", true);
             rankText.gameObject.SetActive(false);
         }
         else if (m_Index == 2)
         {
             rankIcon.gameObject.SetActive(true);
-            CocoSprite.SetSprite(rankIcon, "ico_top2", true);
+            TallenorSprite.SetSprite(rankIcon, "ico_top2", true);
             rankText.gameObject.SetActive(false);
         }
         else if (m_Index == 3)
         {
             rankIcon.gameObject.SetActive(true);
-            CocoSprite.SetSprite(rankIcon, "ico_top3", true);
+            TallenorSprite.SetSprite(rankIcon, "ico_top3", true);
             rankText.gameObject.SetActive(false);
         }
         else

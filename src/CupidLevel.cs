@@ -4,7 +4,7 @@ using ZenmeNia;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CupidLevel : TallenorUINormalButton
+public class CupidLevel : CocoUINormalButton
 {
     public Image m_balloon;
 
@@ -33,7 +33,7 @@ public class CupidLevel : TallenorUINormalButton
                 idx = 3;
             }
             var name = string.Format("balloon_0{0}", idx);
-            m_balloon.sprite = TallenorLoad.InstantiateOrCreateAssets<Sprite>(name);
+            m_balloon.sprite = CocoLoad.InstantiateOrCreateAssets<Sprite>(name);
             m_balloon.SetNativeSize();
         }
 
@@ -54,7 +54,7 @@ public class CupidLevel : TallenorUINormalButton
             else {
                 name = "number_03";
             }
-            m_numBg.sprite = TallenorLoad.InstantiateOrCreateAssets<Sprite>(name);
+            m_numBg.sprite = CocoLoad.InstantiateOrCreateAssets<Sprite>(name);
         }
 
         // Gifts cycle every 5 levels: remainder 0 pink+yellow, 1 pink+green, 2 yellow+green, 3

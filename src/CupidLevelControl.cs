@@ -68,7 +68,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
 
     private List<CupidLevelGiftDataBase> m_cupidTimeBonusGiftPool = new List<CupidLevelGiftDataBase>();
 
-    private Dictionary<string, TallenorLockType> m_itemLockTypeDic = new Dictionary<string, TallenorLockType>();
+    private Dictionary<string, CocoLockType> m_itemLockTypeDic = new Dictionary<string, CocoLockType>();
 
     private List<string> m_newItemNameList = new List<string>();
 
@@ -104,7 +104,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
     {
         get
         {
-            var removeRoot = TallenorRoot.GetInstance<GameRecordStateModel>();
+            var removeRoot = CocoRoot.GetInstance<GameRecordStateModel>();
             return removeRoot;
         }
     }
@@ -151,7 +151,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         }
     }
 
-    public void AdjustCupidModelBlendShape(TallenorRoleEntity entity)
+    public void AdjustCupidModelBlendShape(CocoRoleEntity entity)
     {
         if (m_cupidBlendShapeConfig != null)
         {
@@ -167,7 +167,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
     {
         try
         {
-            TextAsset textAsset = TallenorLoad.InstantiateOrCreateAssets<TextAsset>(configName);
+            TextAsset textAsset = CocoLoad.InstantiateOrCreateAssets<TextAsset>(configName);
             if (textAsset != null)
             {
                 string contextStr = textAsset.text;
@@ -266,7 +266,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
                         recordStateModel.PreExp = (Int32)levelUpData.m_curExp;
                     }
                 }
-                TallenorSignals.cupidLevelUpSignal.Dispatch();
+                CocoSignals.cupidLevelUpSignal.Dispatch();
             }
         }
         else
@@ -367,11 +367,11 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
 
     public int ShowCupidRVItemBoxCount()
     {
-        TallenorStoreControl storeControl = TallenorRoot.GetInstance<TallenorStoreControl>();
+        CocoStoreControl storeControl = CocoRoot.GetInstance<CocoStoreControl>();
         // No ad items are offered after any of these purchases, or while no rewarded video is
         // ready.
         if (storeControl.IsPurchased(TallenorStoreID.NoAds)
-            || !TallenorMainController.AdsControl.RVReady
+            || !CocoMainController.AdsControl.RVReady
             || storeControl.IsPurchased(TallenorStoreID.AllItems)
             || storeControl.IsPurchased(TallenorStoreID.FullVersion))
         {
@@ -414,17 +414,17 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         {
             return true;
         }
-        TallenorLockType lockType = GetItemLockType(id);
-        if (lockType == TallenorLockType.Level)
+        CocoLockType lockType = GetItemLockType(id);
+        if (lockType == CocoLockType.Level)
         {
             return RecordStateModel.GainCupidDressList.Contains(id);
         }
         else
         {
-            GameGlobalData globalData = TallenorRoot.GetInstance<GameGlobalData>();
+            GameGlobalData globalData = CocoRoot.GetInstance<GameGlobalData>();
             // RV items count as gained once AllItems or FullVersion is bought. Any other lock type
             // counts as gained.
-            if (lockType == TallenorLockType.RV && !globalData.IsPurchased(TallenorStoreID.AllItems) && !globalData.IsPurchased(TallenorStoreID.FullVersion))
+            if (lockType == CocoLockType.RV && !globalData.IsPurchased(TallenorStoreID.AllItems) && !globalData.IsPurchased(TallenorStoreID.FullVersion))
             {
                 return RecordStateModel.GainCupidRvDressList.Contains(id);
             }
@@ -456,36 +456,36 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
     #endregion
 
     #region Item Lock
-    private TallenorLockType GetTallenorLockType(GameRoleID roleId, EDressupCategory category, Int32 index)
+    private CocoLockType GetTallenorLockType(GameRoleID roleId, EDressupCategory category, Int32 index)
     {
         if (m_cupidLevelItemUnlockCOnfig != null)
         {
             return m_cupidLevelItemUnlockCOnfig.GetTallenorLockType(roleId, category, index);
         }
-        return TallenorLockType.Non;
+        return CocoLockType.Non;
     }
 
-    private TallenorLockType GetTallenorLockType(GameRoleID roleId, NailCategory category, Int32 index)
+    private CocoLockType GetTallenorLockType(GameRoleID roleId, NailCategory category, Int32 index)
     {
         if (m_cupidLevelItemUnlockCOnfig != null)
         {
             return m_cupidLevelItemUnlockCOnfig.GetTallenorLockType(roleId, category, index);
         }
-        return TallenorLockType.Non;
+        return CocoLockType.Non;
     }
 
-    private TallenorLockType GetTallenorLockType(GameRoleID roleId, TallenorMakeupCategory category, Int32 index)
+    private CocoLockType GetTallenorLockType(GameRoleID roleId, TallenorMakeupCategory category, Int32 index)
     {
         if (m_cupidLevelItemUnlockCOnfig != null)
         {
             return m_cupidLevelItemUnlockCOnfig.GetTallenorLockType(roleId, category, index);
         }
-        return TallenorLockType.Non;
+        return CocoLockType.Non;
     }
     #endregion
 
     #region Item Gift Data
-    public void InitGameItemData(TallenorRoleEntity entity)
+    public void InitGameItemData(CocoRoleEntity entity)
     {
         // Runs once only. The early return for a missing entity or Dress leaves the flag unset, so
         // a later call can build the pools.
@@ -514,8 +514,8 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             return true;
         }
 
-        TallenorLockType itemUnlockType = GetItemLockType(id);
-        if (itemUnlockType == TallenorLockType.Level)
+        CocoLockType itemUnlockType = GetItemLockType(id);
+        if (itemUnlockType == CocoLockType.Level)
         {
             return RecordStateModel.GainCupidDressList.Contains(id);
         }
@@ -524,9 +524,9 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         return true;
     }
 
-    public TallenorLockType GetItemLockType(string id)
+    public CocoLockType GetItemLockType(string id)
     {
-        TallenorLockType type = TallenorLockType.Non;
+        CocoLockType type = CocoLockType.Non;
         // On a miss, TryGetValue overwrites type with the enum's default value, not the Non set
         // above.
         m_itemLockTypeDic.TryGetValue(id, out type);
@@ -798,7 +798,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         List<CupidLevelGiftDataBase> levelGiftPool = new List<CupidLevelGiftDataBase>();
         for (int i = 0; i < m_cupidTimeBonusGiftPool.Count; i++)
         {
-            if (m_cupidTimeBonusGiftPool[i].GetGiftType() == CupidTimeBonusGiftType.Gold)
+            if (m_cupidTimeBonusGiftPool[i].GetGiftType() == EGiftType.Gold)
             {
                 levelGiftPool.Add(m_cupidTimeBonusGiftPool[i]);
             }
@@ -995,7 +995,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
 
     private bool GetDressCategoryById(string id, ref EDressupCategory category, ref GameRoleID roleId)
     {
-        TallenorAssetControl assetControl = TallenorRoot.GetInstance<TallenorAssetControl>();
+        CocoAssetControl assetControl = CocoRoot.GetInstance<CocoAssetControl>();
         var assetConfigHolder = assetControl.ConfigHolder;
 
         for (EDressupCategory i = EDressupCategory.Bottom; i <= EDressupCategory.Suit2; i++)
@@ -1026,7 +1026,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         return false;
     }
 
-    private bool GetDressCategoryByRoleID(TallenorAssetConfigHolder assetConfigHolder, GameRoleID roleId, EDressupCategory i, string id, ref EDressupCategory category)
+    private bool GetDressCategoryByRoleID(CocoAssetConfigHolder assetConfigHolder, GameRoleID roleId, EDressupCategory i, string id, ref EDressupCategory category)
     {
         string key = GameDressupData.GetHolderKeyByRoleIdAndCategory(roleId, i);
         var categoryHolder = assetConfigHolder.GetCategoryHolder(key);
@@ -1233,7 +1233,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
     #endregion
 
     #region Dress Item Data
-    void InitDressUpItemData(TallenorRoleEntity entity)
+    void InitDressUpItemData(CocoRoleEntity entity)
     {
         TallenorRoleDressSceneHolder tSceneHolder = entity.Dress.GetDressSceneHolder("common");
         //cupid dress up
@@ -1304,7 +1304,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             return;
         }
 
-        List<TallenorRoleDressItemHolder> itemList = null;
+        List<CocoRoleDressItemHolder> itemList = null;
         tSceneHolder.CategoryItemHolderDic.TryGetValue(categoryKey, out itemList);
 
         if (itemList == null || itemList.Count == 0)
@@ -1315,7 +1315,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         int itemIndex = 0;
         for (int i = 0; i < itemList.Count; i++)
         {
-            TallenorRoleDressItemHolder itemHolder = itemList[i];
+            CocoRoleDressItemHolder itemHolder = itemList[i];
             // Skipped ids consume no lock index, so itemIndex counts only the items actually
             // considered, unlike the loop counter i.
             if (itemHolder == null || itemHolder.id == "cupid_wings_006" || itemHolder.id == "cupid_wings_007" || itemHolder.id == "cupid_hair_007") {
@@ -1327,7 +1327,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             m_itemLockTypeDic[itemHolder.id] = lockType;
             // Items already gained still get a lock type recorded above but are left out of the
             // gift pools.
-            if (lockType == TallenorLockType.Level && !RecordStateModel.GainCupidDressList.Contains(itemHolder.id))
+            if (lockType == CocoLockType.Level && !RecordStateModel.GainCupidDressList.Contains(itemHolder.id))
             {
                 CupidLevelGiftDressData data = new CupidLevelGiftDressData(itemHolder);
                 string dressUpKey = GetDressUpKey(category, roleId);
@@ -1347,7 +1347,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
 
             // Only Cupid items can be offered as video-ad items, and ones already gained that way
             // are not pooled again.
-            if (roleId == GameRoleID.Cupid && lockType == TallenorLockType.RV && !RecordStateModel.GainCupidRvDressList.Contains(itemHolder.id))
+            if (roleId == GameRoleID.Cupid && lockType == CocoLockType.RV && !RecordStateModel.GainCupidRvDressList.Contains(itemHolder.id))
             {
                 CupidLevelGiftDressData data = new CupidLevelGiftDressData(itemHolder);
                 m_cupidSuitRvPool.Add(data);
@@ -1369,7 +1369,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             return;
         }
 
-        List<TallenorRoleDressItemHolder> itemList = null;
+        List<CocoRoleDressItemHolder> itemList = null;
         tSceneHolder.CategoryItemHolderDic.TryGetValue(categoryKey, out itemList);
 
         if (itemList == null || itemList.Count == 0)
@@ -1379,7 +1379,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
 
         for (int i = 0; i < itemList.Count; i++)
         {
-            TallenorRoleDressItemHolder itemHolder = itemList[i];
+            CocoRoleDressItemHolder itemHolder = itemList[i];
             if (itemHolder == null || itemHolder.id == "cupid_wings_006" || itemHolder.id == "cupid_wings_007" || itemHolder.id == "cupid_hair_007")
             {
                 continue;
@@ -1431,7 +1431,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             // index.
             var lockType = GetTallenorLockType(roleId, category, i);
             m_itemLockTypeDic[itemHolder.ID] = lockType;
-            if (lockType == TallenorLockType.Level && !RecordStateModel.GainCupidDressList.Contains(itemHolder.ID))
+            if (lockType == CocoLockType.Level && !RecordStateModel.GainCupidDressList.Contains(itemHolder.ID))
             {
                 CupidLevelGiftMuData data = new CupidLevelGiftMuData(itemHolder);
                 // Makeup pools are keyed by the bare enum name, while dress pools use
@@ -1478,7 +1478,7 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
             var lockType = GetTallenorLockType(GameRoleID.Tallenor, category, itemIndex);
             itemIndex++;
             m_itemLockTypeDic[data.id] = lockType;
-            if (lockType == TallenorLockType.Level && !RecordStateModel.GainCupidDressList.Contains(data.id))
+            if (lockType == CocoLockType.Level && !RecordStateModel.GainCupidDressList.Contains(data.id))
             {
                 CupidLevelGiftNailData giftData = new CupidLevelGiftNailData(data);
                 string key = category.ToString();

@@ -10,7 +10,7 @@ public class CupidLevelGiftPotionData : CupidLevelGiftDataBase {
     public override void         LoadIconImage(Image image) {
         // A null image is ignored.
         if (image != null) {
-            image.sprite = TallenorLoad.InstantiateOrCreateAssets<Sprite>("icon_bounspotion");
+            image.sprite = CocoLoad.InstantiateOrCreateAssets<Sprite>("icon_bounspotion");
             // Clears any material an earlier gift icon left on this image, so the potion draws
             // with the default UI material.
             image.material = null;

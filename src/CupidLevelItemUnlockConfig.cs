@@ -14,7 +14,7 @@ public class CupidLevelItemUnlockConfig : JsonData
     }
 
     // 获取换装的解锁状态
-    public CocoLockType GetCocoLockType(Game.GameRoleID roleId, Game.EDressupCategory dressCategory, int index)
+    public CocoLockType GetTallenorLockType(Game.GameRoleID roleId, Game.EDressupCategory dressCategory, int index)
     {
         // The enum values are matched by their ToString names against roleId and category in the
         // config rows.
@@ -26,7 +26,7 @@ public class CupidLevelItemUnlockConfig : JsonData
         return CocoLockType.Non;
     }
     // 获取美甲的解锁状态
-    public CocoLockType GetCocoLockType(Game.GameRoleID roleId, NailCategory nailCategory, int index)
+    public CocoLockType GetTallenorLockType(Game.GameRoleID roleId, NailCategory nailCategory, int index)
     {
         CupidLevelItemUnlockData data = GetUnlockItemData(roleId.ToString(), nailCategory.ToString());
         if (data != null)
@@ -36,7 +36,7 @@ public class CupidLevelItemUnlockConfig : JsonData
         return CocoLockType.Non;
     }
     // 获取化妆的解锁状态
-    public CocoLockType GetCocoLockType(Game.GameRoleID roleId, CocoMakeupCategory category, int index)
+    public CocoLockType GetTallenorLockType(Game.GameRoleID roleId, TallenorMakeupCategory category, int index)
     {
         CupidLevelItemUnlockData data = GetUnlockItemData(roleId.ToString(), category.ToString());
         if (data != null)

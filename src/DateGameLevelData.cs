@@ -16,7 +16,7 @@ public class DateGameMissionData
     /// <summary>
     /// 调试场景id
     /// </summary>
-    public static CocoSceneID DebugDesignatedScene = CocoSceneID.DateGame_Park;
+    public static TallenorSceneID DebugDesignatedScene = TallenorSceneID.DateGame_Park;
     /// <summary>
     /// 当前课型场景数据
     /// </summary>
@@ -57,7 +57,7 @@ public class DateGameMissionData
     /// </summary>
     /// <param name="pSceneLevel">场景关卡</param>
     /// <param name="pSceneId">场景类型</param>
-    public static DateGameMissionData GetMissionData(int pSceneLevel, CocoSceneID pSceneId = CocoSceneID.None)
+    public static DateGameMissionData GetMissionData(int pSceneLevel, TallenorSceneID pSceneId = TallenorSceneID.None)
     {
         // Levels above 50 cycle through 45–49: 51 gives 46 and 55 gives 45. Level 50 is never
         // reached again. Negative levels clamp to 0.
@@ -70,7 +70,7 @@ public class DateGameMissionData
         data.difficult = pSceneLevel;
         // A given scene wins. Otherwise the debug scene is used, but only with god mode on, and
         // failing that the scene database picks one.
-        if (pSceneId != CocoSceneID.None)
+        if (pSceneId != TallenorSceneID.None)
         {
             data.sceneData = Singleton<DateGameSceneDB>.GetInstance().GetSceneData(pSceneId);
         }
@@ -165,7 +165,7 @@ public class DateGameMissionData
     /// <param name="pSceneLevel">场景关卡</param>
     /// <param name="pSceneId">场景类型</param>
     /// <param name="pObservers">指定的观察者</param>
-    public static DateGameMissionData GetMissionData(int pSceneLevel, CocoSceneID pSceneId, params ObserverType[] pObservers)
+    public static DateGameMissionData GetMissionData(int pSceneLevel, TallenorSceneID pSceneId, params ObserverType[] pObservers)
     {
         // No level wrapping or clamping here. Observers past the level count are dropped.
         DateGameMissionData data = new DateGameMissionData();

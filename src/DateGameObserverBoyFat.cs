@@ -51,7 +51,7 @@ public class DateGameObserverBoyFat : DateGameObserverBase
     protected override void InitInfos()
     {
         // Unlike the other bystanders, this one uses the Coco role ID.
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "gym_boy_fat";
         RoleAnimPath = "Animator/npc_boy_fat_anim";
         PropPath = "npc_boy_fat_prop";

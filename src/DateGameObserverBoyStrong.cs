@@ -21,7 +21,7 @@ public class DateGameObserverBoyStrong : DateGameObserverBase
     /// </summary>
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverBoyStrong";
         RoleAnimPath = "Animator/npc_boy_strong_anim";
         tip_offset = new Vector2(0f, 0.45f);

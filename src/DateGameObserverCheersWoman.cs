@@ -14,7 +14,7 @@ public class DateGameObserverCheersWoman : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverCheersWoman";
         RoleAnimPath = "Animator/girl_cheer_stand_anim";
         // Prop and controller paths share the cheer stand set with RoleAnimPath; keep all three in

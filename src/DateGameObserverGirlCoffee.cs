@@ -14,7 +14,7 @@ public class DateGameObserverGirlCoffee : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlCoffee";
         RoleAnimPath = "Animator/npc_girl_coffee_seat_anim";
         // The coffee prop and its controller belong to the same seated set as the role animation.

@@ -14,7 +14,7 @@ public class DateGameObserverGirlEatIceCream : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlEatIceCream";
         RoleAnimPath = "Animator/npc_girl_eat_icecream";
         // Keep the prop and its controller in step; both come from the ice cream set.

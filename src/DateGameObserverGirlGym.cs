@@ -15,7 +15,7 @@ public class DateGameObserverGirlGym : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlGym";
         RoleAnimPath = "Animator/npc_girl_gym_stand_anim";
         // Prop and both controllers share the gym stand stem; keep them matched.

@@ -14,7 +14,7 @@ public class DateGameObserverGirlHuLaQuan : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlHuLaQuan";
         RoleAnimPath = "Animator/npc_girl_hulaquan_anim";
         // Prop and both controllers share the hula stem; keep them in step.

@@ -14,7 +14,7 @@ public class DateGameObserverGirlPopcorn : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlPopcorn";
         RoleAnimPath = "Animator/npc_girl_popcorn_seat_anim";
         // The popcorn prop and its controller belong to the same seated set as the role animation.

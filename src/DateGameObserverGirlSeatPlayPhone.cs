@@ -20,7 +20,7 @@ public class DateGameObserverGirlSeatPlayPhone : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverCheersWoman";
         RoleAnimPath = "Animator/girl_playphone_seat_anim";
         // A phone is picked at random on each InitInfos call, so the prop can differ between

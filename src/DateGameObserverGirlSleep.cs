@@ -17,7 +17,7 @@ public class DateGameObserverGirlSleep : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlSleep";
         RoleAnimPath = "Animator/npc_girl_sleep_seat_anim";
         // Smaller tip offset than the 0.45 used by the standing spots.

@@ -18,7 +18,7 @@ public class DateGameObserverGirlStandPlayPhone : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverGirlStandPlayPhone";
         RoleAnimPath = "Animator/girl_playphone_stand_anim";
         // A phone is picked at random on each InitInfos call, so the prop can differ between

@@ -73,7 +73,7 @@ public class ObserverAttribute
     public ObserverType type;
     public DateGameMove moveState;
     public DateGameDir DirState;
-    public List<CocoSceneID> scenes;
+    public List<TallenorSceneID> scenes;
     public bool isMirror;
     public ObserverAction action;
     public ObserverAttribute(ObserverType pType, DateGameMove pMove, DateGameDir pDir, bool pMirror)
@@ -82,7 +82,7 @@ public class ObserverAttribute
         moveState = pMove;
         DirState = pDir;
         isMirror = pMirror;
-        scenes = new List<CocoSceneID>();
+        scenes = new List<TallenorSceneID>();
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class ObserverAttribute
         return false;
     }
 
-    void AddSceneID(CocoSceneID pSceneId)
+    void AddSceneID(TallenorSceneID pSceneId)
     {
         var id = (int)pSceneId;
         // Only ids 101 to 199 are accepted. Other ids are logged and dropped, and duplicates are
@@ -116,7 +116,7 @@ public class ObserverAttribute
         }
     }
 
-    public void AddSceneIDs(params CocoSceneID[] pIDs)
+    public void AddSceneIDs(params TallenorSceneID[] pIDs)
     {
         foreach (var item in pIDs)
         {
@@ -129,13 +129,13 @@ public class ObserverAttribute
     /// </summary>
     public void AddAddSceneIDs()
     {
-        AddSceneID(CocoSceneID.DateGame_Cinema);
-        AddSceneID(CocoSceneID.DateGame_GYM);
-        AddSceneID(CocoSceneID.DateGame_Home);
-        AddSceneID(CocoSceneID.DateGame_Nightclub);
-        AddSceneID(CocoSceneID.DateGame_Park);
-        AddSceneID(CocoSceneID.DateGame_Restaurant);
-        AddSceneID(CocoSceneID.DateGame_Shopping);
-        AddSceneID(CocoSceneID.DateGame_School);
+        AddSceneID(TallenorSceneID.DateGame_Cinema);
+        AddSceneID(TallenorSceneID.DateGame_GYM);
+        AddSceneID(TallenorSceneID.DateGame_Home);
+        AddSceneID(TallenorSceneID.DateGame_Nightclub);
+        AddSceneID(TallenorSceneID.DateGame_Park);
+        AddSceneID(TallenorSceneID.DateGame_Restaurant);
+        AddSceneID(TallenorSceneID.DateGame_Shopping);
+        AddSceneID(TallenorSceneID.DateGame_School);
     }
 }

@@ -17,7 +17,7 @@ public class DateGameObserverPoliceInShop : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverPoliceInShop";
         RoleAnimPath = "Animator/npc_police_shopping";
         PropPath = "npc_police_DuiJiangJi";

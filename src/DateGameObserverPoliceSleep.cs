@@ -18,7 +18,7 @@ public class DateGameObserverPoliceSleep : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverPoliceSleep";
         RoleAnimPath = "Animator/npc_police_sleep";
         PropPath = "npc_police";

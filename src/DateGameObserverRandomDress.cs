@@ -169,7 +169,7 @@ public class DateGameObserverRandomDress : UnitySingleton<DateGameObserverRandom
         var scene = curMission.DateSceneID;
         switch (scene)
         {
-            case Game.CocoSceneID.DateGame_GYM:
+            case Game.TallenorSceneID.DateGame_GYM:
                 if (tCategory == "boy_top")
                 {
                     // In the gym scene the boy_top_003 and boy_top_004 series never enter the

@@ -61,9 +61,9 @@ public class DateGameObserverTalkBoyGirl : DateGameObserverBase
             AllAnimators.Add(anim);
         }
 
-        // role points at the partner only for LeftLookRight; in other states it stays the base
+        // role points at the partner only for DateGameDir.Left; in other states it stays the base
         // role.
-        if (WatchPointDirState == WatchPointLookType.LeftLookRight)
+        if (WatchPointDirState == DateGameDir.Left)
         {
             role = roleEntity;
         }

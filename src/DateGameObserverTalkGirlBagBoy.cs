@@ -19,7 +19,7 @@ public class DateGameObserverTalkGirlBagBoy : DateGameObserverBase
     protected override void InitInfos()
     {
         // The base role is the girl with the bag prop; a boy partner is made in CratePropEntity.
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverTalkGirlBoy";
         RoleAnimPath = "Animator/npc_talk_girl_left_001";
         PropPath = "npc_girl_bag";

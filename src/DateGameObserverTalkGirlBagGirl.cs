@@ -20,7 +20,7 @@ public class DateGameObserverTalkGirlBagGirl : DateGameObserverBase
     {
         // The base role is the girl with the bag prop; a second girl made in CratePropEntity plays
         // the right clip.
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverTalkGirlGirl";
         RoleAnimPath = "Animator/npc_talk_girl_left_001";
         PropPath = "npc_girl_bag";

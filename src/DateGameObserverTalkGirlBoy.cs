@@ -19,7 +19,7 @@ public class DateGameObserverTalkGirlBoy : DateGameObserverBase
     protected override void InitInfos()
     {
         // No prop paths are set; the boy partner is the only addition beside the girl.
-        RoleId = GameRoleID.Coco;
+        RoleId = GameRoleID.Tallenor;
         RoleName = "DateGameObserverTalkGirlBoy";
         RoleAnimPath = "Animator/npc_talk_girl_left_002";
     }

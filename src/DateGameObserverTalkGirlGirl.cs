@@ -52,7 +52,7 @@ public class DateGameObserverTalkGirlGirl : DateGameObserverBase
     string _LessRoleAnim = "Animator/npc_talk_girl_right_001";
     protected override void InitInfos()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverTalkGirlGirl";
         RoleAnimPath = "Animator/npc_talk_girl_left_002";
     }

@@ -54,7 +54,7 @@ public class DateGameObserverTalkWaiterGirl : DateGameObserverBase
     /// </summary>
     protected override void InitInfos()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverTalkWaiterGirl";
         RoleAnimPath = "Animator/npc_talk_girl_right_001";
         PropPath = "npc_waiter";

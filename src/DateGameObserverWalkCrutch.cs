@@ -14,7 +14,7 @@ public class DateGameObserverWalkCrutch : DateGameObserverWalkWoman
     /// </summary>
     protected override void InitInfo()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverWalkCrutch";
         RoleAnimPath = "Animator/npc_crutch_walk_anim";
         PropPath = "crutch@principal_walk";

@@ -11,7 +11,7 @@ public class DateGameObserverWalkGirl : DateGameObserverWalkWoman
     /// </summary>
     protected override void InitInfo()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverWalkGirl";
         RoleAnimPath = "Animator/girl_run";
         GymDress = true;

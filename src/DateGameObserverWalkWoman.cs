@@ -109,7 +109,7 @@ public class DateGameObserverWalkWoman : DateGameObserverBase
 
     protected virtual void InitInfo()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverCheersWoman";
         RoleAnimPath = "Animator/girl_walk_cheer_anim";
         PropPath = "date@brittany_walk";

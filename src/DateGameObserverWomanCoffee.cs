@@ -59,7 +59,7 @@ public class DateGameObserverWomanCoffee : DateGameObserverBase
     /// </summary>
     protected override void InitInfos()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverWomanCoffee";
         RoleAnimPath = "Animator/npc_woman_seat_coffee";
         PropPath = "npc_woman_coffee";

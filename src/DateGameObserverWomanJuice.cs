@@ -59,7 +59,7 @@ public class DateGameObserverWomanJuice : DateGameObserverBase
     /// </summary>
     protected override void InitInfos()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverWomanJuice";
         RoleAnimPath = "Animator/npc_woman_juice";
         PropPath = "npc_woman_juice";

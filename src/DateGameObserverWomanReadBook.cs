@@ -56,7 +56,7 @@ public class DateGameObserverWomanReadBook : DateGameObserverBase
 
     protected override void InitInfos()
     {
-        RoleId = Game.GameRoleID.Coco;
+        RoleId = Game.GameRoleID.Tallenor;
         RoleName = "DateGameObserverWomanReadBook";
         RoleAnimPath = "Animator/npc_woman_readbook";
         PropPath = "npc_woman_book";

@@ -125,19 +125,19 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
     private void SetPopupTitle()
     {
         int counts = RecordStateModel.DateGameFinishedTimes + 1;
-        string txt = CocoLocalization.Get("txt_date_title");
+        string txt = GameLocalization.Get("txt_date_title");
         Title_text.text = string.Format(txt, counts);
     }
 
     private void SetContentTitle()
     {
-        string txt = CocoLocalization.Get("txt_date_powerup");
+        string txt = GameLocalization.Get("txt_date_powerup");
         Content_text.text = txt;
     }
 
     private void SetPlayBtnText()
     {
-        string txt = CocoLocalization.Get("txt_date_play");
+        string txt = GameLocalization.Get("txt_date_play");
         PlayBtn_text.text = txt;
     }
     #endregion
@@ -168,7 +168,7 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
 
         // Owning the LovePotion purchase pins the count to 99 and writes that back to the record
         // on every init.
-        if (m_StoreControl.IsPurchased(CocoStoreID.LovePotion))
+        if (m_StoreControl.IsPurchased(TallenorStoreID.LovePotion))
         {
             SetPowerNumber(99);
             RecordStateModel.PowerNumber = 99;
@@ -184,7 +184,7 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
             // not removed and a video ready. Otherwise the store is offered.
             if (LessTenDay())
             {
-                if (m_StoreControl.IsPurchased(CocoStoreID.NoAds) || !CocoMainController.AdsControl.RVReady)
+                if (m_StoreControl.IsPurchased(TallenorStoreID.NoAds) || !CocoMainController.AdsControl.RVReady)
                 {
                     powerState = PowerState.Add;
                 }
@@ -235,13 +235,13 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
     }
 
 
-    protected override void OnButtonClickWithButtonId(CocoUIButtonID buttonID)
+    protected override void OnButtonClickWithButtonId(TallenorUIButtonID buttonID)
     {
         switch (buttonID)
         {
             // Swallowed so the base close path does not run; closing goes through the
             // "close_power_popup" button instead.
-            case CocoUIButtonID.Popup_Close:
+            case TallenorUIButtonID.Popup_Close:
                 break;
             default:
                 base.OnButtonClickWithButtonId(buttonID);
@@ -331,7 +331,7 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
 
     void AddPower()
     {
-        CocoMainController.Instance.ShowMiniStorePopup(CocoStoreID.LovePotion, CocoMiniStoreOpenType.ItemClickMiniStore);
+        CocoMainController.Instance.ShowMiniStorePopup(TallenorStoreID.LovePotion, CocoMiniStoreOpenType.ItemClickMiniStore);
         popup_mask.SetActive(false);
         // The mask is hidden while the mini store is open and shown again when it closes. The
         // store must already exist right after ShowMiniStorePopup.

@@ -36,7 +36,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #region Nightclub
         // The id must lie between 101 and 199 to enter the random bag, because InitDateGameScene
         // only collects that range.
-        DateGameSceneData data_Nightclub = new DateGameSceneData(Game.CocoSceneID.DateGame_Nightclub
+        DateGameSceneData data_Nightclub = new DateGameSceneData(Game.TallenorSceneID.DateGame_Nightclub
                                                                         , SceneKissRoleState.Stand
                                                                         , "location_bar");
 
@@ -60,7 +60,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region DateGameSceneDB_ParkData
-        DateGameSceneData data_Park = new DateGameSceneData(Game.CocoSceneID.DateGame_Park
+        DateGameSceneData data_Park = new DateGameSceneData(Game.TallenorSceneID.DateGame_Park
                                                              , SceneKissRoleState.Seat
                                                              , "location_park");
 
@@ -86,7 +86,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region DateGameSceneDB_RestaurantData
-        DateGameSceneData data_Restaurant = new DateGameSceneData(Game.CocoSceneID.DateGame_Restaurant
+        DateGameSceneData data_Restaurant = new DateGameSceneData(Game.TallenorSceneID.DateGame_Restaurant
                                                              , SceneKissRoleState.Seat
                                                              , "location_restrant");
 
@@ -107,7 +107,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region Cinema
-        DateGameSceneData data_Cinema = new DateGameSceneData(Game.CocoSceneID.DateGame_Cinema
+        DateGameSceneData data_Cinema = new DateGameSceneData(Game.TallenorSceneID.DateGame_Cinema
                                                      , SceneKissRoleState.Seat
                                                      , "location_cinema");
 
@@ -131,7 +131,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region DateGameSceneDB_SchoolData
-        DateGameSceneData data_school = new DateGameSceneData(Game.CocoSceneID.DateGame_School
+        DateGameSceneData data_school = new DateGameSceneData(Game.TallenorSceneID.DateGame_School
                                                      , SceneKissRoleState.Stand
                                                      , "location_school");
 
@@ -158,7 +158,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region Gym
-        DateGameSceneData data_Gym = new DateGameSceneData(Game.CocoSceneID.DateGame_GYM
+        DateGameSceneData data_Gym = new DateGameSceneData(Game.TallenorSceneID.DateGame_GYM
                                                      , SceneKissRoleState.Stand
                                                      , "location_GYM");
 
@@ -180,7 +180,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region Home
-        DateGameSceneData data_Home = new DateGameSceneData(Game.CocoSceneID.DateGame_Home
+        DateGameSceneData data_Home = new DateGameSceneData(Game.TallenorSceneID.DateGame_Home
                                                              , SceneKissRoleState.Seat
                                                              , "location_home");
 
@@ -202,7 +202,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         #endregion
 
         #region Shopping
-        DateGameSceneData data_shopping = new DateGameSceneData(Game.CocoSceneID.DateGame_Shopping
+        DateGameSceneData data_shopping = new DateGameSceneData(Game.TallenorSceneID.DateGame_Shopping
                                              , SceneKissRoleState.Stand
                                              , "location_shop");
 
@@ -237,7 +237,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         // Saving after every draw keeps the cycle's progress through a restart.
         PlayerPrefs.SetString(_Scenekey, JsonMapper.ToJson(_RandomScene, false));
         // An id in range with no entry in _Data makes Find, and so this method, return null.
-        Game.CocoSceneID tSceneId = (Game.CocoSceneID)sceneId;
+        Game.TallenorSceneID tSceneId = (Game.TallenorSceneID)sceneId;
         DateGameSceneData data = _Data.Find(
             delegate (DateGameSceneData item)
             { return item.sceneID == tSceneId; }
@@ -250,7 +250,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
     /// Returns the location for pId and takes its id out of the bag so later random draws skip it.
     /// The bag is saved with the next random draw.
     /// </summary>
-    public DateGameSceneData GetSceneData(Game.CocoSceneID pId)
+    public DateGameSceneData GetSceneData(Game.TallenorSceneID pId)
     {
         InitDateGameScene();
         int key = (int)pId;
@@ -259,7 +259,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         if (key <= 100 || key >= 200)
         {
             key = 101;
-            Debug.LogError("CocoSceneID Error !!!!!");
+            Debug.LogError("TallenorSceneID Error !!!!!");
         }
         if (_RandomScene.Contains(key))
         {
@@ -273,7 +273,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
 
     /// <summary>
     /// Reads the saved bag at most once per run. Whenever the bag is missing or empty, it is
-    /// refilled with every Game.CocoSceneID value from 101 to 199.
+    /// refilled with every Game.TallenorSceneID value from 101 to 199.
     /// </summary>
     private void InitDateGameScene()
     {
@@ -288,7 +288,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         {
             _RandomScene = new List<int>();
 
-            var keys = Enum.GetValues(typeof(Game.CocoSceneID));
+            var keys = Enum.GetValues(typeof(Game.TallenorSceneID));
             // Each enum value is cast to its int value so it can be range-checked and stored.
             foreach (int item in keys)
             {

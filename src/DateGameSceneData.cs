@@ -4,7 +4,7 @@ using Game;
 
 public class DateGameSceneData
 {
-    public CocoSceneID sceneID;
+    public TallenorSceneID sceneID;
     public SceneKissRoleState roleState;
     public string sketchPath;
     public List<SceneWatchPoint> watchPoints = new List<SceneWatchPoint>();
@@ -13,7 +13,7 @@ public class DateGameSceneData
     {
     }
 
-    public DateGameSceneData(CocoSceneID pScendID, SceneKissRoleState pRoleState, string pSketchPath)
+    public DateGameSceneData(TallenorSceneID pScendID, SceneKissRoleState pRoleState, string pSketchPath)
     {
         sceneID = pScendID;
         roleState = pRoleState;

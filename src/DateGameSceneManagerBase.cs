@@ -16,7 +16,7 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 	[SerializeField]
 	protected Transform m_ResultPopup;
 	[SerializeField]
-	private CocoSceneID m_LocalSceneID = CocoSceneID.DateGame_Nightclub;
+	private TallenorSceneID m_LocalSceneID = TallenorSceneID.DateGame_Nightclub;
 	[SerializeField]
 	private string DebugCupidWeapon = string.Empty;
 	[SerializeField]
@@ -547,7 +547,7 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 	protected override void initCharacter()
 	{
 		bool tOpenDesiren = false;
-		CocoSceneID tDesienScene = CocoSceneID.DateGame_Nightclub;//指定的场景
+		TallenorSceneID tDesienScene = TallenorSceneID.DateGame_Nightclub;//指定的场景
 		bool tResetDesignMission = false;//直接进入日期场景时置为true
 		// With no current mission the scene was entered directly. The designated-scene settings
 		// are forced to this scene's m_LocalSceneID before base.initCharacter builds the mission,
@@ -581,7 +581,7 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 
 		if (MainRoleDB == null)
 		{
-			MainRoleDB = new GameRoleDB(GameRoleID.Coco, GameRoleID.Coco.ToString());
+			MainRoleDB = new GameRoleDB(GameRoleID.Tallenor, GameRoleID.Tallenor.ToString());
 		}
 		if (LessRoleDB == null)
 		{
@@ -1036,7 +1036,7 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 
 	private void ShowPromotionPopup(bool isWin)
 	{
-		if(m_StoreControl.IsPurchased(CocoStoreID.FullVersion))
+		if(m_StoreControl.IsPurchased(TallenorStoreID.FullVersion))
 		{
 			EnterNextScene();
 		}

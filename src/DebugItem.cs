@@ -21,7 +21,7 @@ public class DebugItem : GameView
     /// </summary>
     public void SetData(string flagName, int score, string countryGroup)
     {
-        CocoSprite.SetSprite(m_Flag, flagName, true);
+        TallenorSprite.SetSprite(m_Flag, flagName, true);
         m_Score.text = string.Format("+{0}", score);
         m_Group.text = countryGroup;
         m_Code.text = flagName;

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class GameCharacterMakeupData {
-	public ZenmeNia.CocoMakeupCategory m_CurMakeupCategory;
+	public ZenmeNia.TallenorMakeupCategory m_CurMakeupCategory;
 	public int m_Index;
 
 	public GameCharacterMakeupData (){
 	}
 
-	public GameCharacterMakeupData(ZenmeNia.CocoMakeupCategory pCategory,int pIndex){
+	public GameCharacterMakeupData(ZenmeNia.TallenorMakeupCategory pCategory,int pIndex){
 		m_CurMakeupCategory = pCategory;
 		m_Index = pIndex;
 	}

@@ -10,7 +10,7 @@ using Game;
 public class GameCoverSceneManage : GameGenericSceneBase
 {
     [SerializeField]
-    CocoUITweenScaleButton tweenButton;
+    TallenorUITweenScaleButton tweenButton;
     [SerializeField]
     GameObject m_IntroButton;
     bool hasPlayedIntro;
@@ -39,10 +39,10 @@ public class GameCoverSceneManage : GameGenericSceneBase
         // A record whose version still reads "0.0.0" and that owns Spa is given the NoAds item.
         // IsUpdateBuyAds makes OnStoreUpdate in the base class set that quantity to 1 again after
         // every store update.
-        if (recordStateModel.AppVersion == "0.0.0" && gameGlobalData.IsPurchased(CocoStoreID.Spa))
+        if (recordStateModel.AppVersion == "0.0.0" && gameGlobalData.IsPurchased(TallenorStoreID.Spa))
         {
             recordStateModel.IsUpdateBuyAds = true;
-            string removeKey = m_ConfigData.GetStoreKey(CocoStoreID.NoAds);
+            string removeKey = m_ConfigData.GetStoreKey(TallenorStoreID.NoAds);
             m_Inventory.SetQuantity(removeKey, 1);
         }
 
@@ -65,7 +65,7 @@ public class GameCoverSceneManage : GameGenericSceneBase
         if (CocoRoot.GetInstance<GameRecordStateModel>().IsFirstTaskComplete == false)
         {
             MissionData data = MissionController.GetInstance().GetCurMissionData();
-            if (data != null && data.CheckTaskComplete(CocoSceneID.DressUp) == false)
+            if (data != null && data.CheckTaskComplete(TallenorSceneID.DressUp) == false)
             {
                 MissionController.GetInstance().DisposeFirstMissionInFirstTask();
             }

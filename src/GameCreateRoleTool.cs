@@ -40,7 +40,7 @@ public class GameCreateRoleTool : MonoBehaviour {
     private ZenmeNia.CocoRoleControl _roleControl;
     private Game.GameGlobalData _gameGlobalData;
     private GameRoleStateModel _gameRoleState;
-    private ICocoMakeupData _makeupData;
+    private ITallenorMakeupData _makeupData;
 
 
     private void InitCommonModule()
@@ -49,7 +49,7 @@ public class GameCreateRoleTool : MonoBehaviour {
         _roleControl        = CocoRoot.GetInstance<CocoRoleControl>();
         _gameGlobalData     = CocoRoot.GetInstance<GameGlobalData>();
         _gameRoleState      = CocoRoot.GetInstance<GameRoleStateModel>();
-        _makeupData         = CocoRoot.GetInstance<ICocoMakeupData>();
+        _makeupData         = CocoRoot.GetInstance<ITallenorMakeupData>();
     }
     /// <summary>
     /// 角色 创建入口
@@ -234,26 +234,26 @@ public class GameCreateRoleTool : MonoBehaviour {
             // HomeCategory instead.
             switch (makeupData.m_CurMakeupCategory)
             {
-                case CocoMakeupCategory.boy_eyebrow:
-                case CocoMakeupCategory.Eyebrow://眉毛颜色
+                case TallenorMakeupCategory.boy_eyebrow:
+                case TallenorMakeupCategory.Eyebrow://眉毛颜色
                     SetMakeupChangeTexture(pRoleEntity, makeupData, CocoRoleRendererID.EyeBrow);
                     break;
-                case CocoMakeupCategory.Eyecolor://眼睛颜色
-                case CocoMakeupCategory.Eyecolor_Boy://男孩眼睛颜色
+                case TallenorMakeupCategory.Eyecolor://眼睛颜色
+                case TallenorMakeupCategory.Eyecolor_Boy://男孩眼睛颜色
                     SetMakeupChangeTexture(pRoleEntity, makeupData, CocoRoleRendererID.EyeBall);
                     break;
-                case CocoMakeupCategory.GirlHairColor:
-                case CocoMakeupCategory.BoyHairColor:
+                case TallenorMakeupCategory.GirlHairColor:
+                case TallenorMakeupCategory.BoyHairColor:
                     this.ChangeHairColor(pRoleEntity, makeupData.m_Index);
                     break;
-                case CocoMakeupCategory.BoySkinColor:
+                case TallenorMakeupCategory.BoySkinColor:
                     break;
-                case CocoMakeupCategory.GirlSkinColor:
+                case TallenorMakeupCategory.GirlSkinColor:
                     break;
-                case CocoMakeupCategory.BoyBeardColor:
+                case TallenorMakeupCategory.BoyBeardColor:
                     this.ChangeBeardColor(pRoleEntity, makeupData.m_Index);
                     break;
-                case CocoMakeupCategory.BoyMoustacheColor:
+                case TallenorMakeupCategory.BoyMoustacheColor:
                     this.ChangeMoustache(pRoleEntity, makeupData.m_Index);
                     break;
                 default:
@@ -278,10 +278,10 @@ public class GameCreateRoleTool : MonoBehaviour {
     public void SetMakeupChangeTexture(CocoRoleEntity pRoleEntity, GameCharacterMakeupData pData, CocoRoleRendererID pRenderer)
     {
         if (pData == null) { return; }
-        List<CocoMakeupItemData> items = _makeupData.GetItemList(pData.m_CurMakeupCategory);
+        List<TallenorMakeupItemData> items = _makeupData.GetItemList(pData.m_CurMakeupCategory);
         // The saved index must exist in the category's item list. Otherwise paintitemData is null
         // and the next line throws.
-        CocoMakeupItemData paintitemData = items.Find((CocoMakeupItemData match) => { return match.m_Index == pData.m_Index; });
+        TallenorMakeupItemData paintitemData = items.Find((TallenorMakeupItemData match) => { return match.m_Index == pData.m_Index; });
 
         string texturePath = paintitemData.m_TexturePath;
         SkinnedMeshRenderer renderer = pRoleEntity.Body.GetRenderer(pRenderer);
@@ -297,7 +297,7 @@ public class GameCreateRoleTool : MonoBehaviour {
     {
         if (pData == null) { return; }
 
-        CocoMakeupCategoryData categoryData = _makeupData.GetCategoryData(pData.m_CurMakeupCategory);
+        TallenorMakeupCategoryData categoryData = _makeupData.GetCategoryData(pData.m_CurMakeupCategory);
         SkinnedMeshRenderer headRendererData = pRole.Body.GetRenderer(CocoRoleRendererID.Head);
         // Layer 1 is the default. Categories on Head_Layer2 paint into "_LayerTex2" instead. Each
         // layer keeps its own kit, created on first use as a 512×512 canvas filled with
@@ -307,7 +307,7 @@ public class GameCreateRoleTool : MonoBehaviour {
         if (categoryData == null) { Debug.LogError(pData.m_CurMakeupCategory); return; }
 
         CocoMakeupPaintKit paintKit;
-        if (categoryData.PaintLayer == CocoMakeupPaintLayer.Head_Layer2)
+        if (categoryData.PaintLayer == TallenorMakeupPaintLayer.Head_Layer2)
         {
             layerTexture = "_LayerTex2";
             if (mPaintKit_002 == null)
@@ -337,7 +337,7 @@ public class GameCreateRoleTool : MonoBehaviour {
         Texture2D mask = Resources.Load(maskPath, typeof(Texture)) as Texture2D;
         paintKit.CurrentPaintMask = new CocoMakeupMask(mask);
 
-        CocoMakeupItemData paintitemData = _makeupData.GetItemList(pData.m_CurMakeupCategory).Find((CocoMakeupItemData match) => { return match.m_Index == pData.m_Index; });
+        TallenorMakeupItemData paintitemData = _makeupData.GetItemList(pData.m_CurMakeupCategory).Find((TallenorMakeupItemData match) => { return match.m_Index == pData.m_Index; });
         Texture2D texture2D = Resources.Load(paintitemData.m_TexturePath, typeof(Texture)) as Texture2D;
         paintKit.SetCurrentCanvasLayer(((CocoMakeupCategoryPaintData_PaintTexture)categoryData.PaintData).paintLayerId);
         paintKit.CurrentPattern = new CocoMakeupPattern(texture2D, CocoMakeupPattern.FillMode.CanvasArea);
@@ -421,7 +421,7 @@ public class GameCreateRoleTool : MonoBehaviour {
     {
         // In the Makeup scene the hair shape follows the stored hat toggle rather than just
         // whether a hat is worn.
-        if (_gameGlobalData.CurSceneID == CocoSceneID.Makeup)
+        if (_gameGlobalData.CurSceneID == TallenorSceneID.Makeup)
         {
             this.SetHatActive(pRoleEntity, m_active);
         }

@@ -57,13 +57,13 @@ public class GameGoldMoveView : GameView,IPointerClickHandler, IDragHandler, IEn
     {
         switch (m_GameData.CurSceneID)
         {
-            case CocoSceneID.DressUp:
-            case CocoSceneID.Makeup:
-            case CocoSceneID.NailSalon:
-            case CocoSceneID.Spa:
-            case CocoSceneID.Gym:
-            case CocoSceneID.Kiss:
-            case CocoSceneID.Dance:
+            case TallenorSceneID.DressUp:
+            case TallenorSceneID.Makeup:
+            case TallenorSceneID.NailSalon:
+            case TallenorSceneID.Spa:
+            case TallenorSceneID.Gym:
+            case TallenorSceneID.Kiss:
+            case TallenorSceneID.Dance:
                 pImg.sprite = Instantiate(Resources.Load<Sprite>("progress bar_heart_small"));
                 break;
         }

@@ -552,7 +552,7 @@ public class GameMapSceneManager : GameGenericSceneBase
             return;
         }
         item.ItemRenderers.ForEach(delegate (SkinnedMeshRenderer smr) {
-            CocoSkinnedMeshEffect.Create(smr);
+            TallenorSkinnedMeshEffect.Create(smr);
         });
     }
 
@@ -575,7 +575,7 @@ public class GameMapSceneManager : GameGenericSceneBase
                 MissionDifficultTestPopup.Show();
                 break;
             case "Shop":
-                CocoMainController.Instance.ShowMainStorePopup(button.transform.position, CocoStoreID.FullVersion);
+                CocoMainController.Instance.ShowMainStorePopup(button.transform.position, TallenorStoreID.FullVersion);
                 break;
             case "GiftProgress":
                 // The gift button acts only when the time count has reached its maximum.

@@ -918,7 +918,7 @@ public class GameMapUI : GameView {
 			{
 				// Skipping tasks needs the full version or the tasks purchase. Otherwise the mini
 				// store opens.
-				if (gameGlobalData.IsPurchased(CocoStoreID.FullVersion) || gameGlobalData.IsPurchased(CocoStoreID.Tasks)) {
+				if (gameGlobalData.IsPurchased(TallenorStoreID.FullVersion) || gameGlobalData.IsPurchased(TallenorStoreID.Tasks)) {
 					MissionData cur = Singleton<MissionController>.GetInstance().GetCurMissionData();
 					if (cur == null)
 						return;
@@ -929,7 +929,7 @@ public class GameMapUI : GameView {
 				}
 				else
 				{
-					CocoMainController.Instance.ShowMiniStorePopup(CocoStoreID.Tasks,CocoMiniStoreOpenType.ItemClickMiniStore);
+					CocoMainController.Instance.ShowMiniStorePopup(TallenorStoreID.Tasks,CocoMiniStoreOpenType.ItemClickMiniStore);
 				}
 
 
@@ -1536,7 +1536,7 @@ public class GameMapUI : GameView {
 			CocoAudio.PlaySound ("sound_effect/cupid_get_persent-2.56");
 			if(m_reachedText != null)
 			{
-                string level_up_title = CocoLocalization.Get("txt_levelup_title");
+                string level_up_title = GameLocalization.Get("txt_levelup_title");
                 m_reachedText.text = string.Format(level_up_title, data.m_curLevel);
 			}
 

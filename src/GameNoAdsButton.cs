@@ -33,7 +33,7 @@ public class GameNoAdsButton : ZenmeNia.CocoNoadsButton
 	/// <summary>
 	/// 默认的StoreID，由_StoreID id决定了正式、embed和trialpack。
 	/// </summary>
-	private CocoStoreID defaultStoreId;
+	private TallenorStoreID defaultStoreId;
 
 	/// <summary>
 	/// Skip RV dialog, Development
@@ -87,7 +87,7 @@ public class GameNoAdsButton : ZenmeNia.CocoNoadsButton
 			{
 				storeClickSignal.Dispatch(m_StoreID.ToString());
 				// no ads
-				if (defaultStoreId == CocoStoreID.NoAds)
+				if (defaultStoreId == TallenorStoreID.NoAds)
 				{
 					settingsStateModel.SetNoAds(true);
 				}

@@ -6,22 +6,22 @@ public class GameSceneButton : CocoUINormalButton {
 
     protected override void OnClick()
     {
-        // Enum.Parse throws on a key that names no CocoSceneID. The catch below logs it instead of
+        // Enum.Parse throws on a key that names no TallenorSceneID. The catch below logs it instead of
         // letting the click handler fail.
         try
         {
-            CocoSceneID sceneID = CocoSceneID.None;
+            TallenorSceneID sceneID = TallenorSceneID.None;
             if (UseButtonID)
             {
-                sceneID = (CocoSceneID)ButtonID;
+                sceneID = (TallenorSceneID)ButtonID;
             }else
             {
                 if (string.IsNullOrEmpty(ButtonKey))
                     return;
-                sceneID = (CocoSceneID)System.Enum.Parse(typeof(CocoSceneID), ButtonKey);
+                sceneID = (TallenorSceneID)System.Enum.Parse(typeof(TallenorSceneID), ButtonKey);
             }
 
-            if(sceneID != CocoSceneID.None)
+            if(sceneID != TallenorSceneID.None)
             {
                 // The base click runs only once a real scene is resolved.
                 base.OnClick();
@@ -31,12 +31,12 @@ public class GameSceneButton : CocoUINormalButton {
                 {
                     // A locked Spa offers the full-version store. Every other locked scene opens
                     // the mini store mapped to that scene.
-                    if(sceneID == CocoSceneID.Spa)
+                    if(sceneID == TallenorSceneID.Spa)
                     {
-                        CocoMainController.Instance.ShowMainStorePopup(Vector3.zero, CocoStoreID.FullVersion);
+                        CocoMainController.Instance.ShowMainStorePopup(Vector3.zero, TallenorStoreID.FullVersion);
                     }else
                     {
-                        CocoStoreID storeId = MissionFactory.GetStoreIdBySceneID(sceneID);
+                        TallenorStoreID storeId = MissionFactory.GetStoreIdBySceneID(sceneID);
                         CocoMainController.Instance.ShowMiniStorePopup(storeId, CocoMiniStoreOpenType.ItemClickMiniStore);
                     }
                 }else

@@ -26,7 +26,7 @@ public class GameStoreItemButton : ZenmeNia.CocoStoreItemButton
 
 	#endregion
 
-	private CocoStoreID defaultStoreId;
+	private TallenorStoreID defaultStoreId;
 
 	private GameDebugSkipRVPopup m_WatchRVConfirmPopup;
 
@@ -75,7 +75,7 @@ public class GameStoreItemButton : ZenmeNia.CocoStoreItemButton
 			{
 				storeClickSignal.Dispatch(m_StoreID.ToString());
 				// no ads
-				if (defaultStoreId == CocoStoreID.NoAds)
+				if (defaultStoreId == TallenorStoreID.NoAds)
 				{
 					settingsStateModel.SetNoAds(true);
 				}

@@ -36,7 +36,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
     [Inject]
     public GameRoleStateModel RoleStateModel { get; set; }
     [Inject]
-    public TallenorRoleControl roleControl { get; set; }
+    public CocoRoleControl roleControl { get; set; }
 
     [Inject]
     public ITallenorMakeupData makeupData { get; set; }
@@ -165,7 +165,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
     public override void PlayPaintEffect()
     {
         base.PlayPaintEffect();
-        if (m_CurrCategoryData.PaintData.paintType == TallenorMakeupPaintingType.Direct)
+        if (m_CurrCategoryData.PaintData.paintType == TallenorMakeupPaintType.Direct)
         {
             // Direct painting finishes the button set by SetCurDragButton, so that must be called
             // before the drag paints.
@@ -200,7 +200,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
                     count = 25;
                 }
             }
-            var manual = TallenorRoot.GetInstance<GameRecordStateModel>();
+            var manual = CocoRoot.GetInstance<GameRecordStateModel>();
             int mineCount = CupidLevelControl.GetInstance().LevelConfig.GetItemTaskCount(manual.CupidLevel);
             var rate = CupidLevelControl.GetInstance().LevelConfig.GetItemTaskRate(manual.CupidLevel);
             // The amount and rate come from the level config for the recorded CupidLevel, and the
@@ -222,7 +222,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
                 if (one)
                 {
                     one = false;
-                    TallenorAudio.PlaySound(TallenorAudioID.Button_Click_03, false);
+                    CocoAudio.PlaySound(CocoAudioID.Button_Click_03, false);
                 }
                 Debug.LogError(item.m_tag + "vvvvvvv" + _clearTag);
                 if (item.transform.GetComponent<ParticleSystem>().isPlaying)
@@ -236,11 +236,11 @@ public class HairSalonNewControl : TallenorMakeupControl {
 
     }
 
-    public static void SetRandomEye(TallenorRoleEntity role)
+    public static void SetRandomEye(CocoRoleEntity role)
     {
         // Renderer.material returns a per-renderer instance, so the texture change stays on this
         // role's renderer.
-        Material eyeMaterials = role.Body.GetRenderer(TallenorRoleRendererID.EyeBall).material;
+        Material eyeMaterials = role.Body.GetRenderer(CocoRoleRendererID.EyeBall).material;
         // Random.Range with ints excludes the upper bound, so the number is 1 to 10, loading
         // eyecolor_001 to eyecolor_010.
         string stringformat = string.Format("texture/eye/eyecolor_{0:d3}", Random.Range(0, 10) + 1);
@@ -358,11 +358,11 @@ public class HairSalonNewControl : TallenorMakeupControl {
     /// <summary>
     /// 改变眉毛或眼珠贴图
     /// </summary>
-    public static void ChangeMakeupTexture(TallenorRoleEntity pRole, TallenorMakeupCategory category, int pIndx)
+    public static void ChangeMakeupTexture(CocoRoleEntity pRole, TallenorMakeupCategory category, int pIndx)
     {
         if (category == TallenorMakeupCategory.Eyebrow)
         {
-            SkinnedMeshRenderer smr = pRole.Body.GetRenderer(TallenorRoleRendererID.EyeBrow);
+            SkinnedMeshRenderer smr = pRole.Body.GetRenderer(CocoRoleRendererID.EyeBrow);
             Material mat = smr.material;
 
             // pIndx 0 loads eyebrow_001. The loaded texture is cloned before it is assigned.
@@ -371,7 +371,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
         }
         else
         {
-            SkinnedMeshRenderer smr = pRole.Body.GetRenderer(TallenorRoleRendererID.EyeBall);
+            SkinnedMeshRenderer smr = pRole.Body.GetRenderer(CocoRoleRendererID.EyeBall);
             Material mat = smr.material;
 
             // pIndx 0 loads eye_001; any category other than Eyebrow lands here.

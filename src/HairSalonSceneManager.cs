@@ -35,7 +35,7 @@ public class HairSalonSceneManager : GameGenericSceneBase
     [SerializeField]
     private bool tempIsGirl = true;
 
-    public TallenorRoleEntity CurRole {
+    public CocoRoleEntity CurRole {
         get
         {
             return m_CurRole;
@@ -55,7 +55,7 @@ public class HairSalonSceneManager : GameGenericSceneBase
 
     #region implements
 
-    private List<TallenorDressItemModelSet> m_dressItemList;
+    private List<CocoDressItemModelSet> m_dressItemList;
 
     /// <summary>
     /// Sets up the character and the animation data. Must run before any drag or category click,
@@ -196,7 +196,7 @@ public class HairSalonSceneManager : GameGenericSceneBase
     {
         foreach (Collider pCollider in m_UIColliders)
         {
-            isUGUITouched = CCCollider.IsTouchCollider(TallenorMainController.UICamera, pCollider);
+            isUGUITouched = CCCollider.IsTouchCollider(CocoMainController.UICamera, pCollider);
             if (isUGUITouched) break;
         }
     }
@@ -318,7 +318,7 @@ public class HairSalonSceneManager : GameGenericSceneBase
         m_CurRole.Animation.Play(CurAniData.CA_Makeup_OpenEyes);
     }
 
-    protected override void OnButtonClickWithButtonId(TallenorUINormalButton button, TallenorUIButtonID buttonID)
+    protected override void OnButtonClickWithButtonId(CocoUINormalButton button, TallenorUIButtonID buttonID)
     {
         if(buttonID == TallenorUIButtonID.Common_Complete){
 
@@ -471,13 +471,13 @@ public class HairSalonSceneManager : GameGenericSceneBase
     /// _LayerTex2) and the eyelash main texture.
     /// </summary>
     public void Clean(){
-        var headRender = m_CurRole.Body.GetRenderer(TallenorRoleRendererID.Head).gameObject;
+        var headRender = m_CurRole.Body.GetRenderer(CocoRoleRendererID.Head).gameObject;
         ResetTexture(m_HeadTexture, headRender, "_MainTex");
         var texture = gameGlobalData.CurRoleIsGirl ? m_HeadDetailLayerGirl : m_HeadDetailLayerBoy;
         ResetTexture(texture, headRender, "_LayerTex1");
         ResetTexture(m_HeadUV2, headRender, "_LayerTex2");
 
-        var eyelashRender = m_CurRole.Body.GetRenderer(TallenorRoleRendererID.Eyelash).gameObject;
+        var eyelashRender = m_CurRole.Body.GetRenderer(CocoRoleRendererID.Eyelash).gameObject;
         ResetTexture(m_EyelashTexture, eyelashRender);
     }
 

@@ -124,13 +124,13 @@ public class ItemColorConfig : JsonData
     }
     
     /// <summary> Random category by scene and gender.</summary>
-    public List<string> RandomCategoryInfo( CocoSceneID sceneID, bool isGirl)
+    public List<string> RandomCategoryInfo( TallenorSceneID sceneID, bool isGirl)
     {
         List<string> categories = new List<string>();
         switch (sceneID)
         {
             // 该场景下，随机列表包括指甲分类.
-            case CocoSceneID.NailSalon:
+            case TallenorSceneID.NailSalon:
             {
                 // The category is cast from an int in the range 0 to 4. Sticker is replaced by
                 // Rhinestone, so Sticker never comes out.
@@ -144,7 +144,7 @@ public class ItemColorConfig : JsonData
                 categories.Add(category.ToString());                
                 break;
             }
-            case CocoSceneID.DressUp:
+            case TallenorSceneID.DressUp:
             {
                 int randomMaxValue = GameDressupData.GetMaxRandomCount(isGirl);
                 int index = UnityEngine.Random.Range(0, randomMaxValue);                
@@ -152,11 +152,11 @@ public class ItemColorConfig : JsonData
                 categories.Add(category.ToString());
                 break;
             }
-            case CocoSceneID.Makeup:
+            case TallenorSceneID.Makeup:
             {
                 int categoriesCount = GameMakeupData.GetRandomMaxCount(isGirl);
                 int index = UnityEngine.Random.Range(0, categoriesCount);
-                CocoMakeupCategory category = GameMakeupData.GetRandomCategory(index, isGirl);
+                TallenorMakeupCategory category = GameMakeupData.GetRandomCategory(index, isGirl);
                 categories.Add(category.ToString());
                 break;
             }

@@ -15,7 +15,7 @@ public class MakeupClearButton : CocoUINormalButton
         return button;
     }
 
-    public void SetData(ZenmeNia.CocoMakeupCategory category)
+    public void SetData(ZenmeNia.TallenorMakeupCategory category)
     {
         CurCategory = category;
         InitTag(category);
@@ -25,22 +25,22 @@ public class MakeupClearButton : CocoUINormalButton
     /// Overwrites the serialized m_ClearTag. The five eye categories share Eye, both lip categories
     /// map to Mouth, and any other category maps to face.
     /// </summary>
-    protected void InitTag(ZenmeNia.CocoMakeupCategory category)
+    protected void InitTag(ZenmeNia.TallenorMakeupCategory category)
     {
         switch (category)
         {
-            case CocoMakeupCategory.Cheek:
+            case TallenorMakeupCategory.Cheek:
                 m_ClearTag = MakeupClearTag.Cheek;
                 break;
-            case CocoMakeupCategory.Eyebrow:
-            case CocoMakeupCategory.Eyecolor:
-            case CocoMakeupCategory.Eyelash:
-            case CocoMakeupCategory.Eyeline:
-            case CocoMakeupCategory.Eyeshadow:
+            case TallenorMakeupCategory.Eyebrow:
+            case TallenorMakeupCategory.Eyecolor:
+            case TallenorMakeupCategory.Eyelash:
+            case TallenorMakeupCategory.Eyeline:
+            case TallenorMakeupCategory.Eyeshadow:
                 m_ClearTag = MakeupClearTag.Eye;
                 break;
-            case CocoMakeupCategory.Lipgloss:
-            case CocoMakeupCategory.Lipstick:
+            case TallenorMakeupCategory.Lipgloss:
+            case TallenorMakeupCategory.Lipstick:
                 m_ClearTag = MakeupClearTag.Mouth;
                 break;
             default:
@@ -62,7 +62,7 @@ public class MakeupClearButton : CocoUINormalButton
     [SerializeField]
     private MakeupClearTag m_ClearTag;
 
-    private CocoMakeupCategory CurCategory;
+    private TallenorMakeupCategory CurCategory;
 
     protected override void OnClick()
     {

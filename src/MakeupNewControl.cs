@@ -75,7 +75,7 @@ public class MakeupNewControl : TallenorMakeupControl
     public GameRoleStateModel RoleStateModel { get; set; }
 
     [Inject]
-    public TallenorRoleControl roleControl { get; set; }
+    public CocoRoleControl roleControl { get; set; }
 
     [Inject]
     public ITallenorMakeupData makeupData { get; set; }
@@ -240,7 +240,7 @@ public class MakeupNewControl : TallenorMakeupControl
                 count = this.recordStateModel.GetInt(TallenorSceneID.Makeup.ToString()) != 0 ? 25 : 35;
                 ratio = 3;
             }
-            GameRecordStateModel recordModel = TallenorRoot.GetInstance<GameRecordStateModel>();
+            GameRecordStateModel recordModel = CocoRoot.GetInstance<GameRecordStateModel>();
 
             // The star count and rate come from the level config for the player's current
             // CupidLevel.
@@ -269,7 +269,7 @@ public class MakeupNewControl : TallenorMakeupControl
                 if (one == true)
                 {
                     one = false;
-                    TallenorAudio.PlaySound(TallenorAudioID.Button_Click_03, false);
+                    CocoAudio.PlaySound(CocoAudioID.Button_Click_03, false);
                 }
 
                 Debug.LogError(item.m_tag + "vvvvvvv" + _clearTag);
@@ -286,9 +286,9 @@ public class MakeupNewControl : TallenorMakeupControl
         }
         one = true;
     }
-    public static void SetRandomEye(TallenorRoleEntity role)
+    public static void SetRandomEye(CocoRoleEntity role)
     {
-        Material eyeball = role.Body.GetRenderer(TallenorRoleRendererID.EyeBall).material;
+        Material eyeball = role.Body.GetRenderer(CocoRoleRendererID.EyeBall).material;
 
         // Random.Range with int bounds excludes 10, so the number is 1 to 10 and the path runs
         // from eyecolor_001 to eyecolor_010.
@@ -411,7 +411,7 @@ public class MakeupNewControl : TallenorMakeupControl
         SetSelectButton(tButton);
     }
 
-    public static void ChangeMakeupTexture(TallenorRoleEntity pRole, TallenorMakeupCategory category, int pIndx)
+    public static void ChangeMakeupTexture(CocoRoleEntity pRole, TallenorMakeupCategory category, int pIndx)
     {
         Texture texture;
         Material material;
@@ -419,14 +419,14 @@ public class MakeupNewControl : TallenorMakeupControl
         switch (category)
         {
             case TallenorMakeupCategory.Eyebrow:
-                SkinnedMeshRenderer eyebrow = pRole.Body.GetRenderer(TallenorRoleRendererID.EyeBrow);
+                SkinnedMeshRenderer eyebrow = pRole.Body.GetRenderer(CocoRoleRendererID.EyeBrow);
                 material = eyebrow.material;
                 // Index 0 loads eyebrow_001. The texture is instantiated, so assigning it changes
                 // a copy and not the loaded asset.
                 texture = UnityEngine.Object.Instantiate<Texture>(Resources.Load<Texture>(string.Format("texture/eyebrow/eyebrow_{0:d3}", (int)pIndx + 1)));
                 break;
             default:
-                SkinnedMeshRenderer eyes = pRole.Body.GetRenderer(TallenorRoleRendererID.EyeBall);
+                SkinnedMeshRenderer eyes = pRole.Body.GetRenderer(CocoRoleRendererID.EyeBall);
                 material = eyes.material;
                 texture = UnityEngine.Object.Instantiate<Texture>(Resources.Load<Texture>(string.Format("texture/eye/eye_{0:d3}", (int)pIndx + 1)));
                 break;
@@ -488,7 +488,7 @@ public class MakeupNewControl : TallenorMakeupControl
             return;
         // Runs once the dress item has been added. New hair, beard or moustache takes the stored
         // colour index, so an earlier colour choice survives a style change.
-        SceneManage.CurRole.Dress.AddDressItem(dressId, (TallenorDressItemModelSet pModel) =>
+        SceneManage.CurRole.Dress.AddDressItem(dressId, (CocoDressItemModelSet pModel) =>
         {
             switch (category)
             {

@@ -65,7 +65,7 @@ public class MissionConfig : JsonData
     /// Date scene identifier.
     /// </param>
     /// <param name='ignoreLockScene'>Skip tasks in locked scenes.</param>
-    public List<TaskData> GetRandomTaskList(bool isGirl, CocoSceneID dateSceneId, bool ignoreLockScene)
+    public List<TaskData> GetRandomTaskList(bool isGirl, TallenorSceneID dateSceneId, bool ignoreLockScene)
     {
         List<TaskData> randomTasks = new List<TaskData>();
         int createMissionsCount = GetCreateTaskCount();
@@ -92,12 +92,12 @@ public class MissionConfig : JsonData
             TaskConfigdata configData = taskConfigs[taskConfigIndexList[index]];
             // Each pick is removed from the pool, so no task config is used twice within one list.
             taskConfigIndexList.RemoveAt(index);
-            // If a scene name fails to parse as CocoSceneID, or building the task throws, the
+            // If a scene name fails to parse as TallenorSceneID, or building the task throws, the
             // error is logged and that task is skipped. The list can then hold fewer tasks than
             // requested.
             try
             {
-                CocoSceneID sceneID = (CocoSceneID)Enum.Parse(typeof(CocoSceneID), configData.scene);
+                TallenorSceneID sceneID = (TallenorSceneID)Enum.Parse(typeof(TallenorSceneID), configData.scene);
 
                 // 生成包含子任务的任务
                 if (CheckHasChildTaskScene(sceneID))
@@ -146,18 +146,18 @@ public class MissionConfig : JsonData
     /// <summary>
     /// Only tasks in these scenes may carry a colour or category sub-rule.
     /// </summary>
-    private static readonly List<CocoSceneID> NeedCreateChildTaskSceneIds = new List<CocoSceneID>()
+    private static readonly List<TallenorSceneID> NeedCreateChildTaskSceneIds = new List<TallenorSceneID>()
     {
-        CocoSceneID.DressUp, CocoSceneID.Makeup, CocoSceneID.NailSalon
+        TallenorSceneID.DressUp, TallenorSceneID.Makeup, TallenorSceneID.NailSalon
     };
    
     // 该场景是否需要创建子规则
-    private bool CheckHasChildTaskScene(CocoSceneID sceneID)
+    private bool CheckHasChildTaskScene(TallenorSceneID sceneID)
     {
         return NeedCreateChildTaskSceneIds.Contains(sceneID);
     }
     // 创建一个可包含子任务类型的任务.
-    private TaskData CreateHasChildTaskMission(TaskConfigdata taskConfigData, CocoSceneID sceneID, CocoSceneID dateSceneId, bool isGirl, ref int childTaskCount)
+    private TaskData CreateHasChildTaskMission(TaskConfigdata taskConfigData, TallenorSceneID sceneID, TallenorSceneID dateSceneId, bool isGirl, ref int childTaskCount)
     {
         TaskData taskData = new TaskData();
         string replaceText = null;
@@ -183,8 +183,8 @@ public class MissionConfig : JsonData
         taskData.ResetData(taskConfigData.task, sceneID, isGirl, overrideItemList, childTaskText, replaceText);
         
         // 如果约会场景为健身房，则该任务不可为换衣服任务.
-        if (dateSceneId == CocoSceneID.Gym
-            && taskData.m_sceneID == CocoSceneID.DressUp
+        if (dateSceneId == TallenorSceneID.Gym
+            && taskData.m_sceneID == TallenorSceneID.DressUp
             && taskData.HasChildTask)
         {
             taskData.ResetData(taskConfigData.task, sceneID, isGirl, null, null, null);
@@ -198,7 +198,7 @@ public class MissionConfig : JsonData
         return value < 0.6f;
     }
 
-    private void GetChildTaskItemListAndReplaceText(TaskConfigdata taskConfigdata, CocoSceneID sceneID, bool isGirl, ref List<string> itemList, out string childTaskText, 
+    private void GetChildTaskItemListAndReplaceText(TaskConfigdata taskConfigdata, TallenorSceneID sceneID, bool isGirl, ref List<string> itemList, out string childTaskText, 
                                                     out string replaceText)
     {        
         replaceText = null;

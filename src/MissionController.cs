@@ -41,7 +41,7 @@ public class MissionController : Singleton<MissionController>
                 var entity = data.GetMainEntity();
                 return entity.roleID;
             }
-            return Game.GameRoleID.Coco;
+            return Game.GameRoleID.Tallenor;
         }
     }
 
@@ -226,10 +226,10 @@ public class MissionController : Singleton<MissionController>
     public void HandleMissionComplete()
     {
         //add bouns exp
-        Singleton<CupidLevelControl>.GetInstance().CompeleteMission(ECompeleteMissionType.BounsExp, Game.CocoSceneID.None, false);
+        Singleton<CupidLevelControl>.GetInstance().CompeleteMission(ECompeleteMissionType.BounsExp, Game.TallenorSceneID.None, false);
         // HasGoldMission must be read before DeleteMission. After deletion the current mission
         // falls back to another slot.
-        Singleton<CupidLevelControl>.GetInstance().CompeleteMission(ECompeleteMissionType.Mission, Game.CocoSceneID.None, HasGoldMission());
+        Singleton<CupidLevelControl>.GetInstance().CompeleteMission(ECompeleteMissionType.Mission, Game.TallenorSceneID.None, HasGoldMission());
         DeleteMission();
         m_needAnim = true;
     }
@@ -269,7 +269,7 @@ public class MissionController : Singleton<MissionController>
     }
 
     //捡出当前任务中还没有被解锁的场景的个数
-    public int CheckSceneCount(List<Game.CocoSceneID> lockedSceneIds)
+    public int CheckSceneCount(List<Game.TallenorSceneID> lockedSceneIds)
     {
         // Counts missions, not tasks. A mission with two locked scenes adds 1.
         int sceneCount = 0;
@@ -383,7 +383,7 @@ public class MissionController : Singleton<MissionController>
 
         // Each call takes one off the timers, so the count is only in seconds if this runs once a
         // second. Empty slots count down too.
-        if (gameGlobalData.CurSceneID == Game.CocoSceneID.Map)
+        if (gameGlobalData.CurSceneID == Game.TallenorSceneID.Map)
         {
             for (int i = 0; i < m_missionTimes.Length; i++)
             {
@@ -397,7 +397,7 @@ public class MissionController : Singleton<MissionController>
                 DisposeGoldMission();
             }
         }
-        else if (gameGlobalData.CurSceneID > Game.CocoSceneID.Map)
+        else if (gameGlobalData.CurSceneID > Game.TallenorSceneID.Map)
         {
             for (int i = 0; i < m_missionTimes.Length; i++)
             {
@@ -423,7 +423,7 @@ public class MissionController : Singleton<MissionController>
                 m_missionDataArr[i] = null;
 
                 // The button refresh is only raised on the map.
-                if (data.CurSceneID == Game.CocoSceneID.Map && OnFreshMissionButton != null)
+                if (data.CurSceneID == Game.TallenorSceneID.Map && OnFreshMissionButton != null)
                 {
                     OnFreshMissionButton(id);
                 }
@@ -451,7 +451,7 @@ public class MissionController : Singleton<MissionController>
         recordState.MissionDatas = m_missionDataArr;
     }
 
-    public void HandleTaskComplete(Game.CocoSceneID sceneID)
+    public void HandleTaskComplete(Game.TallenorSceneID sceneID)
     {
         var missionData = GetCurMissionData();
         if (missionData != null && missionData.m_taskDatas != null)
@@ -477,7 +477,7 @@ public class MissionController : Singleton<MissionController>
         // the popup.
         if (!data.CheckHasTask(gameData.CurSceneID))
         {
-            ZenmeNia.CocoMainController.EnterScene(Game.CocoSceneID.Map);
+            ZenmeNia.CocoMainController.EnterScene(Game.TallenorSceneID.Map);
             return;
         }
         var task = GetNextTask();
@@ -485,7 +485,7 @@ public class MissionController : Singleton<MissionController>
         {
             // Every task has left Default, so the map opens and shows the mission popup.
             m_autoShowMissionPopup = true;
-            ZenmeNia.CocoMainController.EnterScene(Game.CocoSceneID.Map);
+            ZenmeNia.CocoMainController.EnterScene(Game.TallenorSceneID.Map);
         }
         else
         {
@@ -499,10 +499,10 @@ public class MissionController : Singleton<MissionController>
         if (missionData == null)
             return null;
         TaskData nextTaskData = null;
-        // Tasks are taken in list order, and the first still in Default wins.
+        // Tasks are taken in list order, and the first still in Accepted wins.
         for (int i = 0; i < missionData.m_taskDatas.Count; i++)
         {
-            if (missionData.m_taskDatas[i].CompleteState == TaskCompleteState.Default)
+            if (missionData.m_taskDatas[i].CompleteState == ETaskCompleteState.Accepted)
             {
                 nextTaskData = missionData.m_taskDatas[i];
                 break;

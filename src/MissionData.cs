@@ -35,7 +35,7 @@ public class MissionData
     /// <summary>
     /// Throws a NullReferenceException when dateGameMissionData has not been set.
     /// </summary>
-    public CocoSceneID DateSceneID
+    public TallenorSceneID DateSceneID
     {
         get { return dateGameMissionData.sceneData.sceneID; }
     }
@@ -54,7 +54,7 @@ public class MissionData
         {
             if (string.IsNullOrEmpty(this.m_problem))
                 return string.Empty;
-            return ZenmeNia.Localization.CocoLocalization.Get(m_problem);
+            return ZenmeNia.GameLocalization.Get(m_problem);
         }
     }
 
@@ -94,7 +94,7 @@ public class MissionData
     {
         bool isGoldMission = IsGoldMission();
         var curData = CocoRoot.GetInstance<GameGlobalData>();
-        bool isPurchasedFull = curData.IsPurchased(CocoStoreID.FullVersion);
+        bool isPurchasedFull = curData.IsPurchased(TallenorStoreID.FullVersion);
         if (isPurchasedFull) return false;
         for (int i = 0; i < m_taskDatas.Count; i++)
         {
@@ -111,7 +111,7 @@ public class MissionData
         return false;
     }
 
-    private bool CheckSceneIsPurches(CocoSceneID sceneID)
+    private bool CheckSceneIsPurches(TallenorSceneID sceneID)
     {
         var cocoStoreId = GetCocoStoreIdBySceneId(sceneID);
         var curData = CocoRoot.GetInstance<GameGlobalData>();
@@ -121,19 +121,19 @@ public class MissionData
     /// <summary>
     /// Same scene-to-store mapping as GameGlobalData.GetSceneStoreID. Other scenes give None.
     /// </summary>
-    private CocoStoreID GetCocoStoreIdBySceneId(CocoSceneID sceneID)
+    private TallenorStoreID GetCocoStoreIdBySceneId(TallenorSceneID sceneID)
     {
         switch (sceneID)
         {
-            case CocoSceneID.Hair:
-                return CocoStoreID.HairSalon;
-            case CocoSceneID.Spa:
-                return CocoStoreID.Spa;
-            case CocoSceneID.Kiss:
-                return CocoStoreID.Kiss;
+            case TallenorSceneID.Hair:
+                return TallenorStoreID.HairSalon;
+            case TallenorSceneID.Spa:
+                return TallenorStoreID.Spa;
+            case TallenorSceneID.Kiss:
+                return TallenorStoreID.Kiss;
         }
 
-        return CocoStoreID.None;
+        return TallenorStoreID.None;
     }
 
     public List<TaskData> GetTaskData()
@@ -158,12 +158,12 @@ public class MissionData
         return false;
     }
 
-    private bool CheckUnlockScene(CocoSceneID sceneID)
+    private bool CheckUnlockScene(TallenorSceneID sceneID)
     {
         var curGameGlobalData = CocoRoot.GetInstance<GameGlobalData>();
         if (null != curGameGlobalData)
         {
-            if (curGameGlobalData.IsPurchased(CocoStoreID.FullVersion))
+            if (curGameGlobalData.IsPurchased(TallenorStoreID.FullVersion))
             {
                 return false;
             }
@@ -178,7 +178,7 @@ public class MissionData
     /// <summary>
     /// Returns the first task for the scene, or null when there is none.
     /// </summary>
-    public TaskData GetTaskDataBySceneID(CocoSceneID sceneID)
+    public TaskData GetTaskDataBySceneID(TallenorSceneID sceneID)
     {
         for (int i = 0; i < m_taskDatas.Count; i++)
         {
@@ -254,7 +254,7 @@ public class MissionData
         }
     }
 
-    public bool CheckHasTask(CocoSceneID sceneID)
+    public bool CheckHasTask(TallenorSceneID sceneID)
     {
         for (int i = 0; i < m_taskDatas.Count; i++)
         {
@@ -270,7 +270,7 @@ public class MissionData
     /// <summary>
     /// Only the first task for the scene is checked.
     /// </summary>
-    public bool CheckTaskComplete(CocoSceneID sceneID)
+    public bool CheckTaskComplete(TallenorSceneID sceneID)
     {
         for (int i = 0; i < m_taskDatas.Count; i++)
         {
@@ -287,7 +287,7 @@ public class MissionData
     /// Only Accepted tasks move to complete, and they always earn experience. Once all tasks are
     /// complete, the ready dialog text is set and the pending dialog flag is cleared.
     /// </summary>
-    public void SetComplete(CocoSceneID sceneID)
+    public void SetComplete(TallenorSceneID sceneID)
     {
         for (int i = 0; i < m_taskDatas.Count; i++)
         {

@@ -38,7 +38,7 @@ public class MissionFactory
 
     public static bool CheckIsLockedScene(TallenorSceneID sceneID)
     {
-        var globalData = TallenorRoot.GetInstance<GameGlobalData>();
+        var globalData = CocoRoot.GetInstance<GameGlobalData>();
 
         var paidGame = globalData.IsPurchased(TallenorStoreID.FullVersion);
 	    // Buying the full version unlocks every scene, whatever was bought one by one.
@@ -68,7 +68,7 @@ public class MissionFactory
 	
     public static MissionData CreateMissionData(int id)
     {
-        var recordStateModel = TallenorRoot.GetInstance<GameRecordStateModel>();
+        var recordStateModel = CocoRoot.GetInstance<GameRecordStateModel>();
         
         var missionConfig = Singleton<CupidLevelControl>.GetInstance().MissionConfig;
         if (missionConfig == null)
@@ -143,7 +143,7 @@ public class MissionFactory
 	
     public static MissionData CreateFTUEMissionData(int id)
     {
-        var recordStateModel = TallenorRoot.GetInstance<GameRecordStateModel>();
+        var recordStateModel = CocoRoot.GetInstance<GameRecordStateModel>();
 
         // Until the first task is done, the count is forced back to 1, so the guided mission
         // always reads config entry 1.
@@ -214,9 +214,9 @@ public class MissionFactory
     {
         // Needs both god mode and the debug flag. This writes the saved finished count itself (25
         // gives 24), so the change stays after the call.
-        if (TallenorDebugSettingsData.Instance.IsGodModeEnabled && Debug_OpenMissionDufficult)
+        if (CocoDebugSettingsData.Instance.IsGodModeEnabled && Debug_OpenMissionDufficult)
         {
-            var record = TallenorRoot.GetInstance<GameRecordStateModel>();
+            var record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.DateGameFinishedTimes = Debug_MissionDifficult - 1;
         }
 

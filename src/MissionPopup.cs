@@ -338,7 +338,7 @@ public class MissionPopup : GameView, IBackButtonListener
         }
         if (m_dateLocation != null)
         {
-            m_dateLocation.text = CocoLocalization.Get("txt_task_location");
+            m_dateLocation.text = GameLocalization.Get("txt_task_location");
         }
 
         FreshTaskUI(data.GetTaskData());
@@ -400,7 +400,7 @@ public class MissionPopup : GameView, IBackButtonListener
 
                 if (isFirstTask)
                 {
-                    if (taskData.m_completeState == TaskData.CompleteState.NotComplete)
+                    if (taskData.m_completeState == ETaskCompleteState.Accepted)
                     {
                         isFirstTask = false;
                         m_tasks[i].PlayGoButtonTween();
@@ -561,8 +561,8 @@ public class MissionPopup : GameView, IBackButtonListener
         // bought. The first time it also replaces the dialog text. After that it comes back only
         // once per failed kiss, without text of its own.
         if (recordStateModel.CreateMissionCount > 8
-            && gameGlobalData.IsPurchased(CocoStoreID.Tasks) == false
-            && gameGlobalData.IsPurchased(CocoStoreID.FullVersion) == false)
+            && gameGlobalData.IsPurchased(TallenorStoreID.Tasks) == false
+            && gameGlobalData.IsPurchased(TallenorStoreID.FullVersion) == false)
         {
             if (!recordStateModel.HasKey("ShowMakeOverTip"))
             {

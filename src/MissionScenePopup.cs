@@ -15,13 +15,13 @@ using GameStarter;
 public class MissionScenePopup : GameView, IBackButtonListener
 {
     [Inject]
-    public TallenorUIButtonClickSignal buttonClickSignal { get; set; }
+    public CocoUIButtonClickSignal buttonClickSignal { get; set; }
 
     [Inject]
     public GameGlobalData gameGlobalData { get; set; }
 
     [SerializeField]
-    private TallenorUINormalButton m_button;
+    private CocoUINormalButton m_button;
 
     [SerializeField]
     private GameObject m_parent;
@@ -239,7 +239,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
     public void ShowPopup(Vector3 position, float time = 4.0f, System.Action action = null, bool needHide = true, bool autoOpen = true, bool enterSceneAnim = false)
     {
         SubscribeToBackButtonEvent();
-        TallenorAudio.PlaySound("sound_effect/pop", false);
+        CocoAudio.PlaySound("sound_effect/pop", false);
         m_show = true;
         Debug.LogError("m_show:true");
         // Collapsing before the refresh makes the popup always grow from zero, even when it is
@@ -271,7 +271,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
             m_button.transform.localPosition = new Vector3(-200f, 0, 0);
             LeanTween.moveLocalX(m_button.gameObject, 0, 0.5f).setOnComplete(() =>
                 {
-                    TallenorAudio.PlaySound("sound_effect/pop_up-1.41", false);
+                    CocoAudio.PlaySound("sound_effect/pop_up-1.41", false);
                     LeanTween.scale(m_parent.gameObject, Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutSine).setIgnoreTimeScale(true)
                         .setOnComplete(() =>
                             {
@@ -289,7 +289,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
         }
         else
         {
-            TallenorAudio.PlaySound("sound_effect/pop_up-1.41", false);
+            CocoAudio.PlaySound("sound_effect/pop_up-1.41", false);
             LeanTween.scale(m_parent.gameObject, Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutSine).setIgnoreTimeScale(true)
                 .setOnComplete(() =>
                     {
@@ -325,7 +325,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
             MissionData missionData = MissionController.GetInstance().GetCurMissionData();
             if (missionData != null)
             {
-                GameGlobalData globalData = TallenorRoot.GetInstance<GameGlobalData>();
+                GameGlobalData globalData = CocoRoot.GetInstance<GameGlobalData>();
                 TaskData data = missionData.GetTaskDataBySceneID(globalData.CurSceneID);
 
                 if (data != null && data.m_playCompleteAnim)
@@ -365,7 +365,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
         }
         Debug.LogError("m_show:false");
         m_show = false;
-        TallenorAudio.PlaySound("sound_effect/pop", false);
+        CocoAudio.PlaySound("sound_effect/pop", false);
         // Cancels a pending DelayFresh so it cannot refresh or hide after this.
         StopAllCoroutines();
         MissionData missionData = MissionController.GetInstance().GetCurMissionData();
@@ -434,7 +434,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
         return true;
     }
 
-    private void OnTallenorUINormalButtonClick(TallenorUINormalButton button)
+    private void OnTallenorUINormalButtonClick(CocoUINormalButton button)
     {
         MissionData missionData = MissionController.GetInstance().GetCurMissionData();
         if (missionData == null)
@@ -447,7 +447,7 @@ public class MissionScenePopup : GameView, IBackButtonListener
         {
             if (missionData.MissionIsComplete())
             {
-                TallenorMainController.EnterScene(missionData.DateSceneID);
+                CocoMainController.EnterScene(missionData.DateSceneID);
             }
         }
         else if (button.ButtonKey == "SceneMission")

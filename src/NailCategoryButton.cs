@@ -59,7 +59,7 @@ public class NailCategoryButton : TallenorScrollDragButton
 
 	public static NailCategoryButton Create(NailCategory category, Transform parent)
 	{
-		NailCategoryButton nailCategoryButton = TallenorLoad.Instantiate<NailCategoryButton>("UI/button/NailCategoryButton", parent, TallenorLoad.TransStayOption.Non);
+		NailCategoryButton nailCategoryButton = CocoLoad.Instantiate<NailCategoryButton>("UI/button/NailCategoryButton", parent, CocoLoad.TransStayOption.Non);
 		nailCategoryButton.InitInfo(category);
 		return nailCategoryButton;
 	}
@@ -147,7 +147,7 @@ public class NailCategoryButton : TallenorScrollDragButton
 			tallenorLockableItemData.itemId = this.category.ToString();
 			tallenorLockableItemData.storeProductId = TallenorStoreID.AllItems;
 			tallenorLockableItemData.price = 0;
-			tallenorLockableItemData.lockType = TallenorLockType.RV;
+			tallenorLockableItemData.lockType = CocoLockType.RV;
 			m_ButtonState.InitState(tallenorLockableItemData, rvStateModel);
 			m_ButtonState.OnReleased = new Action(OnRelease);
 			return;

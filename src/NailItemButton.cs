@@ -21,7 +21,7 @@ public class NailItemButton : TallenorScrollDragButton
 
 	protected NailGuideControl m_GuideContorl;
 
-	protected TallenorRoleEntity m_Character;
+	protected CocoRoleEntity m_Character;
 
 	protected CCNailControl m_NailControl;
 
@@ -57,7 +57,7 @@ public class NailItemButton : TallenorScrollDragButton
 	public NailItemClickSingal nailItemClickSingal { get; set; }
 
 	[Inject]
-	public TallenorDressStateModel StateModel { get; set; }
+	public CocoDressStateModel StateModel { get; set; }
 
 	[Inject]
 	public HideMissionPopupSignal hidMissionPopupSignal { get; set; }
@@ -89,14 +89,14 @@ public class NailItemButton : TallenorScrollDragButton
 	public static NailItemButton Create(NailItemData _data, Transform parent)
 	{
 		string itemButtonPrefabsName = _data.category.GetItemButtonPrefabsName();
-		NailItemButton nailItemButton = TallenorLoad.Instantiate<NailItemButton>(itemButtonPrefabsName, parent, TallenorLoad.TransStayOption.Non);
+		NailItemButton nailItemButton = CocoLoad.Instantiate<NailItemButton>(itemButtonPrefabsName, parent, CocoLoad.TransStayOption.Non);
 		nailItemButton.InitInfo(_data);
 		return nailItemButton;
 	}
 
 	public static NailItemButton CreateClearButton(NailItemData _data, Transform parent)
 	{
-		NailItemButton nailItemButton = TallenorLoad.Instantiate<NailItemButton>("UI/button/NailClearButton", parent, TallenorLoad.TransStayOption.Non);
+		NailItemButton nailItemButton = CocoLoad.Instantiate<NailItemButton>("UI/button/NailClearButton", parent, CocoLoad.TransStayOption.Non);
 		nailItemButton.InitInfo(_data);
 		return nailItemButton;
 	}
@@ -111,7 +111,7 @@ public class NailItemButton : TallenorScrollDragButton
 	/// Must be called before any drag, because the drag handlers use m_GuideContorl without a null
 	/// check.
 	/// </summary>
-	public void SetControl(NailGuideControl guideControl, TallenorRoleEntity role, CCNailControl nailControl)
+	public void SetControl(NailGuideControl guideControl, CocoRoleEntity role, CCNailControl nailControl)
 	{
 		m_ColliderControl = nailControl.ColliderControl;
 		m_GuideContorl = guideControl;
@@ -170,7 +170,7 @@ public class NailItemButton : TallenorScrollDragButton
 			// highlighted and the rest of the category is unhighlighted.
 			nailItemClickSingal.Dispatch(m_Data.category, m_Data.texture_index);
 			onItemFinished(this);
-			TallenorAudio.PlaySound(TallenorAudioID.Button_Click_03, false);
+			CocoAudio.PlaySound(CocoAudioID.Button_Click_03, false);
 		}
 	}
 

@@ -44,7 +44,7 @@ public class NailItemTag : MonoBehaviour {
     {
         string modelPath = NailCategoryExtensions.GetModelPath(category, fingerIndex, texture_index);
         
-        GameObject childGo = TallenorLoad.Instantiate(modelPath, parent, TallenorLoad.TransStayOption.Non);
+        GameObject childGo = CocoLoad.Instantiate(modelPath, parent, CocoLoad.TransStayOption.Non);
         // If the model fails to load, an empty object stands in, so the tag can still be
         // registered and removed.
         if (childGo == null) {

@@ -24,7 +24,7 @@ public class NailPolishButton : NailItemButton
 	[SerializeField]
 	private Transform m_DefaultPos;
 
-	private TallenorMakeupPattern m_Parttern;
+	private CocoMakeupPattern m_Parttern;
 	private bool m_IsGuided = false;
 	
 	#region Signal

@@ -12,26 +12,26 @@ using strange.extensions.pool.impl;
 /// </summary>
 public class NailRoleEntity
 {
-	private List<TallenorDressItemModelSet> m_DressList;
-	private List<TallenorDressItemModelSet> m_GloveList;
-	private TallenorRoleEntity m_Role;
+	private List<CocoDressItemModelSet> m_DressList;
+	private List<CocoDressItemModelSet> m_GloveList;
+	private CocoRoleEntity m_Role;
 	private CCNailControl m_NailControl;
 	public Collider collider;
 	private bool m_Modified = false;
 	public int role_index;
 	
 	public CCNailControl NailControl{get{return m_NailControl;}}
-	public TallenorRoleEntity role{get{return m_Role;}}
+	public CocoRoleEntity role{get{return m_Role;}}
 	public bool Modified{get{return m_Modified;}}
 
-	public void Init( TallenorRoleEntity role, Transform braceletsColliderRoot )
+	public void Init( CocoRoleEntity role, Transform braceletsColliderRoot )
 	{
 		m_Role = role;
-		m_DressList = new List<TallenorDressItemModelSet>();
-		m_GloveList = new List<TallenorDressItemModelSet>();
-		List<TallenorDressItemModelSet> itemModelList = m_Role.Dress.GetAllDressItems();
+		m_DressList = new List<CocoDressItemModelSet>();
+		m_GloveList = new List<CocoDressItemModelSet>();
+		List<CocoDressItemModelSet> itemModelList = m_Role.Dress.GetAllDressItems();
 		
-		foreach (TallenorDressItemModelSet item in itemModelList) {
+		foreach (CocoDressItemModelSet item in itemModelList) {
 			// Only active items outside the "basic" holder are collected. Gloves are hidden now
 			// and reactivated in Clear; other items are toggled through SetDressActive.
 			if(item.ItemHolder.ParentHolder.id != "basic" && item.IsActive)
@@ -78,7 +78,7 @@ public class NailRoleEntity
 
 	public void SetDressActive( bool active )
 	{
-		m_DressList.ForEach (delegate(TallenorDressItemModelSet item) {
+		m_DressList.ForEach (delegate(CocoDressItemModelSet item) {
 			item.IsActive = active;
 		});
 	}

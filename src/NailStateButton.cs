@@ -9,9 +9,10 @@ public enum NailButtonState
 {
 	Finger = 0,
 	Hand = 1,
+	Guide = 2,
 }
 
-public class NailStateButton : TallenorUINormalButton
+public class NailStateButton : CocoUINormalButton
 {
 	[SerializeField]
 	private Sprite m_SpiteHand;

@@ -517,7 +517,7 @@ public class NailUIControl : GameView
         int percent = 35;
         if ((button.Data.sort_index - 1) % 3 == 0)
         {
-            if (recordStateModel.GetInt(CocoSceneID.NailSalon.ToString()) == 0)
+            if (recordStateModel.GetInt(TallenorSceneID.NailSalon.ToString()) == 0)
             {
                 star = 3;
                 percent = 35;

@@ -63,12 +63,12 @@ public class ObserverAattributes
         
         attritbue = new ObserverAttribute(ObserverType.Talk_Boy01_Boy01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         // Only the Talk and PlayPhone entries set an action. The entries from Girl_Stand_Wine
         // onward keep whatever default ObserverAttribute gives.
@@ -77,12 +77,12 @@ public class ObserverAattributes
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Boy01_Girl01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
@@ -90,76 +90,76 @@ public class ObserverAattributes
         // Waiter kinds are listed only for DateGame_Restaurant.
         attritbue = new ObserverAttribute(ObserverType.Talk_Waiter_Boy01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Restaurant
+            TallenorSceneID.DateGame_Restaurant
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Waiter_Girl01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Restaurant
+            TallenorSceneID.DateGame_Restaurant
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Girl01_Boy01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Girl01_Girl01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Girl01Bag_Boy01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Talk_Girl01Bag_Girl01, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.Talk;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Boy_Stand_PlayPhone, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.PlayPhone;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_Stand_PlayPhone, DateGameMove.Stand, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub,
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_GYM,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_GYM,
+            TallenorSceneID.DateGame_Shopping
         );
         attritbue.action = ObserverAction.PlayPhone;
         Data.Add(attritbue);
@@ -167,25 +167,25 @@ public class ObserverAattributes
         // DateGame_Cinema and DateGame_Home are listed only by seated entries.
         attritbue = new ObserverAttribute(ObserverType.Boy_Seat_PlayPhone, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Cinema,
-            CocoSceneID.DateGame_Home
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Cinema,
+            TallenorSceneID.DateGame_Home
         );
         attritbue.action = ObserverAction.PlayPhone;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_Seat_PlayPhone, DateGameMove.Seat, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_Home
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_Home
         );
         attritbue.action = ObserverAction.PlayPhone;
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_Stand_Wine, DateGameMove.Stand, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub
+            TallenorSceneID.DateGame_Nightclub
         );
         Data.Add(attritbue);
 
@@ -193,116 +193,116 @@ public class ObserverAattributes
         // All other entries pass true.
         attritbue = new ObserverAttribute(ObserverType.Move_Girl_Wine, DateGameMove.Move, DateGameDir.Left, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Nightclub
+            TallenorSceneID.DateGame_Nightclub
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Boy_ReadBook, DateGameMove.Stand, DateGameDir.Right, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park
+            TallenorSceneID.DateGame_Park
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_IceCream, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Restaurant,
-            CocoSceneID.DateGame_School,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Restaurant,
+            TallenorSceneID.DateGame_School,
+            TallenorSceneID.DateGame_Shopping
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Move_Boy, DateGameMove.Move, DateGameDir.Left, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Shopping
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Move_Girl, DateGameMove.Move, DateGameDir.Left, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Shopping
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Boy_Pizza, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Restaurant
+            TallenorSceneID.DateGame_Restaurant
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_Coffee, DateGameMove.Seat, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Restaurant
+            TallenorSceneID.DateGame_Restaurant
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.OldLady_Coffee, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Restaurant
+            TallenorSceneID.DateGame_Restaurant
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_Popcorn, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Cinema
+            TallenorSceneID.DateGame_Cinema
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Police_Sleep, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Cinema
+            TallenorSceneID.DateGame_Cinema
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_CheerLeader, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_School
+            TallenorSceneID.DateGame_School
         );
         Data.Add(attritbue);
 
         // This is the only entry that uses Stand_School movement.
         attritbue = new ObserverAttribute(ObserverType.Boy_Cabinet, DateGameMove.Stand_School, DateGameDir.Right, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_School
+            TallenorSceneID.DateGame_School
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Move_OldLady, DateGameMove.Move, DateGameDir.Left, false);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_School
+            TallenorSceneID.DateGame_School
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Girl_HuLaQuan, DateGameMove.Stand, DateGameDir.Left, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_GYM
+            TallenorSceneID.DateGame_GYM
             );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Storng_Boy, DateGameMove.Stand, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_GYM
+            TallenorSceneID.DateGame_GYM
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Fat_Boy, DateGameMove.Stand, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_GYM
+            TallenorSceneID.DateGame_GYM
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.OldLady_ReadBook, DateGameMove.Seat, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Park,
-            CocoSceneID.DateGame_Home
+            TallenorSceneID.DateGame_Park,
+            TallenorSceneID.DateGame_Home
         );
         Data.Add(attritbue);
 
         attritbue = new ObserverAttribute(ObserverType.Police_Shop, DateGameMove.Stand, DateGameDir.Right, true);
         attritbue.AddSceneIDs(
-            CocoSceneID.DateGame_Shopping
+            TallenorSceneID.DateGame_Shopping
         );
         Data.Add(attritbue);
     }

@@ -38,7 +38,7 @@ public class RandomCategoryConfig : JsonData
     }
 
     /// <summary> Random category info by scene and gender.</summary>
-    public RandomCategoryInfo GetRandomCategoryInfo(CocoSceneID sceneId, bool isGirl)
+    public RandomCategoryInfo GetRandomCategoryInfo(TallenorSceneID sceneId, bool isGirl)
     {
         List<RandomCategoryInfo> infos = null;
         string gender = isGirl ? "Girl" : "Boy";

@@ -87,12 +87,12 @@ public class SelectStagePopup : GameView
 
     private void EntryCoverShoot()
     {
-        CocoMainController.EnterScene(CocoSceneID.CoverShoot);
+        CocoMainController.EnterScene(TallenorSceneID.CoverShoot);
     }
 
     private void Init()
     {
-        _dialogNpc.text = CocoLocalization.Get("txt_npc_pr_text_01");
+        _dialogNpc.text = GameLocalization.Get("txt_npc_pr_text_01");
         
         // Everything starts at scale zero so ShowCoroutine can grow it into view.
         _dialogItem.transform.localScale = Vector3.zero;

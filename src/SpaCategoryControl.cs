@@ -27,7 +27,7 @@ public class SpaCategoryControl : GameView
 	[SerializeField]
 	private Collider m_UICollider;
 	[SerializeField]
-	private TallenorScrollControl m_CategoryScroll;
+	private CocoScrollControl m_CategoryScroll;
 	[SerializeField]
 	private SpaPlantControl m_PlantControl;
 	public GameSpaNozzleItemView m_NozzleView;
@@ -306,7 +306,7 @@ public class SpaCategoryControl : GameView
 			}
 		}
 			break;
-		case ContinuousGesturePhase.Finished:
+		case ContinuousGesturePhase.Ended:
 		{
 			if (m_InDragNozzle)
 			{

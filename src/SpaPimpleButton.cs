@@ -18,15 +18,15 @@ public class SpaPimpleButton : SpaDragButton {
     public Texture2D canvasMask;
 
     MeshCollider m_TargetCollider;
-    TallenorMakeupPaintKit m_MainMakeupKit;
-    TallenorMakeupPattern m_Patten;
+    CocoMakeupPaintKit m_MainMakeupKit;
+    CocoMakeupPattern m_Patten;
     bool m_Finished;
     ParticleSystem singleEffectParticle;
 
     protected override void Start() {
         base.Start();
         m_TargetCollider = SpaData.CharacterControl.HeadCollider;
-        m_Patten = new TallenorMakeupPattern(canvasMask, TallenorMakeupPattern.FillMode.BrushArea);
+        m_Patten = new CocoMakeupPattern(canvasMask, CocoMakeupPattern.FillMode.BrushArea);
         singleEffectParticle = transform.parent.GetComponentInChildren<ParticleSystem>();
     }
 
@@ -117,7 +117,7 @@ public class SpaPimpleButton : SpaDragButton {
             // A squared UV distance under 0.001 means within about 0.0316 UV units (the square
             // root of 0.001) of the stored position.
             if (Vector2.SqrMagnitude(pos - pTargetPos) < 0.001f) {
-                TallenorAudio.PlaySound("sound_effect/spa_03_acne");
+                CocoAudio.PlaySound("sound_effect/spa_03_acne");
                 m_MainMakeupKit.Paint(pos);
                 m_MainMakeupKit.PaintEnd();
                 SpaData.CharacterControl.AddPimple(i);
@@ -126,7 +126,7 @@ public class SpaPimpleButton : SpaDragButton {
                 SpaData.CharacterControl.ShowPimpleGuide(m_category);
                 singleEffectParticle.transform.position = uiCamera.ScreenToWorldPoint(screenPos);
                 singleEffectParticle.Play();
-                TallenorAudio.PlaySound("sound_effect/button_click_03");
+                CocoAudio.PlaySound("sound_effect/button_click_03");
                 break;
             }
         }
@@ -141,14 +141,14 @@ public class SpaPimpleButton : SpaDragButton {
                 continue;
             Vector2 pos = SpaData.Instance.m_PimplePos[i];
             if (Vector2.SqrMagnitude(pos - pTargetPos) < 0.001f) {
-                TallenorAudio.PlaySound("sound_effect/spa_04_cottonswabs");
+                CocoAudio.PlaySound("sound_effect/spa_04_cottonswabs");
                 m_MainMakeupKit.Paint(pos);
                 m_MainMakeupKit.PaintEnd();
                 SpaData.CharacterControl.AddPimpleSwab(i);
                 SpaData.CharacterControl.ShowPimpleGuide(m_category);
                 singleEffectParticle.transform.position = uiCamera.ScreenToWorldPoint(screenPos);
                 singleEffectParticle.Play();
-                TallenorAudio.PlaySound("sound_effect/button_click_03");
+                CocoAudio.PlaySound("sound_effect/button_click_03");
                 break;
             }
         }

@@ -34,7 +34,7 @@ public class SpaSteamButton : SpaDragButton {
         m_Progress.fillAmount = m_Amount;
         //显示进度条
         m_Progress.transform.parent.gameObject.SetActive(true);
-        TallenorAudio.PlayOnTarget(gameObject, "sound_effect/spa_07_steamer", true);
+        CocoAudio.PlayOnTarget(gameObject, "sound_effect/spa_07_steamer", true);
         SpaData.CharacterControl.FaceToCamera();
         SpaData.CharacterControl.SetEyeOpenEnable(false);
         SpaData.Instance.canDrag = false;
@@ -61,7 +61,7 @@ public class SpaSteamButton : SpaDragButton {
             m_NextSingal.Dispatch(m_category);
             isCanDrag = false;
         }
-        TallenorAudio.StopOnTarget(gameObject);
+        CocoAudio.StopOnTarget(gameObject);
         SpaData.CharacterControl.SetEyeOpenEnable(true);
         SpaData.Instance.canDrag = true;
     }

@@ -49,7 +49,7 @@ public class SpecialOfferManager : CocoUINormalButton
         get { return recordStateModel.specialOfferTime - DateTime.Now; }
     }
 
-    bool isPackPurchased { get { return globalData.IsPurchased(CocoStoreID.FullVersion); } }
+    bool isPackPurchased { get { return globalData.IsPurchased(TallenorStoreID.FullVersion); } }
 
     protected override void AddListeners()
     {

@@ -47,7 +47,7 @@ public class SpecialOfferPopup : CocoGenericPopupBase
 
 	private void UpdatePrice()
 	{
-		string priceString = m_StoreControl.GetPriceString(CocoStoreID.SpecialOffer);
+		string priceString = m_StoreControl.GetPriceString(TallenorStoreID.SpecialOffer);
 
 		// An empty price keeps the text laid out in the scene.
 		if (!string.IsNullOrEmpty(priceString))
@@ -55,7 +55,7 @@ public class SpecialOfferPopup : CocoGenericPopupBase
 			m_NormalPrice.text = priceString;
 		}
 
-		string priceStringOrigin = m_StoreControl.GetPriceString(CocoStoreID.FullVersion);
+		string priceStringOrigin = m_StoreControl.GetPriceString(TallenorStoreID.FullVersion);
 
 		if (!string.IsNullOrEmpty(priceStringOrigin))
 		{
@@ -99,11 +99,11 @@ public class SpecialOfferPopup : CocoGenericPopupBase
 		}
 	}
 
-	protected override void OnButtonClickWithButtonId (CocoUIButtonID buttonID)
+	protected override void OnButtonClickWithButtonId (TallenorUIButtonID buttonID)
 	{
 		switch (buttonID)
 		{
-		case CocoUIButtonID.Popup_Close:
+		case TallenorUIButtonID.Popup_Close:
 			CloseBtnClick();
 			break;
 		}
@@ -162,7 +162,7 @@ public class SpecialOfferPopup : CocoGenericPopupBase
 	{
 		get
 		{
-			return gameGlobalData.IsPurchased(CocoStoreID.SpecialOffer);
+			return gameGlobalData.IsPurchased(TallenorStoreID.SpecialOffer);
 		}
 	}
 

@@ -125,11 +125,11 @@ public class TakePhotoPopup : GameView, IBackButtonListener
         }
     }
 
-    protected virtual void OnButtonClickWithButtonId(CocoUIButtonID buttonID)
+    protected virtual void OnButtonClickWithButtonId(TallenorUIButtonID buttonID)
     {
         switch (buttonID)
         {
-            case CocoUIButtonID.Popup_Close:
+            case TallenorUIButtonID.Popup_Close:
                 {
                     CloseBtnClick();
                     break;

@@ -2,7 +2,7 @@ using UnityEngine;
 using ZenmeNia;
 using strange.extensions.injector.api;
 using Zenject;
-public class TallenorCoverShootModule : TallenorSceneModuleBase
+public class TallenorCoverShootModule : CocoSceneModuleBase
 {
     #region Public Methods
 

@@ -34,12 +34,12 @@ public class TallenorMakeupShowerhead : MonoBehaviour {
     /// </summary>
     public void ShowerStart() {
         WaterParticle.Play();
-        TallenorAudio.PlayOnTarget(gameObject, "sound_effect/hair_02_water", true);
+        CocoAudio.PlayOnTarget(gameObject, "sound_effect/hair_02_water", true);
     }
 
     public void ShowerEnd() {
         WaterParticle.Stop();
-        TallenorAudio.StopOnTarget(gameObject);
+        CocoAudio.StopOnTarget(gameObject);
     }
 
     private void OnParticleCollision(GameObject pOther) {

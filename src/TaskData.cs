@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ZenmeNia.Localization;
+using ZenmeNia;
 
 public class TaskData
 {
@@ -27,7 +27,7 @@ public class TaskData
     public bool HasChildTask { get { return !string.IsNullOrEmpty(m_childTask); } }
     public bool SceneChildTaskComplete { get { return m_sceneChildTaskComplete; } }
 
-    public string TaskName { get { return TallenorLocalization.Get(m_taskName); } }
+    public string TaskName { get { return GameLocalization.Get(m_taskName); } }
     public Game.TallenorSceneID SceneID { get { return m_sceneID; } }
     public ETaskCompleteState CompleteState { get { return m_completeState; } }
 
@@ -43,7 +43,7 @@ public class TaskData
             }
             else
             {
-                newTaskReplace = TallenorLocalization.Get(m_childReplaceTask);
+                newTaskReplace = GameLocalization.Get(m_childReplaceTask);
             }
 
 
@@ -54,7 +54,7 @@ public class TaskData
             }
             else
             {
-                newChildTask = TallenorLocalization.Get(m_childTask);
+                newChildTask = GameLocalization.Get(m_childTask);
             }
 
             // The localized child-task text is used as a format template with the replacement text
@@ -89,15 +89,15 @@ public class TaskData
 
     static readonly Dictionary<byte, string[]> m_sceneIconDic = new Dictionary<byte, string[]>()
     {
-        { (byte)Game.TallenorSceneID.Dancing, new string[] {"task_dance"} },
-        { (byte)Game.TallenorSceneID.DatingClassRoom, new string[] {"task_du_girl", "task_du_boy"} },
-        { (byte)Game.TallenorSceneID.GirlGym, new string[] {"task_gym"} },
-        { (byte)Game.TallenorSceneID.HotSchoolSquare, new string[] {"task_kiss"} },
-        { (byte)Game.TallenorSceneID.MenClassRoom, new string[] {"task_mu_girl", "task_mu_boy"} },
-        { (byte)Game.TallenorSceneID.NailBeauty, new string[] {"task_nail"} },
-        { (byte)Game.TallenorSceneID.PhotoStudio, new string[] {"task_photoshot"} },
-        { (byte)Game.TallenorSceneID.SalonClear, new string[] {"task_spa"} },
-        { (byte)Game.TallenorSceneID.HairSalon, new string[] {"task_hair_salon"} },
+        { (byte)Game.TallenorSceneID.Dance, new string[] {"task_dance"} },
+        { (byte)Game.TallenorSceneID.DressUp, new string[] {"task_du_girl", "task_du_boy"} },
+        { (byte)Game.TallenorSceneID.Gym, new string[] {"task_gym"} },
+        { (byte)Game.TallenorSceneID.Kiss, new string[] {"task_kiss"} },
+        { (byte)Game.TallenorSceneID.Makeup, new string[] {"task_mu_girl", "task_mu_boy"} },
+        { (byte)Game.TallenorSceneID.NailSalon, new string[] {"task_nail"} },
+        { (byte)Game.TallenorSceneID.CoverShoot, new string[] {"task_photoshot"} },
+        { (byte)Game.TallenorSceneID.Spa, new string[] {"task_spa"} },
+        { (byte)Game.TallenorSceneID.Hair, new string[] {"task_hair_salon"} },
     };
 
     /// <summary>

@@ -280,14 +280,14 @@ public class TaskUI : GameView
 			m_goButton.ButtonKey = task.SceneID.ToString();
 			if (m_isCurrentSceneTask)
 			{
-                m_goButton.gameObject.SetActive(task.CompleteState == ETaskCompleteState.UnCompleted && task.m_sceneID != _GameGlobalData.CurSceneID);
+                m_goButton.gameObject.SetActive(task.CompleteState == ETaskCompleteState.Accepted && task.m_sceneID != _GameGlobalData.CurSceneID);
                 m_lock.SetActive(MissionFactory.CheckIsLockedScene(task.m_sceneID));
             }
 			else
 			{
                 // Off-scene tasks also need the first task to be complete before their go button
                 // shows.
-                m_goButton.gameObject.SetActive(task.CompleteState == ETaskCompleteState.UnCompleted && task.m_sceneID != _GameGlobalData.CurSceneID && _GameRecordStateModel.IsFirstTaskComplete);
+                m_goButton.gameObject.SetActive(task.CompleteState == ETaskCompleteState.Accepted && task.m_sceneID != _GameGlobalData.CurSceneID && _GameRecordStateModel.IsFirstTaskComplete);
                 m_lock.SetActive(MissionFactory.CheckIsLockedScene(task.m_sceneID));
             }
 
@@ -438,7 +438,7 @@ public class TaskUI : GameView
 	IEnumerator FreshChildTaskInfoWithAnim(TaskData data)
     {
 		ResetChildTaskColor();
-		if (data.CompleteState == ETaskCompleteState.UnCompleted)
+		if (data.CompleteState == ETaskCompleteState.Accepted)
         {
             GameGlobalData global = CocoRoot.GetInstance<GameGlobalData>();
 			// The tips show once per PreparePlayAnim with enterSceneAnim, for an uncompleted task

@@ -216,11 +216,11 @@ namespace Game
             }
             if (needRV)
             {
-                ZenmeNia.CocoLockableItemData data = new ZenmeNia.CocoLockableItemData();
+                ZenmeNia.TallenorLockableItemData data = new ZenmeNia.TallenorLockableItemData();
                 // The item id is the category's enum name, for example "Coat". It is locked behind
                 // a rewarded video at price 0.
                 data.itemId = m_DressupCategoryData.m_category.ToString();
-                data.storeProductId = CocoStoreID.AllItems;
+                data.storeProductId = TallenorStoreID.AllItems;
                 data.price = 0;
                 data.lockType = CocoLockType.RV;
                 m_ButtonState.InitState(data, RvStateModel);

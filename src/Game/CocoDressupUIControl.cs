@@ -277,8 +277,8 @@ namespace Game
 		{
 			int validCount = 0;;
 			
-			var key = dressupData.GetSceneID(CocoSceneID.DressUp);
-			CocoRoleDressSceneHolder scene = roleControl.CurRole.Dress.GetDressSceneHolder(key);
+			var key = dressupData.GetSceneID(TallenorSceneID.DressUp);
+			TallenorRoleDressSceneHolder scene = roleControl.CurRole.Dress.GetDressSceneHolder(key);
 			m_CategoryItemDic = scene.CategoryItemHolderDic;
             key = GameDressupData.GetHolderKeyByRoleIdAndCategory(gameGlobalData.CurGameRoleId, data.m_category);
 

@@ -147,7 +147,7 @@ namespace Game
             foreach (var item in infos)
             {
 
-                Image sticker = TallenorLoad.InstantiateOrCreate<Image>(string.Empty, parent, TallenorLoad.TransStayOption.Non);
+                Image sticker = CocoLoad.InstantiateOrCreate<Image>(string.Empty, parent, CocoLoad.TransStayOption.Non);
                 // Resources.Load returns null when no sprite exists at that path, which leaves the
                 // Image without a sprite.
                 sticker.sprite = Resources.Load<Sprite>("Stickers/" + item.fileName);

@@ -10,7 +10,7 @@ namespace Game
         /// Each scene maps to an array so it can list several tracks; one is picked at random per
         /// request.
         /// </summary>
-        Dictionary<CocoSceneID, CocoAudioID[]> m_SceneBgMusics;
+        Dictionary<TallenorSceneID, CocoAudioID[]> m_SceneBgMusics;
 
         public GameAudioData() : base()
         {
@@ -41,31 +41,31 @@ namespace Game
         void InitSceneBgMusics()
         {
             // The None entry is the default for every scene not listed here, so it has to stay.
-            m_SceneBgMusics = new Dictionary<CocoSceneID, CocoAudioID[]>
+            m_SceneBgMusics = new Dictionary<TallenorSceneID, CocoAudioID[]>
             {
-                { CocoSceneID.None, new CocoAudioID[] { CocoAudioID.bgm_activites_music } },
-                { CocoSceneID.Map, new CocoAudioID[] { CocoAudioID.bgm_cover_map_music } },
+                { TallenorSceneID.None, new CocoAudioID[] { CocoAudioID.bgm_activites_music } },
+                { TallenorSceneID.Map, new CocoAudioID[] { CocoAudioID.bgm_cover_map_music } },
 
                 // GYM && Nightclub
-                { CocoSceneID.Gym, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
-                { CocoSceneID.DateGame_Nightclub, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
-                { CocoSceneID.DateGame_GYM, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
+                { TallenorSceneID.Gym, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
+                { TallenorSceneID.DateGame_Nightclub, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
+                { TallenorSceneID.DateGame_GYM, new CocoAudioID[] { CocoAudioID.bgm_gym_club_music } },
 
                 // DateGame
-                { CocoSceneID.DateGame_Cinema, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
-                { CocoSceneID.DateGame_Home, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
-                { CocoSceneID.DateGame_Park, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
-                { CocoSceneID.DateGame_Restaurant, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
-                { CocoSceneID.DateGame_School, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
-                { CocoSceneID.DateGame_Shopping, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_Cinema, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_Home, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_Park, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_Restaurant, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_School, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
+                { TallenorSceneID.DateGame_Shopping, new CocoAudioID[] { CocoAudioID.bgm_dategame_music } },
 
             };
         }
 
-        public CocoAudioID GetSceneBgMusicID(CocoSceneID sceneId)
+        public CocoAudioID GetSceneBgMusicID(TallenorSceneID sceneId)
         {
             // Scenes without their own entry fall back to the None list.
-            var musics = m_SceneBgMusics.GetValue(sceneId) ?? m_SceneBgMusics.GetValue(CocoSceneID.None);
+            var musics = m_SceneBgMusics.GetValue(sceneId) ?? m_SceneBgMusics.GetValue(TallenorSceneID.None);
             // Every entry holds a single track, so the random pick always returns that track.
             return musics.GetRandomItem();
         }

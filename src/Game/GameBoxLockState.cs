@@ -9,7 +9,7 @@ namespace Game
     /// Lock state for a gift box slot that is opened by a rewarded video. m_index picks the slot's
     /// entry in RecordStateModel.CupidRVGiftOpenTime.
     /// </summary>
-    public class GameBoxLockState : CocoLockableStateControl
+    public class GameBoxLockState : TallenorLockableStateControl
     {
         [Inject]
         public UpdateRvStatusSignal refreshRvSignal { get; set; }
@@ -139,7 +139,7 @@ namespace Game
         protected override LabelState GetLabelState()
         {
             // Owning NoAds shows the Lock label; every other case returns GetFree.
-            var hasPurchased = storeControl.IsPurchased(CocoStoreID.NoAds);
+            var hasPurchased = storeControl.IsPurchased(TallenorStoreID.NoAds);
             if (hasPurchased)
             {
                 return LabelState.Lock;

@@ -287,15 +287,15 @@ namespace Game
 
                 m_isClick = true;
 
-                m_boxLockState.m_LabelState = CocoLockableStateControl.LabelState.GetFree;
+                m_boxLockState.m_LabelState = TallenorLockableStateControl.LabelState.GetFree;
                 // The reward is picked and stored in the record model before the video plays, and
                 // the same ID is used for the unlock.
                 var cupidRVItem = Singleton<CupidLevelControl>.GetInstance().RandomCupidRVItem();
                 var stateModel = CocoRoot.GetInstance<GameRecordStateModel>();
                 stateModel.GetRecordRvItemId = cupidRVItem;
-                CocoLockableItemData args = new CocoLockableItemData();
+                TallenorLockableItemData args = new TallenorLockableItemData();
                 args.itemId = cupidRVItem;
-                args.storeProductId = CocoStoreID.AllItems;
+                args.storeProductId = TallenorStoreID.AllItems;
                 args.price = 0;
                 args.lockType = CocoLockType.RV;
                 args.flurryKey = cupidRVItem;
@@ -392,9 +392,9 @@ namespace Game
                 return;
             }
 
-            CocoLockableItemData args = new CocoLockableItemData();
+            TallenorLockableItemData args = new TallenorLockableItemData();
             args.itemId = m_giftData.GetID();
-            args.storeProductId = CocoStoreID.AllItems;
+            args.storeProductId = TallenorStoreID.AllItems;
             args.price = holder.price;
             args.lockType = Singleton<CupidLevelControl>.GetInstance().GetItemLockType(m_giftData.GetID());
             // D3 pads the order to three digits, e.g. parents "a" and "b" with order 4 give
@@ -417,9 +417,9 @@ namespace Game
                 m_buttonStateControl.gameObject.SetActive(false);
                 m_boxLockState.gameObject.SetActive(true);
                 m_boxLockState.InitUI(index);
-                CocoLockableItemData args = new CocoLockableItemData();
+                TallenorLockableItemData args = new TallenorLockableItemData();
                 args.itemId = index.ToString();
-                args.storeProductId = CocoStoreID.AllItems;
+                args.storeProductId = TallenorStoreID.AllItems;
                 args.price = 0;
                 args.lockType = CocoLockType.RV;
                 // Index 7 gives "7_7_007".

@@ -262,7 +262,7 @@ namespace Game
             base.OnButtonClickWithButtonName(button, pButtonName);
         }
 
-        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, CocoUIButtonID buttonID)
+        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, TallenorUIButtonID buttonID)
         {
             if (!isCanClickBtn) return;
             base.OnButtonClickWithButtonId(button, buttonID);
@@ -428,7 +428,7 @@ namespace Game
             {
                 case ContinuousGesturePhase.Started:
                     // Recorded only at Started. A gesture that begins over the UI drag area is
-                    // ignored until Finished, even if the finger leaves that area.
+                    // ignored until Ended, even if the finger leaves that area.
                     isUGUITouched = CCCollider.IsTouchCollider(CocoMainController.UICamera, m_UICollider);
                     // The drag mode is fixed once, from the first delta. Mostly horizontal rotates
                     // the character; otherwise the drag moves the camera vertically for the rest
@@ -469,7 +469,7 @@ namespace Game
                         }
                     }
                     break;
-                case ContinuousGesturePhase.Finished:
+                case ContinuousGesturePhase.Ended:
                     isUGUITouched = false;
                     break;
             }
@@ -516,7 +516,7 @@ namespace Game
                         CheckCameraPosY();
                     }
                     break;
-                case ContinuousGesturePhase.Finished:
+                case ContinuousGesturePhase.Ended:
                     isUGUITouched = false;
                     break;
             }
@@ -682,8 +682,8 @@ namespace Game
         {
             base.SceneComplete();
             // Counts how many times the dress-up scene has been completed.
-            int completeTime = recordStateModel.GetInt(CocoSceneID.DressUp.ToString());
-            recordStateModel.SetData(CocoSceneID.DressUp.ToString(), completeTime + 1);
+            int completeTime = recordStateModel.GetInt(TallenorSceneID.DressUp.ToString());
+            recordStateModel.SetData(TallenorSceneID.DressUp.ToString(), completeTime + 1);
         }
 
         [Inject]

@@ -76,7 +76,7 @@ namespace Game
             base.PlayStart();
             // This snapshot lets OnStoreUpdate react only to an AllItems purchase made after this
             // scene began.
-            _AllItemUnlock = m_StoreControl.IsPurchased(CocoStoreID.AllItems);
+            _AllItemUnlock = m_StoreControl.IsPurchased(TallenorStoreID.AllItems);
         }
         protected override void cleanScene()
         {
@@ -234,9 +234,9 @@ namespace Game
             }
 
             GameObject af = GameObject.Find("iphonexAdapt");
-            // The range test depends on the enum order from CreateDilalog to Perfecting. Sibling
+            // The range test depends on the enum order from BasicSceneStart to BasicSceneEnd. Sibling
             // index 0 puts the mask before the other children of iphonexAdapt.
-            if (af != null && (GlobalData.CurSceneID >= CocoSceneID.CreateDilalog && GlobalData.CurSceneID <= CocoSceneID.Perfecting))
+            if (af != null && (GlobalData.CurSceneID >= TallenorSceneID.BasicSceneStart && GlobalData.CurSceneID <= TallenorSceneID.BasicSceneEnd))
             {
                 Debug.LogError("sss");
                 GameObject go = new GameObject("subGo");
@@ -270,7 +270,7 @@ namespace Game
 
 
         [Inject]
-        public ICocoAudioData audioData { get; set; }
+        public ITallenorAudioData audioData { get; set; }
         protected virtual void PlaySceneBgMusic()
         {
             // audioData must be a GameAudioData. Otherwise data is null here.
@@ -280,9 +280,9 @@ namespace Game
         protected override void OnLoadingFinished()
         {
             base.OnLoadingFinished();
-            // An Unknown scene records Map as the current scene.
-            if (GlobalData.CurSceneID == CocoSceneID.Unknown)
-                recordStateModel.CurSceneId = CocoSceneID.Map;
+            // A None scene records Map as the current scene.
+            if (GlobalData.CurSceneID == TallenorSceneID.None)
+                recordStateModel.CurSceneId = TallenorSceneID.Map;
             AddSceneLock();
             PlaySceneBgMusic();
             if (m_missionScenePopup != null)
@@ -342,12 +342,12 @@ namespace Game
             yield return new WaitForEndOfFrame();
             yield return new WaitForEndOfFrame();
         }
-        protected override void OnButtonClickWithButtonId(ZenmeNia.CocoUINormalButton button, CocoUIButtonID buttonID)
+        protected override void OnButtonClickWithButtonId(ZenmeNia.CocoUINormalButton button, TallenorUIButtonID buttonID)
         {
             base.OnButtonClickWithButtonId(button, buttonID);
 
             // Common_Complete moves on. Every button click then hides the mission popup.
-            if (button.ButtonID == CocoUIButtonID.Common_Complete)
+            if (button.ButtonID == TallenorUIButtonID.Common_Complete)
             {
                 EnterNextScene();
             }
@@ -369,7 +369,7 @@ namespace Game
             CocoMainController.EnterScene(nextSceneId);
         }
 
-        public CocoSceneID nextSceneId = CocoSceneID.Map;
+        public TallenorSceneID nextSceneId = TallenorSceneID.Map;
 
         private void OnLocationClosed(LocationResult result)
         {
@@ -498,7 +498,7 @@ namespace Game
 
             if (hasChildTask)
             {
-                if (GlobalData.CurSceneID == CocoSceneID.DressUp)
+                if (GlobalData.CurSceneID == TallenorSceneID.DressUp)
                 {
                     var allItemId = m_CurRole.Dress.GetAllDressIds();
                     for (int i = 0; i < allItemId.Count; i++)
@@ -512,7 +512,7 @@ namespace Game
                         }
                     }
                 }
-                else if (GlobalData.CurSceneID == CocoSceneID.Makeup)
+                else if (GlobalData.CurSceneID == TallenorSceneID.Makeup)
                 {
 
                     gameGlobalData.curRoleDB.makeupData.ForEach((data) =>
@@ -526,7 +526,7 @@ namespace Game
                         }
                     });
                 }
-                else if (GlobalData.CurSceneID == CocoSceneID.NailSalon)
+                else if (GlobalData.CurSceneID == TallenorSceneID.NailSalon)
                 {
                     bool b = false;
                     var nailObj = m_CurRole.GetComponentInChildren<CCNailControl>();
@@ -632,7 +632,7 @@ namespace Game
         protected void OnStoreUpdate()
         {
             // Counted once per scene. Each new AllItems purchase calls StylishCupid twice.
-            if (!_AllItemUnlock && m_StoreControl.IsPurchased(CocoStoreID.AllItems))
+            if (!_AllItemUnlock && m_StoreControl.IsPurchased(TallenorStoreID.AllItems))
             {
                 _AllItemUnlock = true;
                 GameCenterData.Instance.StylishCupid();
@@ -642,19 +642,19 @@ namespace Game
             // While IsUpdateBuyAds is set, the NoAds quantity is set to 1 on every store update.
             if (recordStateModel.IsUpdateBuyAds)
             {
-                string removeKey = m_ConfigData.GetStoreKey(CocoStoreID.NoAds);
+                string removeKey = m_ConfigData.GetStoreKey(TallenorStoreID.NoAds);
                 m_Inventory.SetQuantity(removeKey, 1);
             }
         }
         float m_time = 0;
         /// <summary>
         /// Throttled to at most once per second, and only for scene IDs ordered after
-        /// CustomizeWings. For example, a call at Time.time 12.3 means the next one comes at 13.3
+        /// CoverPage. For example, a call at Time.time 12.3 means the next one comes at 13.3
         /// or later.
         /// </summary>
         void Update()
         {
-            if(GlobalData.CurSceneID > CocoSceneID.CustomizeWings)
+            if(GlobalData.CurSceneID > TallenorSceneID.CoverPage)
             {
                 if(Time.time - m_time >= 1)
                 {

@@ -109,11 +109,11 @@ namespace Game
         void InitPlayer()
         {
             m_RoleIDDic = new Dictionary<GameRoleID, string>();
-            m_RoleIDDic.Add(GameRoleID.Coco, GameRoleID.Coco.ToString());
+            m_RoleIDDic.Add(GameRoleID.Tallenor, GameRoleID.Tallenor.ToString());
             m_RoleIDDic.Add(GameRoleID.Mark, GameRoleID.Mark.ToString());
             m_RoleIDDic.Add(GameRoleID.Cupid, GameRoleID.Cupid.ToString());
             m_MainRoleNames = new List<Pair<GameRoleID, string>>();
-            m_MainRoleNames.Add(new Pair<GameRoleID, string>(GameRoleID.Coco, "Coco"));
+            m_MainRoleNames.Add(new Pair<GameRoleID, string>(GameRoleID.Tallenor, "Coco"));
             m_MainRoleNames.Add(new Pair<GameRoleID, string>(GameRoleID.Mark, "Mark"));
             m_MainRoleNames.Add(new Pair<GameRoleID, string>(GameRoleID.Cupid, "Cupid"));
         }
@@ -161,19 +161,19 @@ namespace Game
 
         private void InitSceneStoreData()
         {
-            m_SceneStoreData = new Dictionary<CocoSceneID, CocoStoreID>();
-            m_SceneStoreData.Add(CocoSceneID.Spa, CocoStoreID.Spa);
-            m_SceneStoreData.Add(CocoSceneID.Hair, CocoStoreID.HairSalon);
-            m_SceneStoreData.Add(CocoSceneID.Kiss, CocoStoreID.Kiss);
+            m_SceneStoreData = new Dictionary<TallenorSceneID, TallenorStoreID>();
+            m_SceneStoreData.Add(TallenorSceneID.Spa, TallenorStoreID.Spa);
+            m_SceneStoreData.Add(TallenorSceneID.Hair, TallenorStoreID.HairSalon);
+            m_SceneStoreData.Add(TallenorSceneID.Kiss, TallenorStoreID.Kiss);
         }
 
-        private Dictionary<CocoSceneID, CocoStoreID> m_SceneStoreData;
+        private Dictionary<TallenorSceneID, TallenorStoreID> m_SceneStoreData;
 
         /// <summary>
         /// The map is built on the first call. Scenes other than Spa, Hair and Kiss give
-        /// CocoStoreID.None.
+        /// TallenorStoreID.None.
         /// </summary>
-        public CocoStoreID GetSceneStoreID(CocoSceneID sceneID)
+        public TallenorStoreID GetSceneStoreID(TallenorSceneID sceneID)
         {
             if (null == m_SceneStoreData)
             {
@@ -183,10 +183,10 @@ namespace Game
             {
                 return m_SceneStoreData[sceneID];
             }
-            return CocoStoreID.None;
+            return TallenorStoreID.None;
         }
 
-        public bool IsPurchased(CocoStoreID storeID)
+        public bool IsPurchased(TallenorStoreID storeID)
         {
             return StoreControl.IsPurchased(storeID);
         }
@@ -195,24 +195,24 @@ namespace Game
         /// Only Spa, Kiss and Hair can be locked, each by its own store item. Every other scene
         /// reports unlocked.
         /// </summary>
-        public bool IsSceneLock(CocoSceneID pSceneID)
+        public bool IsSceneLock(TallenorSceneID pSceneID)
         {
             bool tResult = false;
             switch (pSceneID)
             {
-                case CocoSceneID.Spa:
+                case TallenorSceneID.Spa:
                 {
-                    tResult = !this.IsPurchased(CocoStoreID.Spa);
+                    tResult = !this.IsPurchased(TallenorStoreID.Spa);
                         break;
                 }
-                case CocoSceneID.Kiss:
+                case TallenorSceneID.Kiss:
                 {
-                    tResult = !this.IsPurchased(CocoStoreID.Kiss);
+                    tResult = !this.IsPurchased(TallenorStoreID.Kiss);
                     break;
                 }
-                case CocoSceneID.Hair:
+                case TallenorSceneID.Hair:
                 {
-                    tResult = !this.IsPurchased(CocoStoreID.HairSalon);
+                    tResult = !this.IsPurchased(TallenorStoreID.HairSalon);
                     break;
                 }
             }
@@ -234,13 +234,13 @@ namespace Game
         /// Returns "Map" for every scene, so analytics names built from it do not tell scenes
         /// apart.
         /// </summary>
-        public static string GetFlurrySceneName(CocoSceneID sceneID)
+        public static string GetFlurrySceneName(TallenorSceneID sceneID)
         {
             string str = "Map";
             return str;
         }
 
-        public bool IsFlurrySceneLocked(CocoSceneID sceneID)
+        public bool IsFlurrySceneLocked(TallenorSceneID sceneID)
         {
             return IsSceneLock(sceneID);
         }
@@ -257,11 +257,11 @@ namespace Game
         /// locked current scene with a different back scene gives "Map_Map_locked"; with no back
         /// scene it gives "Map_locked".
         /// </summary>
-        public static string GetSceneNameLock(CocoSceneID backSceneID, CocoSceneID curSceneID, bool isLock)
+        public static string GetSceneNameLock(TallenorSceneID backSceneID, TallenorSceneID curSceneID, bool isLock)
         {
             string sceneName = GetFlurrySceneName(curSceneID) + (isLock ? "_locked" : "_unlocked");
 
-            if (backSceneID != CocoSceneID.Non && backSceneID != curSceneID)
+            if (backSceneID != TallenorSceneID.None && backSceneID != curSceneID)
             {
                 sceneName = GetFlurrySceneName(backSceneID) + "_" + sceneName;
             }
@@ -269,7 +269,7 @@ namespace Game
             return sceneName;
         }
 
-        public static string GetSceneStateName(CocoSceneID ID, bool isLock)
+        public static string GetSceneStateName(TallenorSceneID ID, bool isLock)
         {
             string curProgress = GetFlurrySceneName(ID) + (isLock ? "_locked" : "_unlocked");
 
@@ -349,22 +349,22 @@ namespace Game
         /// picks which colour slot is looked up, so each one keeps a separate entry. A role holds
         /// at most one entry per category: an existing entry just takes the new index.
         /// </summary>
-        public void AddMakeupItem(CocoMakeupItemData pData, CocoMakeupCategory makeUpcategory)
+        public void AddMakeupItem(TallenorMakeupItemData pData, TallenorMakeupCategory makeUpcategory)
         {
-            CocoMakeupCategory category = pData.Category;
-            if (category == CocoMakeupCategory.BoyHairColor)
+            TallenorMakeupCategory category = pData.Category;
+            if (category == TallenorMakeupCategory.BoyHairColor)
             {
-                if (makeUpcategory == CocoMakeupCategory.Hair_Boy)
+                if (makeUpcategory == TallenorMakeupCategory.Hair_Boy)
                 {
-                    category = CocoMakeupCategory.BoyHairColor;
+                    category = TallenorMakeupCategory.BoyHairColor;
                 }
-                else if (makeUpcategory == CocoMakeupCategory.Beards)
+                else if (makeUpcategory == TallenorMakeupCategory.Beards)
                 {
-                    category = CocoMakeupCategory.BoyBeardColor;
+                    category = TallenorMakeupCategory.BoyBeardColor;
                 }
-                else if (makeUpcategory == CocoMakeupCategory.Moustache)
+                else if (makeUpcategory == TallenorMakeupCategory.Moustache)
                 {
-                    category = CocoMakeupCategory.BoyMoustacheColor;
+                    category = TallenorMakeupCategory.BoyMoustacheColor;
                 }
             }
             var list = curRoleDB.makeupData;
@@ -385,7 +385,7 @@ namespace Game
         /// <summary>
         /// A category with no entry is ignored, but the state is still saved.
         /// </summary>
-        public void RemoveMakeupItem(CocoMakeupCategory pCategory)
+        public void RemoveMakeupItem(TallenorMakeupCategory pCategory)
         {
             var list = curRoleDB.makeupData;
             var result = list.Find(item => { return item.m_CurMakeupCategory == pCategory; });

@@ -847,9 +847,9 @@ namespace Game {
             #endregion
         }
 
-        protected TallenorMakeupCategoryPaintData_PaintTexture CreatePaintData_PaintTexture(String maskTag, Vector2 brushSize, int paintLayerId = 0, bool blendColor = false, bool faceToCamera = true)
+        protected CocoMakeupCategoryPaintData_PaintTexture CreatePaintData_PaintTexture(String maskTag, Vector2 brushSize, int paintLayerId = 0, bool blendColor = false, bool faceToCamera = true)
         {
-            TallenorMakeupCategoryPaintData_PaintTexture paintData = new TallenorMakeupCategoryPaintData_PaintTexture();
+            CocoMakeupCategoryPaintData_PaintTexture paintData = new CocoMakeupCategoryPaintData_PaintTexture();
             paintData.paintBrushPath = "brush/brush";
             // A null or empty tag leaves the mask path empty. Otherwise a tag such as "Eyeshadow"
             // becomes "Role/girl_basic/common/textures/Eyeshadow_mask". The brush path is the same
@@ -1293,7 +1293,7 @@ namespace Game {
         public static bool CheckAvaliableMakeupItemByRoleId(TallenorMakeupCategory category, GameRoleID roleId)
         {
 
-            if (roleId == GameRoleID.Hailey)
+            if (roleId == GameRoleID.Tallenor)
             {
                 return CheckGirlMakeUpItem(category);
             }

@@ -35,9 +35,9 @@ namespace Game
         [Inject]
         public MakeupItemClickSignal makeupItemClickSignal { get; set; }
 
-        private List<TallenorDressItemModelSet> m_dressItemList;
+        private List<CocoDressItemModelSet> m_dressItemList;
 
-        public TallenorRoleEntity CurRole { get { return m_CurRole; } }
+        public CocoRoleEntity CurRole { get { return m_CurRole; } }
 
         private MakeupAnimationData CurAniData;
         private SkinnedMeshRenderer HideGO;
@@ -154,7 +154,7 @@ namespace Game
             List<string> glasses = m_CurRole.Dress.GetDressIdsByCategory(glassesKey);
             if (glasses.Count > 0)
             {
-                TallenorDressItemModelSet glassesModel = m_CurRole.Dress.GetDressItem(glasses[0]);
+                CocoDressItemModelSet glassesModel = m_CurRole.Dress.GetDressItem(glasses[0]);
                 _GlassesObject = glassesModel.ItemRenderers[0].gameObject;
                 _GlassesObject.SetActive(false);
             }
@@ -248,7 +248,7 @@ namespace Game
             {
                 // Stops at the first UI collider hit. If none is hit, the flag ends false and drag
                 // rotation stays allowed.
-                isUGUITouched = CCCollider.IsTouchCollider(TallenorMainController.UICamera, target);
+                isUGUITouched = CCCollider.IsTouchCollider(CocoMainController.UICamera, target);
                 if (isUGUITouched) break;
             }
         }
@@ -378,7 +378,7 @@ namespace Game
             m_CurRole.Animation.Play(CurAniData.CA_Makeup_OpenEyes);
         }
 
-        protected override void OnButtonClickWithButtonId(TallenorUINormalButton button, TallenorUIButtonID buttonID)
+        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, TallenorUIButtonID buttonID)
         {
             if (buttonID == TallenorUIButtonID.Common_Complete)
             {
@@ -508,20 +508,20 @@ namespace Game
         {
             if (gameGlobalData.CurRoleIsGirl)
             {
-                GameObject _targetGO = m_CurRole.Body.GetRenderer(TallenorRoleRendererID.Head).gameObject;
+                GameObject _targetGO = m_CurRole.Body.GetRenderer(CocoRoleRendererID.Head).gameObject;
                 ResetTexture(m_HeadTexture, _targetGO, "_MainTex");
                 Texture2D tmpTexture = gameGlobalData.CurRoleIsGirl ? m_HeadDetailLayerGirl : m_HeadDetailLayerBoy;
                 ResetTexture(tmpTexture, _targetGO, "_LayerTex1");
                 ResetTexture(m_HeadUV2, _targetGO, "_LayerTex2");
 
 
-                GameObject _targetEyelash = m_CurRole.Body.GetRenderer(TallenorRoleRendererID.Eyelash).gameObject;
+                GameObject _targetEyelash = m_CurRole.Body.GetRenderer(CocoRoleRendererID.Eyelash).gameObject;
                 ResetTexture(m_EyelashTexture, _targetEyelash);
 
             }
             else
             {
-                GameObject _targetGO = m_CurRole.Body.GetRenderer(TallenorRoleRendererID.Head).gameObject;
+                GameObject _targetGO = m_CurRole.Body.GetRenderer(CocoRoleRendererID.Head).gameObject;
                 ResetTexture(m_HeadTexture_boy, _targetGO, "_MainTex");
                 Texture2D tmpTexture = gameGlobalData.CurRoleIsGirl ? m_HeadDetailLayerGirl : m_HeadDetailLayerBoy;
                 ResetTexture(tmpTexture, _targetGO, "_LayerTex1");

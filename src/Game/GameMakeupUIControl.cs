@@ -20,7 +20,7 @@ namespace Game
 		public MakeupItemClickSignal            makeupItemClickSignal { get; set; }
 
         [Inject]
-        public ZenmeNia.ICocoMakeupData MakeupData { get; set; }
+        public ZenmeNia.ITallenorMakeupData MakeupData { get; set; }
 
 
         [Inject]
@@ -61,7 +61,7 @@ namespace Game
 
         private MakeupCategoryButton m_CurCategoryButton = null;
 
-        private ZenmeNia.CocoMakeupCategory m_curCategory;
+        private ZenmeNia.TallenorMakeupCategory m_curCategory;
 
         protected override void AddListeners()
         {
@@ -135,7 +135,7 @@ namespace Game
 
             bool isNew = false;
             // categoryList[0] requires at least one category.
-            CocoMakeupCategory category = categoryList[0].Category;
+            TallenorMakeupCategory category = categoryList[0].Category;
             isNew = Singleton<CupidLevelControl>.GetInstance().GetNewMakeUpCategory(ref category);
 
 			for (int i = 0; i < categoryList.Count; ++i)
@@ -143,11 +143,11 @@ namespace Game
 				var cateData = categoryList[i];
 				// Skipped: None, categories of the other gender, and girl hair colour, Hair and
 				// Accessories, which get no tab.
-				if(cateData.Category == CocoMakeupCategory.None)
+				if(cateData.Category == TallenorMakeupCategory.None)
 					continue;
 				if (GameMakeupData.IsGirlMakeupItem(cateData.Category) != gameGlobalData.CurRoleIsGirl)
 					continue;
-                if (cateData.Category == CocoMakeupCategory.GirlHairColor || cateData.Category == CocoMakeupCategory.Hair || cateData.Category == CocoMakeupCategory.Accessories)
+                if (cateData.Category == TallenorMakeupCategory.GirlHairColor || cateData.Category == TallenorMakeupCategory.Hair || cateData.Category == TallenorMakeupCategory.Accessories)
                     continue;
 				MakeupCategoryButton mButton = MakeupCategoryButton.Create(categoryList[i], CategotyGridGroup.transform);
 				mButton.ClickCategory = OnCategoryCLick;
@@ -170,13 +170,13 @@ namespace Game
 			}
 		}
 
-        private void OnCategoryCLick(CocoMakeupCategory category)
+        private void OnCategoryCLick(TallenorMakeupCategory category)
         {
         }
 
         private void OnItemClickSignal(MakeupItemButton button)
         {
-            if (button.MakeupItemData.Category == CocoMakeupCategory.Beards || button.MakeupItemData.Category == CocoMakeupCategory.Moustache)
+            if (button.MakeupItemData.Category == TallenorMakeupCategory.Beards || button.MakeupItemData.Category == TallenorMakeupCategory.Moustache)
             {
                 InitHairColorByCategory(button.MakeupItemData.Category);
             }
@@ -202,7 +202,7 @@ namespace Game
 
         private void OnItemClick()
         {
-            if (m_curCategory ==  CocoMakeupCategory.Beards || m_curCategory == CocoMakeupCategory.Hair_Boy || m_curCategory == CocoMakeupCategory.Moustache)
+            if (m_curCategory ==  TallenorMakeupCategory.Beards || m_curCategory == TallenorMakeupCategory.Hair_Boy || m_curCategory == TallenorMakeupCategory.Moustache)
             {
                 bool isFind = true;
                 for (int i = 0; i < m_ButtonList.Count; i++)
@@ -226,7 +226,7 @@ namespace Game
             }
         }
 
-        private IEnumerator UpdateItemList(CocoMakeupCategoryData data)
+        private IEnumerator UpdateItemList(TallenorMakeupCategoryData data)
         {
             // Blocks input so no tap lands on buttons that are about to be destroyed.
             CocoMainController.Instance.TouchEnable = false;
@@ -241,7 +241,7 @@ namespace Game
             CocoMainController.Instance.TouchEnable = true;
         }
 
-		private void InitCategoryItems(CocoMakeupCategory category)
+		private void InitCategoryItems(TallenorMakeupCategory category)
 		{
             bool isFind = false;
             // Forces the role's hair to be read again for this list's colour icons.
@@ -263,7 +263,7 @@ namespace Game
                 for (int i = 0; i < items.Count; i++)
                 {
                     // Beard and moustache colours live in the palette, not in the item grid.
-                    if (items[i].Category == CocoMakeupCategory.BoyBeardColor || items[i].Category == CocoMakeupCategory.BoyMoustacheColor)
+                    if (items[i].Category == TallenorMakeupCategory.BoyBeardColor || items[i].Category == TallenorMakeupCategory.BoyMoustacheColor)
                     {
                         continue;
                     }
@@ -274,7 +274,7 @@ namespace Game
                     MakeupItemButton mButton = MakeupItemButton.Create(buttonPrefabPath, ItemGridGroup.transform);
                     // Hair colour icons are built from the role's current hair once the button's
                     // icon is set.
-                    if (category == CocoMakeupCategory.BoyHairColor || category == CocoMakeupCategory.GirlHairColor)
+                    if (category == TallenorMakeupCategory.BoyHairColor || category == TallenorMakeupCategory.GirlHairColor)
                     {
                         mButton.OnIconSetFinished += OnUIIconSetFinished;
                     }
@@ -293,9 +293,9 @@ namespace Game
                     }
                 }
             }
-            if (category == CocoMakeupCategory.Beards)
+            if (category == TallenorMakeupCategory.Beards)
             {
-                itemIndexs = GetItemIndexs(CocoMakeupCategory.BoyBeardColor);
+                itemIndexs = GetItemIndexs(TallenorMakeupCategory.BoyBeardColor);
                 for (int i = 0; i < m_hairButtonList.Count; i++)
                 {
                     if (itemIndexs.Contains(m_hairButtonList[i].MakeupItemData.m_Index)&& !isFirstIndex)
@@ -308,9 +308,9 @@ namespace Game
                     }
                 }
             }
-            else if (category == CocoMakeupCategory.Moustache)
+            else if (category == TallenorMakeupCategory.Moustache)
             {
-                itemIndexs = GetItemIndexs(CocoMakeupCategory.BoyMoustacheColor);
+                itemIndexs = GetItemIndexs(TallenorMakeupCategory.BoyMoustacheColor);
                 for (int i = 0; i < m_hairButtonList.Count; i++)
                 {
                     if (itemIndexs.Contains(m_hairButtonList[i].MakeupItemData.m_Index) && !isFirstIndex)
@@ -323,9 +323,9 @@ namespace Game
                     }
                 }
             }
-            else if (category == CocoMakeupCategory.Hair_Boy)
+            else if (category == TallenorMakeupCategory.Hair_Boy)
             {
-                itemIndexs = GetItemIndexs(CocoMakeupCategory.BoyHairColor);
+                itemIndexs = GetItemIndexs(TallenorMakeupCategory.BoyHairColor);
                 for (int i = 0; i < m_hairButtonList.Count; i++)
                 {
                     if (itemIndexs.Contains(m_hairButtonList[i].MakeupItemData.m_Index) && !isFirstIndex)
@@ -339,12 +339,12 @@ namespace Game
                 }
             }
 
-            if (category == CocoMakeupCategory.Hair_Boy)
+            if (category == TallenorMakeupCategory.Hair_Boy)
             {
                 InitHairColorByCategory(category);
                 LeanTween.moveLocal(m_hairColorParent, new Vector3(100, 0f, 0f), 0.5f).setEaseInOutSine();
             }
-            else if (category == CocoMakeupCategory.Beards || category == CocoMakeupCategory.Moustache)
+            else if (category == TallenorMakeupCategory.Beards || category == TallenorMakeupCategory.Moustache)
             {
                 // With no beard or moustache worn the palette moves to x 218; otherwise it is
                 // refreshed and moves to x 100.
@@ -365,9 +365,9 @@ namespace Game
             }
         }
 
-        private void InitHairColorByCategory(CocoMakeupCategory category)
+        private void InitHairColorByCategory(TallenorMakeupCategory category)
         {
-            CocoMakeupCategory categoryColor = ExchagneCategory(category);
+            TallenorMakeupCategory categoryColor = ExchagneCategory(category);
             var itemIndexs = GetItemIndexs(categoryColor);
 
             var colorData = (MakeupData as GameMakeupData).GetHairColorDataByGender(categoryColor);
@@ -411,18 +411,18 @@ namespace Game
         /// Maps a style category to the category that holds its colours; any other category maps to
         /// itself.
         /// </summary>
-        private CocoMakeupCategory ExchagneCategory(CocoMakeupCategory category)
+        private TallenorMakeupCategory ExchagneCategory(TallenorMakeupCategory category)
         {
             switch (category)
             {
-                case CocoMakeupCategory.Hair:
-                    return CocoMakeupCategory.GirlHairColor;
-                case CocoMakeupCategory.Hair_Boy:
-                    return CocoMakeupCategory.BoyHairColor;
-                case CocoMakeupCategory.Beards:
-                    return CocoMakeupCategory.BoyBeardColor;
-                case CocoMakeupCategory.Moustache:
-                    return CocoMakeupCategory.BoyMoustacheColor;
+                case TallenorMakeupCategory.Hair:
+                    return TallenorMakeupCategory.GirlHairColor;
+                case TallenorMakeupCategory.Hair_Boy:
+                    return TallenorMakeupCategory.BoyHairColor;
+                case TallenorMakeupCategory.Beards:
+                    return TallenorMakeupCategory.BoyBeardColor;
+                case TallenorMakeupCategory.Moustache:
+                    return TallenorMakeupCategory.BoyMoustacheColor;
                 default:
                     return category;
             }           
@@ -433,21 +433,21 @@ namespace Game
         private string _tHairColorIndex;
         private string _tSex;
 
-        private void OnUIIconSetFinished(Image pImage, CocoMakeupItemData pData)
+        private void OnUIIconSetFinished(Image pImage, TallenorMakeupItemData pData)
         {
             InitRoleHairColor();
 
             switch (pData.Category)
             {
-                case CocoMakeupCategory.BoyHairColor:
+                case TallenorMakeupCategory.BoyHairColor:
                     {
                         // _tHairIndex is a string, so it goes in exactly as cut from the dress id;
                         // only the colour number is padded, m_Index 4 giving "005".
                         string tResourcePath = string.Format("sprite/boy_haircolor/hair_color_{0:D3}_{1:D3}", _tHairIndex, pData.m_Index + 1);
-                        CocoSprite.SetSprite(pImage, tResourcePath, true);
+                        TallenorSprite.SetSprite(pImage, tResourcePath, true);
                     }
                     break;
-                case CocoMakeupCategory.GirlHairColor:
+                case TallenorMakeupCategory.GirlHairColor:
                     {
                         // {0} appears twice, so the gender folder and the file prefix always
                         // match.
@@ -476,7 +476,7 @@ namespace Game
             _tSex = gameGlobalData.CurRoleIsGirl ? "girl" : "boy";
         }
 
-        public MakeupItemButton GetItemButton(CocoMakeupCategory category, int textureIndex)
+        public MakeupItemButton GetItemButton(TallenorMakeupCategory category, int textureIndex)
 		{
 			// Requires a category to have been opened; returns null when the asked category is not
 			// the one shown.
@@ -490,10 +490,10 @@ namespace Game
 			return null;
 		}
 
-        public MakeupItemButton GetHairColorButton(CocoMakeupCategory category, int textureIndex)
+        public MakeupItemButton GetHairColorButton(TallenorMakeupCategory category, int textureIndex)
         {
             // Only hair colour categories have palette buttons to search.
-            if (category != CocoMakeupCategory.BoyHairColor && category != CocoMakeupCategory.GirlHairColor)
+            if (category != TallenorMakeupCategory.BoyHairColor && category != TallenorMakeupCategory.GirlHairColor)
             {
                 return null;
             }
@@ -508,7 +508,7 @@ namespace Game
         }
 
         //获取某个类型的化妆品，正在使用的列表
-        public List<int> GetItemIndexs(CocoMakeupCategory category)
+        public List<int> GetItemIndexs(TallenorMakeupCategory category)
         {
             var list = new List<int>();
 
@@ -532,7 +532,7 @@ namespace Game
                     {
                         int index;
                         var s = item.Split('_');
-						if(category ==  CocoMakeupCategory.BoyHat || category ==  CocoMakeupCategory.GirlHat)
+						if(category ==  TallenorMakeupCategory.BoyHat || category ==  TallenorMakeupCategory.GirlHat)
 						{
 							int groupIndex = int.Parse(s [2]);
 							int innerIndex = int.Parse(s [3]);
@@ -540,7 +540,7 @@ namespace Game
 							// flattened to a 0-based index; "x_y_2_3" gives (2-1)*4+3-1 = 6.
 							index = (groupIndex - 1) * 4 + innerIndex - 1;
 						}
-						else if(category == CocoMakeupCategory.Hair)
+						else if(category == TallenorMakeupCategory.Hair)
 						{
 							// Hair ids are used as numbered, with no shift to 0-based.
 							index = int.Parse(s [2]);
@@ -561,13 +561,13 @@ namespace Game
             return list;
         }
 
-		public void SetAccessaryEnable(CocoMakeupCategory category)
+		public void SetAccessaryEnable(TallenorMakeupCategory category)
 		{
 			List<int> tIndexs;
 			switch(category)
 			{
-			case CocoMakeupCategory.Accessories:
-			case CocoMakeupCategory.Accessories_Boy:
+			case TallenorMakeupCategory.Accessories:
+			case TallenorMakeupCategory.Accessories_Boy:
 				tIndexs = GetItemIndexs(category);
 				m_ButtonList.ForEach(item =>
 				{

@@ -39,7 +39,7 @@ namespace Game
 			// One instance is bound under both keys, so code injecting either type shares the same
 			// state.
 			GameGlobalData gameGlobalData = new GameGlobalData();
-			BindValue<TallenorGlobalData>(gameGlobalData);
+			BindValue<CocoGlobalData>(gameGlobalData);
 			BindValue<GameGlobalData>(gameGlobalData);
 			Bind<GameRecordStateModel>();
 			Bind<GameCenterRecordModel>();
@@ -58,7 +58,7 @@ namespace Game
 		/// </summary>
 		protected override void CleanDatas()
 		{
-			Unbind<TallenorGlobalData>();
+			Unbind<CocoGlobalData>();
 			Unbind<GameGlobalData>();
 			Unbind<GameRecordStateModel>();
 			Unbind<GameRoleStateModel>();
@@ -105,18 +105,18 @@ namespace Game
 
 			// Added after the base sub-modules. CleanSubModules removes the same four before
 			// calling the base.
-			TallenorMainController.Instance.AddModule<TallenorAssetModule>(null, null);
-			TallenorMainController.Instance.AddModule<TallenorStoreModule>(null, null);
-			TallenorMainController.Instance.AddModule<ProgressModule>(null, null);
-			TallenorMainController.Instance.AddModule<GameBounsModule>(null, null);
+			CocoMainController.Instance.AddModule<TallenorAssetModule>(null, null);
+			CocoMainController.Instance.AddModule<TallenorStoreModule>(null, null);
+			CocoMainController.Instance.AddModule<ProgressModule>(null, null);
+			CocoMainController.Instance.AddModule<GameBounsModule>(null, null);
 		}
 
 		protected override void CleanSubModules()
 		{
-			TallenorMainController.Instance.RemoveModule<TallenorAssetModule>(null);
-			TallenorMainController.Instance.RemoveModule<TallenorStoreModule>(null);
-			TallenorMainController.Instance.RemoveModule<ProgressModule>(null);
-			TallenorMainController.Instance.RemoveModule<GameBounsModule>(null);
+			CocoMainController.Instance.RemoveModule<TallenorAssetModule>(null);
+			CocoMainController.Instance.RemoveModule<TallenorStoreModule>(null);
+			CocoMainController.Instance.RemoveModule<ProgressModule>(null);
+			CocoMainController.Instance.RemoveModule<GameBounsModule>(null);
 
 			base.CleanSubModules();
 		}
@@ -127,11 +127,11 @@ namespace Game
 
 			// An existing dialog manager is reused. Otherwise one is created from Resources.
 			// Either way it is parented under this module and bound for injection.
-			TallenorStoryDialogManager dialogManager = TallenorStoryDialogManager.Instance;
+			CocoStoryDialogManager dialogManager = CocoStoryDialogManager.Instance;
 			if (dialogManager == null)
 			{
 				GameObject dialogManagerObject = GameObject.Instantiate(Resources.Load<GameObject>("TallenorStoryDialogManager"));
-				dialogManager = dialogManagerObject.GetComponent<TallenorStoryDialogManager>();
+				dialogManager = dialogManagerObject.GetComponent<CocoStoryDialogManager>();
 			}
 			dialogManager.transform.SetParent(gameObject.transform);
 			BindValue(dialogManager);
@@ -157,11 +157,11 @@ namespace Game
 
 		private void InitRole()
 		{
-			TallenorAssetLoadConfigHolderSignal loadConfigSignal = TallenorRoot.GetInstance<TallenorAssetLoadConfigHolderSignal>();
+			TallenorAssetLoadConfigHolderSignal loadConfigSignal = CocoRoot.GetInstance<TallenorAssetLoadConfigHolderSignal>();
 			loadConfigSignal.Dispatch(string.Empty);
 
-			TallenorRoleControl roleControl = TallenorRoot.GetInstance<TallenorRoleControl>();
-			GameGlobalData gameGlobalData = TallenorRoot.GetInstance<GameGlobalData>();
+			CocoRoleControl roleControl = CocoRoot.GetInstance<CocoRoleControl>();
+			GameGlobalData gameGlobalData = CocoRoot.GetInstance<GameGlobalData>();
 		}
 
 		void OnGUI()

@@ -18,7 +18,7 @@ namespace Game
 
         [Inject] public MakeupCategoryClickSignal     categoryClickSignal { get; set; }
         [Inject] public MakeupItemClickSignal         makeupItemClickSignal { get; set; }
-        [Inject] public ICocoMakeupData               MakeupData { get; set; }
+        [Inject] public ITallenorMakeupData               MakeupData { get; set; }
         [Inject] public GameGlobalData                gameGlobalData { get; set; }
         [Inject] public CocoRoleControl               roleControl { get; set; }
         [Inject] public UpdateRvStatusSignal          refreshRvSignal { get; set; }
@@ -48,7 +48,7 @@ namespace Game
         /// category, and never cleared when the item list is rebuilt.
         /// </summary>
         private List<MakeupItemButton> m_hairButtonList = new List<MakeupItemButton>(); //存放
-        private CocoMakeupCategory    m_curCategory;
+        private TallenorMakeupCategory    m_curCategory;
 
         protected override void AddListeners()
         {
@@ -88,7 +88,7 @@ namespace Game
 
         private void InitCategories()
         {
-            List<CocoMakeupCategoryData> categoryList = MakeupData.GetCategoryList();
+            List<TallenorMakeupCategoryData> categoryList = MakeupData.GetCategoryList();
             MakeupCategoryButton         firstButton  = null;
             _CategoryButtonList = new List<MakeupCategoryButton>();
 
@@ -109,14 +109,14 @@ namespace Game
             var gain           = CupidLevelControl.GetInstance().GetNewMakeUpCategory(ref checkIndexCats);
             for (int i = 0; i < categoryList.Count; i++)
             {
-                CocoMakeupCategoryData categoryData = categoryList[i];
-                if (categoryData.Category == CocoMakeupCategory.None) continue;
+                TallenorMakeupCategoryData categoryData = categoryList[i];
+                if (categoryData.Category == TallenorMakeupCategory.None) continue;
                 
                 // Of the remaining categories, only girl hair colour, hair and accessories get a
                 // button.
-                if (categoryData.Category != CocoMakeupCategory.GirlHairColor &&
-                    categoryData.Category != CocoMakeupCategory.Hair &&
-                    categoryData.Category != CocoMakeupCategory.Accessories)
+                if (categoryData.Category != TallenorMakeupCategory.GirlHairColor &&
+                    categoryData.Category != TallenorMakeupCategory.Hair &&
+                    categoryData.Category != TallenorMakeupCategory.Accessories)
                 {
                     continue;
                 }
@@ -141,7 +141,7 @@ namespace Game
             }
         }
 
-        private void OnCategoryCLick(CocoMakeupCategory category)
+        private void OnCategoryCLick(TallenorMakeupCategory category)
         {
         }
 
@@ -151,8 +151,8 @@ namespace Game
         /// </summary>
         void OnItemClickSignal(MakeupItemButton button)
         {
-            if (button.MakeupItemData.Category == CocoMakeupCategory.Beards ||
-                button.MakeupItemData.Category == CocoMakeupCategory.Moustache)
+            if (button.MakeupItemData.Category == TallenorMakeupCategory.Beards ||
+                button.MakeupItemData.Category == TallenorMakeupCategory.Moustache)
             {
                 InitHairColorByCategory(button.MakeupItemData.Category);
             }
@@ -182,8 +182,8 @@ namespace Game
         /// </summary>
         void OnItemClick() //点击选中道具后的逻辑
         {
-            if (m_curCategory == CocoMakeupCategory.Beards || m_curCategory == CocoMakeupCategory.Hair_Boy ||
-                m_curCategory == CocoMakeupCategory.Moustache)
+            if (m_curCategory == TallenorMakeupCategory.Beards || m_curCategory == TallenorMakeupCategory.Hair_Boy ||
+                m_curCategory == TallenorMakeupCategory.Moustache)
             {
                 bool a = true;
                 //判断当前有没有道具是选中状态的
@@ -212,7 +212,7 @@ namespace Game
         /// wait matches that, so children are removed only once the move ends. Touch returns a
         /// frame after the new buttons exist.
         /// </summary>
-        private IEnumerator UpdateItemList(CocoMakeupCategoryData data)
+        private IEnumerator UpdateItemList(TallenorMakeupCategoryData data)
         {
             CocoMainController.Instance.TouchEnable = false;
             CCAction.MoveLocalY(ItemGridGroup.gameObject, -768, 0.3f);
@@ -223,13 +223,13 @@ namespace Game
             CocoMainController.Instance.TouchEnable = true;
         }
 
-        void InitCategoryItems(CocoMakeupCategory category)
+        void InitCategoryItems(TallenorMakeupCategory category)
         {
             // Cleared so the first colour icon built below re-reads the worn hair id instead of
             // keeping the one from the previous list.
             _InitRoleHairColor = false;
             ItemGridGroup.SetInfo(GameMakeupData.GetGridInfo(category));
-            List<CocoMakeupItemData> tItemList = MakeupData.GetItemList(category);
+            List<TallenorMakeupItemData> tItemList = MakeupData.GetItemList(category);
             string                   tItemPath = MakeupData.GetCategoryData(category).m_ItemPrefabsPath;
             List<int>                tIndexs   = GetItemIndexs(category);
             // Holds only this category's buttons, which OnItemClick and GetItemButton rely on.
@@ -244,13 +244,13 @@ namespace Game
                 {
                     // Beard and moustache colour entries belong to the colour panel, not to the
                     // item grid.
-                    if (tItemList[i].Category == CocoMakeupCategory.BoyBeardColor ||
-                        tItemList[i].Category == CocoMakeupCategory.BoyMoustacheColor)
+                    if (tItemList[i].Category == TallenorMakeupCategory.BoyBeardColor ||
+                        tItemList[i].Category == TallenorMakeupCategory.BoyMoustacheColor)
                     {
                         continue;
                     }
 
-                    CocoMakeupItemData tItemData = tItemList[i];
+                    TallenorMakeupItemData tItemData = tItemList[i];
                     // Items the player has not gained get no button.
                     if (!CupidLevelControl.GetInstance().CheckItemIsGain(tItemData.ID))
                     {
@@ -260,7 +260,7 @@ namespace Game
                     MakeupItemButton tItem = MakeupItemButton.Create(tItemPath, ItemGridGroup.transform);
                     // Colour icons depend on the worn hair id, so their sprite or material is
                     // applied in OnUIIconSetFinished.
-                    if (category == CocoMakeupCategory.BoyHairColor || category == CocoMakeupCategory.GirlHairColor)
+                    if (category == TallenorMakeupCategory.BoyHairColor || category == TallenorMakeupCategory.GirlHairColor)
                     {
                         tItem.OnIconSetFinished += OnUIIconSetFinished;
                     }
@@ -270,11 +270,11 @@ namespace Game
                     m_ButtonList.Add(tItem);
                     // Accessories mix sub-categories, each with its own worn indexes, so the
                     // category-wide tIndexs is not used in this branch.
-                    if (category == CocoMakeupCategory.Accessories)
+                    if (category == TallenorMakeupCategory.Accessories)
                     {
-                        if (tItem.MakeupItemData.Category == CocoMakeupCategory.GirlHat)
+                        if (tItem.MakeupItemData.Category == TallenorMakeupCategory.GirlHat)
                         {
-                            List<int> tTempIndexes = GetItemIndexs(CocoMakeupCategory.GirlHat);
+                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.GirlHat);
                             if (tTempIndexes.Contains(tItemData.m_Index))
                             {
                                 m_HairSalonControl.SetSelectButton(tItem);
@@ -285,9 +285,9 @@ namespace Game
                                 tItem.SetUnselected();
                             }
                         }
-                        else if (tItem.MakeupItemData.Category == CocoMakeupCategory.GirlNecklace)
+                        else if (tItem.MakeupItemData.Category == TallenorMakeupCategory.GirlNecklace)
                         {
-                            List<int> tTempIndexes = GetItemIndexs(CocoMakeupCategory.GirlNecklace);
+                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.GirlNecklace);
                             if (tTempIndexes.Contains(tItemData.m_Index))
                             {
                                 m_HairSalonControl.SetSelectButton(tItem);
@@ -298,9 +298,9 @@ namespace Game
                                 tItem.SetUnselected();
                             }
                         }
-                        else if (tItem.MakeupItemData.Category == CocoMakeupCategory.GirlEarring)
+                        else if (tItem.MakeupItemData.Category == TallenorMakeupCategory.GirlEarring)
                         {
-                            List<int> tTempIndexes = GetItemIndexs(CocoMakeupCategory.GirlNecklace);
+                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.GirlNecklace);
                             if (tTempIndexes.Contains(tItemData.m_Index))
                             {
                                 m_HairSalonControl.SetSelectButton(tItem);
@@ -311,9 +311,9 @@ namespace Game
                                 tItem.SetUnselected();
                             }
                         }
-                        else if (tItem.MakeupItemData.Category == CocoMakeupCategory.Accessories)
+                        else if (tItem.MakeupItemData.Category == TallenorMakeupCategory.Accessories)
                         {
-                            List<int> tTempIndexes = GetItemIndexs(CocoMakeupCategory.Accessories);
+                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.Accessories);
                             if (tTempIndexes.Contains(tItemData.m_Index))
                             {
                                 m_HairSalonControl.SetSelectButton(tItem);
@@ -339,9 +339,9 @@ namespace Game
 
             // A colour is marked only when a beard, moustache or boy hair is actually worn.
             // Otherwise every colour button is cleared.
-            if (category == CocoMakeupCategory.Beards) //胡子
+            if (category == TallenorMakeupCategory.Beards) //胡子
             {
-                tIndexs = GetItemIndexs(CocoMakeupCategory.BoyBeardColor);
+                tIndexs = GetItemIndexs(TallenorMakeupCategory.BoyBeardColor);
                 for (int j = 0; j < m_hairButtonList.Count; j++)
                 {
                     if (tIndexs.Contains(m_hairButtonList[j].MakeupItemData.m_Index) && !tCanShowHairColor)
@@ -354,9 +354,9 @@ namespace Game
                     }
                 }
             }
-            else if (category == CocoMakeupCategory.Moustache) //小胡子
+            else if (category == TallenorMakeupCategory.Moustache) //小胡子
             {
-                tIndexs = GetItemIndexs(CocoMakeupCategory.BoyMoustacheColor);
+                tIndexs = GetItemIndexs(TallenorMakeupCategory.BoyMoustacheColor);
                 for (int j = 0; j < m_hairButtonList.Count; j++)
                 {
                     if (tIndexs.Contains(m_hairButtonList[j].MakeupItemData.m_Index) && !tCanShowHairColor)
@@ -369,9 +369,9 @@ namespace Game
                     }
                 }
             }
-            else if (category == CocoMakeupCategory.Hair_Boy) //男头发
+            else if (category == TallenorMakeupCategory.Hair_Boy) //男头发
             {
-                tIndexs = GetItemIndexs(CocoMakeupCategory.BoyHairColor);
+                tIndexs = GetItemIndexs(TallenorMakeupCategory.BoyHairColor);
                 for (int j = 0; j < m_hairButtonList.Count; j++)
                 {
                     if (tIndexs.Contains(m_hairButtonList[j].MakeupItemData.m_Index) && !tCanShowHairColor)
@@ -387,12 +387,12 @@ namespace Game
 
             // Boy hair always shows the colour panel at x=100. Beards and moustache show it only
             // when one is worn. Any other category moves it to x=218.
-            if (category == CocoMakeupCategory.Hair_Boy)
+            if (category == TallenorMakeupCategory.Hair_Boy)
             {
                 InitHairColorByCategory(category);
                 LeanTween.moveLocal(m_hairColorParent, new Vector3(100f, 0f, 0f), 0.5f).setEaseInOutSine();
             }
-            else if (category == CocoMakeupCategory.Beards || category == CocoMakeupCategory.Moustache)
+            else if (category == TallenorMakeupCategory.Beards || category == TallenorMakeupCategory.Moustache)
             {
                 // 没有戴着胡子时不显示 胡子颜色选择面板
                 if (tCanShowHairColor)
@@ -412,18 +412,18 @@ namespace Game
             }
         }
 
-        void InitHairColorByCategory(CocoMakeupCategory category)
+        void InitHairColorByCategory(TallenorMakeupCategory category)
         {
             var                      _category  = ExchagneCategory(category);
             List<int>                tIndexList = GetItemIndexs(_category);
-            CocoMakeupCategoryData   tData      = ((GameMakeupData)MakeupData).GetHairColorDataByGender(_category);
+            TallenorMakeupCategoryData   tData      = ((GameMakeupData)MakeupData).GetHairColorDataByGender(_category);
             // Without colour data for this category, the panel keeps its previous buttons.
             if (tData == null)
             {
                 return;
             }
 
-            List<CocoMakeupItemData> tItemList = MakeupData.GetItemList(_category);
+            List<TallenorMakeupItemData> tItemList = MakeupData.GetItemList(_category);
             string                   tItemPath = tData.m_ItemPrefabsPath;
             // The first call fixes the pool size from its item count. Later calls rebind the same
             // buttons to the new category's data.
@@ -439,7 +439,7 @@ namespace Game
             for (int i = 0; i < m_hairButtonList.Count; i++)
             {
                 var                tItem = m_hairButtonList[i];
-                CocoMakeupItemData _data;
+                TallenorMakeupItemData _data;
                 if (i < tItemList.Count)
                 {
                     _data = tItemList[i];
@@ -460,18 +460,18 @@ namespace Game
         /// Maps a shape category to the colour category saved for it. Any other category comes back
         /// unchanged.
         /// </summary>
-        CocoMakeupCategory ExchagneCategory(CocoMakeupCategory category)
+        TallenorMakeupCategory ExchagneCategory(TallenorMakeupCategory category)
         {
             switch (category)
             {
-                case CocoMakeupCategory.Hair:
-                    return CocoMakeupCategory.GirlHairColor; //女孩头发
-                case CocoMakeupCategory.Hair_Boy:
-                    return CocoMakeupCategory.BoyHairColor; //男孩头发
-                case CocoMakeupCategory.Beards:
-                    return CocoMakeupCategory.BoyBeardColor; //胡子
-                case CocoMakeupCategory.Moustache:
-                    return CocoMakeupCategory.BoyMoustacheColor; //小胡子
+                case TallenorMakeupCategory.Hair:
+                    return TallenorMakeupCategory.GirlHairColor; //女孩头发
+                case TallenorMakeupCategory.Hair_Boy:
+                    return TallenorMakeupCategory.BoyHairColor; //男孩头发
+                case TallenorMakeupCategory.Beards:
+                    return TallenorMakeupCategory.BoyBeardColor; //胡子
+                case TallenorMakeupCategory.Moustache:
+                    return TallenorMakeupCategory.BoyMoustacheColor; //小胡子
             }
 
             return category;
@@ -479,22 +479,22 @@ namespace Game
 
         private bool _InitRoleHairColor;
 
-        private void OnUIIconSetFinished(Image pImage, CocoMakeupItemData pData)
+        private void OnUIIconSetFinished(Image pImage, TallenorMakeupItemData pData)
         {
             InitRoleHairColor();
             switch (pData.Category)
             {
-                case CocoMakeupCategory.BoyHairColor:
+                case TallenorMakeupCategory.BoyHairColor:
                 {
                     // _tHairIndex is a string, so D3 does not pad it and it goes in as read.
                     // m_Index 2 becomes 003, so hair "005" gives
                     // sprite/boy_haircolor/hair_color_005_003.
                     string tPath = string.Format("sprite/boy_haircolor/hair_color_{0:D3}_{1:D3}", _tHairIndex,
                         (pData.m_Index + 1));
-                    CocoSprite.SetSprite(pImage, tPath, true);
+                    TallenorSprite.SetSprite(pImage, tPath, true);
                     break;
                 }
-                case CocoMakeupCategory.GirlHairColor:
+                case TallenorMakeupCategory.GirlHairColor:
                 {
                     // With a girl, hair "005" and m_Index 0 this loads
                     // sprite/girl_haircolor/girl_hair_005_mat_001_color_001.
@@ -536,7 +536,7 @@ namespace Game
         /// Returns null for any category other than the one open, because m_ButtonList holds only
         /// that category's buttons.
         /// </summary>
-        public MakeupItemButton GetItemButton(CocoMakeupCategory category, int textureIndex)
+        public MakeupItemButton GetItemButton(TallenorMakeupCategory category, int textureIndex)
         {
             if (_curCategoryButton.CategoryData.Category != category)
             {
@@ -557,9 +557,9 @@ namespace Game
         /// <summary>
         /// Only hair-colour categories are searched. Any other category returns null.
         /// </summary>
-        public MakeupItemButton GetHairColorButton(CocoMakeupCategory category, int textureIndex)
+        public MakeupItemButton GetHairColorButton(TallenorMakeupCategory category, int textureIndex)
         {
-            if (category == CocoMakeupCategory.BoyHairColor || category == CocoMakeupCategory.GirlHairColor)
+            if (category == TallenorMakeupCategory.BoyHairColor || category == TallenorMakeupCategory.GirlHairColor)
             {
                 for (int i = 0; i < m_hairButtonList.Count; i++)
                 {
@@ -578,7 +578,7 @@ namespace Game
         /// priority and is returned alone. Otherwise the indexes are parsed from dress ids, which
         /// may yield several.
         /// </summary>
-        public List<int> GetItemIndexs(CocoMakeupCategory category)
+        public List<int> GetItemIndexs(TallenorMakeupCategory category)
         {
             List<int> tIndexs = new List<int>();
             var       t       = MakeupRoleData.Instance.GetTextureIndex(category);
@@ -602,7 +602,7 @@ namespace Game
                     {
                         tStrArray = tEnumerator.Current.Split('_');
                         //cupid_hat_1_1 1号帽子 1号颜色
-                        if (category == CocoMakeupCategory.BoyHat)
+                        if (category == TallenorMakeupCategory.BoyHat)
                         {
                             // Four colours per hat: cupid_hat_2_3 gives (2-1)*4+3-1 = 6, and
                             // cupid_hat_1_1 gives 0.
@@ -610,7 +610,7 @@ namespace Game
                             tColorIndex = int.Parse(tStrArray[3]);
                             tIndex      = (tType - 1) * 4 + tColorIndex - 1;
                         }
-                        else if (category == CocoMakeupCategory.Hair)
+                        else if (category == TallenorMakeupCategory.Hair)
                         {
                             // Hair numbers are used as they stand, without the shift applied to
                             // other categories.
@@ -636,9 +636,9 @@ namespace Game
         /// Only boy accessories are handled. Buttons are matched by their position in the grid, not
         /// by m_Index, so grid order has to follow the texture index.
         /// </summary>
-        public void SetAccessaryEnable(CocoMakeupCategory category)
+        public void SetAccessaryEnable(TallenorMakeupCategory category)
         {
-            if (category == CocoMakeupCategory.Accessories_Boy)
+            if (category == TallenorMakeupCategory.Accessories_Boy)
             {
                 List<int> tIndexs = GetItemIndexs(category);
                 m_ButtonList.ForEach(item =>

@@ -9,7 +9,7 @@ namespace Game
     /// <summary>
     /// 十种化妆种类按钮
     /// </summary>
-    public class MakeupCategoryButton : TallenorUINormalButton
+    public class MakeupCategoryButton : CocoUINormalButton
     {
         /// <summary>
         /// Prefab that Create instantiates for every category.
@@ -73,7 +73,7 @@ namespace Game
         public static MakeupCategoryButton Create(TallenorMakeupCategoryData data, Transform parent)
         {
             var prefabPath = DefaultMakeupCategoryPath;
-            MakeupCategoryButton categoryButton = TallenorLoad.Instantiate<MakeupCategoryButton>(prefabPath, parent, TallenorLoad.TransStayOption.Non);
+            MakeupCategoryButton categoryButton = CocoLoad.Instantiate<MakeupCategoryButton>(prefabPath, parent, CocoLoad.TransStayOption.Non);
             categoryButton.InitInfo(data);
             return categoryButton;
         }
@@ -189,7 +189,7 @@ namespace Game
             {
                 return;
             }
-            var globalModel = TallenorRoot.GetInstance<TallenorGlobalRecordModel>();
+            var globalModel = CocoRoot.GetInstance<CocoGlobalRecordModel>();
 
             {
                 if (needLock)
@@ -198,7 +198,7 @@ namespace Game
                     lockData.itemId = m_CategoryData.Category.ToString();
                     lockData.storeProductId = TallenorStoreID.AllItems;
                     lockData.price = 0;
-                    lockData.lockType = TallenorLockType.RV;
+                    lockData.lockType = CocoLockType.RV;
                     m_ButtonState.InitState(lockData, this.RvStateModel);
                     // When the lock releases, the click is run again.
                     m_ButtonState.OnReleased = OnClick;

@@ -10,7 +10,7 @@ namespace Game
     /// MakeupClearButton dispatches this with the category for categories that are not painting
     /// types.
     /// </summary>
-    public class MakeupCleanDressItemSignal : Signal<ZenmeNia.CocoMakeupCategory>
+    public class MakeupCleanDressItemSignal : Signal<ZenmeNia.TallenorMakeupCategory>
     {
     }
 }

@@ -23,8 +23,8 @@ namespace Game
         /// <summary>
         /// Categories that have had an item clicked. SetCategory adds each one at most once.
         /// </summary>
-        private List<CocoMakeupCategory> _category = new List<CocoMakeupCategory>();
-        private List<CocoMakeupCategory> _item = new List<CocoMakeupCategory>();
+        private List<TallenorMakeupCategory> _category = new List<TallenorMakeupCategory>();
+        private List<TallenorMakeupCategory> _item = new List<TallenorMakeupCategory>();
         Coroutine hand;
 
 
@@ -86,7 +86,7 @@ namespace Game
         void getMakeupCategoryButton(MakeupCategoryButton pButton)
         {
             // Hair, hair colour and accessories never start the hint timer.
-            if(pButton.CategoryData.Category == CocoMakeupCategory.Hair|| pButton.CategoryData.Category == CocoMakeupCategory.GirlHairColor|| pButton.CategoryData.Category==CocoMakeupCategory.Accessories)
+            if(pButton.CategoryData.Category == TallenorMakeupCategory.Hair|| pButton.CategoryData.Category == TallenorMakeupCategory.GirlHairColor|| pButton.CategoryData.Category==TallenorMakeupCategory.Accessories)
             {
                 return; 
             }
@@ -159,7 +159,7 @@ namespace Game
             SetCategory(pItemBtn.MakeupItemData.Category);
         }
 
-        public void SetCategory(CocoMakeupCategory pCategory)
+        public void SetCategory(TallenorMakeupCategory pCategory)
         {
             if (!_category.Contains(pCategory))
             {
@@ -167,7 +167,7 @@ namespace Game
             }
         }
 
-        public bool HasCategory(CocoMakeupCategory pCategory)
+        public bool HasCategory(TallenorMakeupCategory pCategory)
         {
             return _category.Contains(pCategory);
         }
@@ -176,7 +176,7 @@ namespace Game
         /// Returns Vector3.zero when the category has been used and no unused category is on
         /// screen.
         /// </summary>
-        public Vector3 GetPosition(CocoMakeupCategory pCategory)
+        public Vector3 GetPosition(TallenorMakeupCategory pCategory)
         {
             Transform tTransform = null;
             if (!HasCategory(pCategory))

@@ -8,7 +8,7 @@ namespace Game
     /// <summary>
     /// 化妆选项按钮类型
     /// </summary>
-    public class MakeupItemButton : TallenorUINormalButton
+    public class MakeupItemButton : CocoUINormalButton
     {
         //选项图标
         [SerializeField]
@@ -21,7 +21,7 @@ namespace Game
         private GameObject m_newFlag;
         private Vector3 m_TargetScale;
         //道具上锁类型
-        public TallenorLockType m_LockType;
+        public CocoLockType m_LockType;
         /// <summary>
         /// Set on each click or unlock to "{Category}_{Index:D3}", e.g. Cheek with index 7 gives
         /// "Cheek_007".
@@ -128,7 +128,7 @@ namespace Game
         /// </summary>
         public static MakeupItemButton Create(string prefabsPath, Transform parent)
         {
-            MakeupItemButton itemButton = TallenorLoad.Instantiate<MakeupItemButton>(prefabsPath, parent, TallenorLoad.TransStayOption.Non);
+            MakeupItemButton itemButton = CocoLoad.Instantiate<MakeupItemButton>(prefabsPath, parent, CocoLoad.TransStayOption.Non);
             return itemButton;
         }
 
@@ -226,9 +226,9 @@ namespace Game
         /// The lock type comes from CupidLevelControl by item ID, and the Non default is always
         /// overwritten.
         /// </summary>
-        public static TallenorLockType GetTallenorLockType(TallenorMakeupItemData itemData, GameRoleID roleID)
+        public static CocoLockType GetTallenorLockType(TallenorMakeupItemData itemData, GameRoleID roleID)
         {
-            TallenorLockType type = TallenorLockType.Non;
+            CocoLockType type = CocoLockType.Non;
 
             type = Singleton<CupidLevelControl>.GetInstance().GetItemLockType(itemData.ID);
 
@@ -273,7 +273,7 @@ namespace Game
             }
             string itemId = string.Format("{0}_{1:D3}", m_ItemData.Category, m_ItemData.m_Index);
             m_itemId = itemId;
-            ZenmeNia.TallenorAudio.PlaySound(TallenorAudioID.Button_Click_03, false);
+            ZenmeNia.CocoAudio.PlaySound(CocoAudioID.Button_Click_03, false);
             //发出化妆选项选中的消息
             makeupItemClickSignal.Dispatch(this);
             if (OnItemCLick != null)
@@ -353,7 +353,7 @@ namespace Game
         /// model data         customized
         /// </summary>
         [Inject]
-        public TallenorDressStateModel dressStateModel { get; set; }
+        public CocoDressStateModel dressStateModel { get; set; }
 
         /// <summary>
         /// load lock status 

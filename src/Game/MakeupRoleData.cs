@@ -13,33 +13,33 @@ namespace Game
         /// Only these categories are recorded or read. SetData ignores all others, ContainsData
         /// returns false and GetTextureIndex returns -1.
         /// </summary>
-        public List<CocoMakeupCategory> ShowRecordCategory = new List<CocoMakeupCategory>()
+        public List<TallenorMakeupCategory> ShowRecordCategory = new List<TallenorMakeupCategory>()
                                                                  {
-                                                                     CocoMakeupCategory.Painting,
-                                                                     CocoMakeupCategory.Eyebrow,
-                                                                     CocoMakeupCategory.Eyecolor,
-                                                                     CocoMakeupCategory.Eyelash,
-                                                                     CocoMakeupCategory.Eyeline,
-                                                                     CocoMakeupCategory.Eyeshadow,
-                                                                     CocoMakeupCategory.Lipgloss,
-                                                                     CocoMakeupCategory.Lipstick,
-                                                                     CocoMakeupCategory.Cheek,
-                                                                     CocoMakeupCategory.ForeheadPainting,
-                                                                     CocoMakeupCategory.Eyecolor_Boy,
-                                                                     CocoMakeupCategory.Cheek_Boy,
-                                                                     CocoMakeupCategory.Painting_Boy,
-                                                                     CocoMakeupCategory.boy_eyebrow,
-                                                                     CocoMakeupCategory.BoySkinColor,
-                                                                     CocoMakeupCategory.GirlSkinColor,
-                                                                     CocoMakeupCategory.BoyHairColor,
-                                                                     CocoMakeupCategory.GirlHairColor,
-                                                                     CocoMakeupCategory.BoyBeardColor,
-                                                                     CocoMakeupCategory.BoyMoustacheColor
+                                                                     TallenorMakeupCategory.Painting,
+                                                                     TallenorMakeupCategory.Eyebrow,
+                                                                     TallenorMakeupCategory.Eyecolor,
+                                                                     TallenorMakeupCategory.Eyelash,
+                                                                     TallenorMakeupCategory.Eyeline,
+                                                                     TallenorMakeupCategory.Eyeshadow,
+                                                                     TallenorMakeupCategory.Lipgloss,
+                                                                     TallenorMakeupCategory.Lipstick,
+                                                                     TallenorMakeupCategory.Cheek,
+                                                                     TallenorMakeupCategory.ForeheadPainting,
+                                                                     TallenorMakeupCategory.Eyecolor_Boy,
+                                                                     TallenorMakeupCategory.Cheek_Boy,
+                                                                     TallenorMakeupCategory.Painting_Boy,
+                                                                     TallenorMakeupCategory.boy_eyebrow,
+                                                                     TallenorMakeupCategory.BoySkinColor,
+                                                                     TallenorMakeupCategory.GirlSkinColor,
+                                                                     TallenorMakeupCategory.BoyHairColor,
+                                                                     TallenorMakeupCategory.GirlHairColor,
+                                                                     TallenorMakeupCategory.BoyBeardColor,
+                                                                     TallenorMakeupCategory.BoyMoustacheColor
                                                                  };
 
         private static MakeupRoleData _this;
 
-        private Dictionary <CocoMakeupCategory, int> m_SavaData;
+        private Dictionary <TallenorMakeupCategory, int> m_SavaData;
 
         /// <summary>
         /// The zero defaults survive only when no mission or main role is found. Otherwise
@@ -47,17 +47,17 @@ namespace Game
         /// </summary>
         public MakeupRoleData()
         {
-            m_SavaData = new Dictionary <CocoMakeupCategory, int>();
-            m_SavaData.Add(CocoMakeupCategory.Eyecolor,     0);
-            m_SavaData.Add(CocoMakeupCategory.Eyecolor_Boy, 0);
-            m_SavaData.Add(CocoMakeupCategory.Eyebrow,      0);
-            m_SavaData.Add(CocoMakeupCategory.boy_eyebrow,  0);
+            m_SavaData = new Dictionary <TallenorMakeupCategory, int>();
+            m_SavaData.Add(TallenorMakeupCategory.Eyecolor,     0);
+            m_SavaData.Add(TallenorMakeupCategory.Eyecolor_Boy, 0);
+            m_SavaData.Add(TallenorMakeupCategory.Eyebrow,      0);
+            m_SavaData.Add(TallenorMakeupCategory.boy_eyebrow,  0);
 
-            m_SavaData.Add(CocoMakeupCategory.BoySkinColor,  0);
-            m_SavaData.Add(CocoMakeupCategory.GirlSkinColor, 0);
+            m_SavaData.Add(TallenorMakeupCategory.BoySkinColor,  0);
+            m_SavaData.Add(TallenorMakeupCategory.GirlSkinColor, 0);
 
-            m_SavaData.Add(CocoMakeupCategory.BoyHairColor,  0);
-            m_SavaData.Add(CocoMakeupCategory.GirlHairColor, 0);
+            m_SavaData.Add(TallenorMakeupCategory.BoyHairColor,  0);
+            m_SavaData.Add(TallenorMakeupCategory.GirlHairColor, 0);
 
             InitMakeupRoleData();
         }
@@ -111,9 +111,9 @@ namespace Game
         {
             List <GameCharacterMakeupData> tResult = new List <GameCharacterMakeupData>();
             GameMakeupData                 tGameMakeupData = CocoRoot.GetInstance<GameMakeupData>();
-            List <CocoMakeupCategoryData>  tCategoryDataList = tGameMakeupData.GetCategoryList();
+            List <TallenorMakeupCategoryData>  tCategoryDataList = tGameMakeupData.GetCategoryList();
             // Only categories known to GameMakeupData are returned, in the dictionary's key order.
-            foreach (CocoMakeupCategory tCategory in m_SavaData.Keys)
+            foreach (TallenorMakeupCategory tCategory in m_SavaData.Keys)
             {
                 for (int i = 0; i < tCategoryDataList.Count; ++i)
                 {
@@ -132,7 +132,7 @@ namespace Game
             return tResult;
         }
 
-        public void SetData(CocoMakeupCategory category, int textureIndex)
+        public void SetData(TallenorMakeupCategory category, int textureIndex)
         {
             if (!ShowRecordCategory.Contains(category))
             {
@@ -179,7 +179,7 @@ namespace Game
             }
         }
 
-        public void Remove(CocoMakeupCategory category)
+        public void Remove(TallenorMakeupCategory category)
         {
             if (m_SavaData.ContainsKey(category))
             {
@@ -210,8 +210,8 @@ namespace Game
 
             // Beards and moustache also drop the last dress-up id that contains their dress-up
             // category string.
-            if (category == CocoMakeupCategory.Beards
-                || category == CocoMakeupCategory.Moustache)
+            if (category == TallenorMakeupCategory.Beards
+                || category == TallenorMakeupCategory.Moustache)
             {
                 string pDressUpCategory = GameMakeupData.MakeupCategory2DressUpCategory(category);
                 for (int i = tGameRoleDB.dressupData.Count - 1; i >= 0; --i)
@@ -228,13 +228,13 @@ namespace Game
         //移除所有需要更换顺序的部件
         public void RemoveAll()
         {
-            Remove(CocoMakeupCategory.Painting);
-            Remove(CocoMakeupCategory.Painting_Boy);
-            Remove(CocoMakeupCategory.Cheek);
-            Remove(CocoMakeupCategory.Eyeshadow);
+            Remove(TallenorMakeupCategory.Painting);
+            Remove(TallenorMakeupCategory.Painting_Boy);
+            Remove(TallenorMakeupCategory.Cheek);
+            Remove(TallenorMakeupCategory.Eyeshadow);
         }
 
-        public bool ContainsData(CocoMakeupCategory category, int textureIndex)
+        public bool ContainsData(TallenorMakeupCategory category, int textureIndex)
         {
             if (!ShowRecordCategory.Contains(category))
             {
@@ -249,23 +249,23 @@ namespace Game
             return m_SavaData[category] == textureIndex;
         }
 
-        public void SetData(CocoMakeupItemData data, CocoMakeupCategory category)
+        public void SetData(TallenorMakeupItemData data, TallenorMakeupCategory category)
         {
             // The explicit category is checked first, so a colour picked in the beard or moustache
             // panel is stored under that panel's category whatever data.Category holds.
-            if (category == CocoMakeupCategory.BoyBeardColor)
+            if (category == TallenorMakeupCategory.BoyBeardColor)
             {
-                SetData(CocoMakeupCategory.BoyBeardColor, data.m_Index);
+                SetData(TallenorMakeupCategory.BoyBeardColor, data.m_Index);
             }
-            else if (category == CocoMakeupCategory.BoyMoustacheColor)
+            else if (category == TallenorMakeupCategory.BoyMoustacheColor)
             {
-                SetData(CocoMakeupCategory.BoyMoustacheColor, data.m_Index);
+                SetData(TallenorMakeupCategory.BoyMoustacheColor, data.m_Index);
             }
-            else if (data.Category == CocoMakeupCategory.BoyHairColor)
+            else if (data.Category == TallenorMakeupCategory.BoyHairColor)
             {
-                SetData(CocoMakeupCategory.BoyHairColor, data.m_Index);
-                SetData(CocoMakeupCategory.BoyMoustacheColor, data.m_Index);
-                SetData(CocoMakeupCategory.BoyBeardColor, data.m_Index);
+                SetData(TallenorMakeupCategory.BoyHairColor, data.m_Index);
+                SetData(TallenorMakeupCategory.BoyMoustacheColor, data.m_Index);
+                SetData(TallenorMakeupCategory.BoyBeardColor, data.m_Index);
             }
             else
             {
@@ -273,7 +273,7 @@ namespace Game
             }
         }
 
-        public bool ContainsData(CocoMakeupItemData data)
+        public bool ContainsData(TallenorMakeupItemData data)
         {
             if (data == null)
             {
@@ -286,7 +286,7 @@ namespace Game
         /// <summary>
         /// -1 means no record, and GetItemIndexs then falls back to dress ids.
         /// </summary>
-        public int GetTextureIndex(CocoMakeupCategory category)
+        public int GetTextureIndex(TallenorMakeupCategory category)
         {
             if (!ShowRecordCategory.Contains(category))
             {

@@ -15,7 +15,7 @@ namespace Game
         protected override void Init()
         {
             base.Init();
-            CocoSprite.SetSprite(m_Icon, m_Data.GetIconPath(), true);
+            TallenorSprite.SetSprite(m_Icon, m_Data.GetIconPath(), true);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace ZenmeNia
     /// <summary>
     /// MakeupClearButton dispatches this for painting categories, after the tag-based clean signal.
     /// </summary>
-    public class MakeupClearSignal : Signal<ZenmeNia.CocoMakeupCategory>
+    public class MakeupClearSignal : Signal<ZenmeNia.TallenorMakeupCategory>
     {
     }
 }

@@ -132,7 +132,7 @@ namespace Game.CoverShoot
         private readonly int MAX_H = 180;
 
 
-        [Inject] public TallenorDressStateModel dressStateModel {get;set;}
+        [Inject] public CocoDressStateModel dressStateModel {get;set;}
         #region PRIVATE
         private void InitButtonState()
         {
@@ -144,11 +144,11 @@ namespace Game.CoverShoot
             int index = m_Index % 2;
             if (index == 0)
             {
-                itemData.lockType = TallenorLockType.Non;
+                itemData.lockType = CocoLockType.Non;
             }
             else if (index == 1)
             {
-                itemData.lockType = TallenorLockType.RV;
+                itemData.lockType = CocoLockType.RV;
             }
 
             
@@ -177,9 +177,9 @@ namespace Game.CoverShoot
 
         private Sprite m_CurSprite;
 
-        public Action<TallenorLockType, string> ItemClickAction;
+        public Action<CocoLockType, string> ItemClickAction;
         protected ButtonStateControl m_StateControl;
-        private TallenorLockType _itemLockType = TallenorLockType.Non;
+        private CocoLockType _itemLockType = CocoLockType.Non;
         #endregion
 
         protected override void OnDestroy()

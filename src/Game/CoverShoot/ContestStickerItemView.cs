@@ -12,7 +12,7 @@ namespace Game.CoverShoot
     /// Sticker cell in the scrolling list; a tap or a drag both end by dispatching signalAddSticker
     /// with this cell's index.
     /// </summary>
-    public class ContestStickerItemView : CocoScrollDragButton
+    public class ContestStickerItemView : TallenorScrollDragButton
     {
         [SerializeField]
         private Image m_ContentImage;
@@ -120,9 +120,9 @@ namespace Game.CoverShoot
         private readonly HashSet<string> _reachedRVCategoryIds = new HashSet<string>();
 
         private void InitStore() {
-            CocoLockableItemData data = new CocoLockableItemData();
+            TallenorLockableItemData data = new TallenorLockableItemData();
             data.itemId = string.Format("Contest_Stickers_{0}", m_Index.ToString());
-            data.storeProductId = CocoStoreID.AllItems;
+            data.storeProductId = TallenorStoreID.AllItems;
             data.price = 0;
             // Even indices are free and odd ones need a rewarded ad: index 4 gives Non, index 7
             // gives RV.

@@ -107,7 +107,7 @@ namespace Game.CoverShoot
         {
             // Input stays off during the slide-in. Slides start at 0, 0.2 and 0.4 s and last 0.8 s
             // each, so the last lands at 1.2 s, when the final wait ends.
-            TallenorMainController.Instance.TouchEnable = false;
+            CocoMainController.Instance.TouchEnable = false;
             CCAction.MoveLocalY(_photoViewDict[CoverPhotoID.CS_Cover_01].gameObject, 0, 0.8f, LeanTweenType.easeOutBack);
             yield return new WaitForSeconds(0.2f);
             CCAction.MoveLocalY(_photoViewDict[CoverPhotoID.CS_Cover_02].gameObject, 0, 0.8f, LeanTweenType.easeOutBack);
@@ -123,7 +123,7 @@ namespace Game.CoverShoot
             }
 
             _titleTxet.SetActive(true);
-            TallenorMainController.Instance.TouchEnable = true;
+            CocoMainController.Instance.TouchEnable = true;
         }
 
         private void OnPhotoClick(CSResultItem item)

@@ -195,10 +195,10 @@ namespace Game.CoverShoot
             }
         }
 
-        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, CocoUIButtonID buttonID)
+        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, TallenorUIButtonID buttonID)
         {
             base.OnButtonClickWithButtonId(button, buttonID);
-            if (button.ButtonID == CocoUIButtonID.Common_Back)
+            if (button.ButtonID == TallenorUIButtonID.Common_Back)
             {
                 PlayEnd();
                 return;
