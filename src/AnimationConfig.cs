@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrazyCasino;
 
 public class AnimationConfig
 {

@@ -5,7 +5,6 @@ using Game;
 using TabTale;
 using UnityEngine;
 using strange.extensions.signal.impl;
-using Game.UI.Popup;
 using System;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
-using LuaFramework;
 
 public class DateGameHeartFlyControl : MonoBehaviour
 {

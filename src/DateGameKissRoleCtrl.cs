@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZenmeNia;
 using TabTale;
-using DG.Tweening;
 
 /// <summary>
 /// Tracks the kiss-phase state of both roles and fires the matching trigger on both animators.

@@ -1,5 +1,4 @@
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 

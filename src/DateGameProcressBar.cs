@@ -1,12 +1,8 @@
 using System;
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
-using TabTale.Plugins.Ads;
-using LuaFramework;
-using Game.UI;
 using UnityEngine.EventSystems;
 
 /// <summary>

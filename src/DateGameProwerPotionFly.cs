@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
-using LuaFramework;
 
 /// <summary>
 /// Potion effect. It flies from its spawn point to targetTransform in 1 s and shrinks to half size

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
-using TabTale.Plugins.Ads;
-using LuaFramework;
 
 using System.Collections;
 

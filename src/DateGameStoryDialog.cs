@@ -3,8 +3,6 @@ using UnityEngine;
 using ZenmeNia;
 using Game;
 using UnityEngine.UI;
-using TabTale.Plugins.Ads;
-using LuaFramework;
 
 /// <summary>
 /// Settings for one story dialog. By default it is masked, handles back, and has the tip and auto

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZenmeNia;
-using DG.Tweening;
 using Game;
 using TabTale;
 using UnityEngine;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
-using LuaFramework;
 
 /// <summary>
 /// Pool of watcher beams, fed by two signals. An item is reused once it stops showing.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using cocosa;
 using UnityEngine.UI;
 using TabTale;
 using ZenmeNia;

@@ -5,14 +5,9 @@ using UnityEngine;
 using TabTale;
 using ZenmeNia;
 using Game;
-using SgLib;
-using TabTale.Plugins.Ads;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using SimpleJSON;
-using LuaInterface;
-using TabTale.Plugins.PubNubAPI;
 /// <summary>
 /// Token that idles, then flies to "statesIcon" when tapped, swiped over or timed out, and sends
 /// value to the score bar when it lands.

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Game;
-using DG.DeExtensions;
 
 /// <summary>
 /// Map folder button for one mission. It shows a closed folder, a staggered head icon and, for gold

@@ -2,7 +2,6 @@ using UnityEngine;
 using ZenmeNia;
 using System;
 using Game;
-using DG.DeExtensions;
 
 /// <summary>
 /// Balloon letter that rises from below the screen. When tapped, it flies to the mission button and

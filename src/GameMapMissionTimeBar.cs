@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using TabTale;
 using ZenmeNia;
 using UnityEngine.UI;
-using DG.DeExtensions;
 
 /// <summary>
 /// Fill bar for one mission's time, polled every frame from MissionController.

@@ -1,4 +1,3 @@
-using cocosa;
 using ZenmeNia;
 using TabTale;
 using UnityEngine;

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZenmeNia;
-using DG.Tweening;
 using Game;
 using UnityEngine.EventSystems;
-using Mono.Data.Sqlite;
-using EMTween;
-using DG.DeExtensions;
 
 /// <summary>
 /// Map scene controller. It wires GameMapUI callbacks, dresses and rotates the cupid, and starts

@@ -1,8 +1,6 @@
 using UnityEngine;
-using strange.extensions.context.impl;
 using ZenmeNia;
 
-using Spine;
 
 /// <summary>
 /// Binds the map screen's own signals on init and unbinds them on cleanup. Both lists must stay in

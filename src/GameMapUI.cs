@@ -5,7 +5,6 @@ using Game;
 using System.Collections.Generic;
 using ZenmeNia;
 using UnityEngine.UI;
-using ZenmeNia.CocoData;
 using TabTale;
 using System.Linq;
 using UnityEngine.EventSystems;

@@ -2,10 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using TabTale;
-using Copy;
 using Game;
 using System.Collections;
-using ZenmeNiaer;
 using ZenmeNia;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZenmeNia;
 using Game;
-using Data;
 
 public class HairSalonSceneManager : GameGenericSceneBase
 {

@@ -4,10 +4,6 @@ using UnityEngine;
 using ZenmeNia;
 using Game;
 using System;
-using strange.extensions.dispatcher.eventdispatcher.api;
-using strange.extensions.signal.impl;
-using strange.extensions.injector.api;
-using Spine;
 
 /// <summary>
 /// Makeup screen controller. Tapping an item button applies or removes that item on the current

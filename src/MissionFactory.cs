@@ -6,8 +6,6 @@ using Game;
 using TabTale;
 using System.Linq;
 using System;
-using CupidSaga.Model;
-using Game.Scene.Lock;
 
 public class MissionFactory
 {

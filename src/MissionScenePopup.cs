@@ -5,7 +5,6 @@ using ZenmeNia;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Game;
-using GameStarter;
 
 /// <summary>
 /// Popup that lists the current mission's tasks. ShowPopup grows it from zero scale, refreshes the

@@ -1,7 +1,6 @@
 using System;
 using ZenmeNia;
 using Game;
-using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

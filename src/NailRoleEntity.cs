@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
-using DG.Tweening;
-using strange.extensions.pool.api;
-using strange.extensions.pool.impl;
 
 /// <summary>
 /// Readies a role for the nail salon and restores it in Clear.

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using ZenmeNia;
-using DG.Tweening;
-using strange.extensions.mediation.impl;
 
 public enum NailButtonState
 {

@@ -1,5 +1,4 @@
 using ZenmeNia;
-using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 
 ///	The class for single click signal.

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using TabTale;
 using System;
 using System.Linq;
-using DG.Tweening;
 using ZenmeNia;
 using Game;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using strange.extensions.signal.impl;
-using Appirater;
 using ZenmeNia;
 using TabTale;
 

@@ -1,7 +1,6 @@
 using Game;
 using ZenmeNia;
 using System.Collections.Generic;
-using SPA;
 using UnityEngine;
 using TabTale;
 

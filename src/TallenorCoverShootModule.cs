@@ -1,7 +1,5 @@
 using UnityEngine;
 using ZenmeNia;
-using strange.extensions.injector.api;
-using Zenject;
 public class TallenorCoverShootModule : CocoSceneModuleBase
 {
     #region Public Methods

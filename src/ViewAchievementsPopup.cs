@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
 using Game;
 using ZenmeNia;
 using TabTale;

@@ -1,6 +1,5 @@
 using ZenmeNia;
 using Game;
-using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using ZenmeNia;
 using TabTale;
 using UnityEngine.UI;
 using System;
-using GameRecordModel;
 
 namespace Game
 {

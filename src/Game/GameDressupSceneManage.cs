@@ -2,15 +2,9 @@ using System.Linq;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.Role;
 using ZenmeNia;
 using System;
-using SelvoTec.State;
-using ZenmeNia.Model;
-using ZenmeNia.Controller;
-using strange.extensions.signal.impl;
 using System.Collections.Generic;
-using ZenmeNia.Data;
 
 namespace Game
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using ZenmeNia;
 using UnityEngine;
 using TabTale;
-using TabTale.Publishing;
 using Game;
 using System;
 

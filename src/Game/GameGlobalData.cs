@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZenmeNia;
-using ZenmeNia.Challenge;
-using strange.extensions.context.api;
 using TabTale;
 using UnityEngine;
 

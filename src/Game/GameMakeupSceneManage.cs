@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using ZenmeNia;
-using ZenmeNia.Ui;
 using System.Collections.Generic;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZenmeNia;
 using LitJson;
-using strange.extensions.mediation.impl;
 using TabTale;
 
 namespace Game

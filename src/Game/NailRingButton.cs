@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
 using ZenmeNia;
-using DressUpObjects;
 using UnityEngine.EventSystems;
 
 namespace Game

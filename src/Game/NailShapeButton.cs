@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
 using ZenmeNia;
-using DressUpObjects;
 using UnityEngine.EventSystems;
 
 namespace Game

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using TabTale;
-using TabTale.Plugins.Ads;
-using CielaSpike;
-using PureMVC.Interfaces;
 using ZenmeNia;
 
 

@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZenmeNia;
-using DG.Tweening;
 using Game;
-using Game.Common;
 using TabTale;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
 
 namespace Game.CoverShoot
 {

@@ -6,8 +6,6 @@ using ZenmeNia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Sticker;
-using NewExport;
 
 namespace Game.CoverShoot
 {
