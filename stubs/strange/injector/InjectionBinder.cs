@@ -35,6 +35,12 @@ namespace strange.extensions.injector.impl
             }
         }
 
+        /// <summary>Drops every binding of this binder.</summary>
+        public void Clear()
+        {
+            lock (bindings) bindings.Clear();
+        }
+
         public void Unbind<T>() { Unbind(typeof(T), null); }
         public void Unbind<T>(object name) { Unbind(typeof(T), name); }
         public void Unbind(Type key) { Unbind(key, null); }
