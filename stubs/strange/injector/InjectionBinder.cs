@@ -12,7 +12,9 @@ namespace strange.extensions.injector.impl
         /// <summary>Holds the bindings marked CrossContext(); every binder consults it when its own has no match.</summary>
         public static readonly InjectionBinder crossContextBinder = new InjectionBinder();
 
-        /// <summary>Told when a concrete type is asked for that nothing binds (null is returned).</summary>
+        static readonly ConcurrentDictionary<(Type, object), bool> warned = new ConcurrentDictionary<(Type, object), bool>();
+
+        /// <summary>Told (once per type and name) when a concrete type is asked for that nothing binds (null is returned).</summary>
         public static Action<string> onMissingBinding = message => Console.Error.WriteLine(message);
 
         readonly Dictionary<Type, List<InjectionBinding>> bindings = new Dictionary<Type, List<InjectionBinding>>();
@@ -82,25 +84,27 @@ namespace strange.extensions.injector.impl
         public object GetInstance(Type key) { return GetInstance(key, null); }
 
         /// <summary>The bound instance; null when nothing binds the key (strange would throw).</summary>
-        public object GetInstance(Type key, object name)
+        public object GetInstance(Type key, object name) { return Get(key, name, true); }
+
+        object Get(Type key, object name, bool warn)
         {
             var binding = Find(key, name);
             if (binding != null) return binding.Resolve(this);
-            if (!key.IsAbstract && !key.IsInterface && !key.IsValueType && key != typeof(string))
+            if (warn && !key.IsAbstract && !key.IsInterface && !key.IsValueType && key != typeof(string) && warned.TryAdd((key, name ?? ""), true))
                 onMissingBinding?.Invoke("InjectionBinder: nothing is bound to " + key.FullName + (name != null ? " named " + name : ""));
             return null;
         }
 
-        public object Inject(object target) { return Inject(target, false); }
+        public object Inject(object target) { return Fill(target, false, true); }
 
         /// <summary>Fills the target's [Inject] members from the bindings; with onlyEmpty, only those still null.</summary>
-        public object Inject(object target, bool onlyEmpty)
+        internal object Fill(object target, bool onlyEmpty, bool warn)
         {
             if (target == null) return null;
             foreach (var point in InjectPoint.Of(target.GetType()))
             {
                 if (onlyEmpty && point.Get(target) != null) continue;
-                object value = GetInstance(point.type, point.name);
+                object value = Get(point.type, point.name, warn);
                 if (value == null && point.type == typeof(IInjectionBinder)) value = this;
                 if (value != null) point.Set(target, value);
             }

@@ -37,7 +37,7 @@ namespace strange.extensions.injector.impl
             instance = value;
             hasValue = true;
             valueInjected = false;
-            if (value != null) owner.Inject(value, true);
+            if (value != null) owner.Fill(value, true, false);
             return this;
         }
 
@@ -71,7 +71,7 @@ namespace strange.extensions.injector.impl
                 if (!valueInjected && instance != null)
                 {
                     valueInjected = true;
-                    asker.Inject(instance, true);
+                    asker.Fill(instance, true, true);
                 }
                 return instance;
             }
