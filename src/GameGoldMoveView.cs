@@ -5,14 +5,9 @@ using UnityEngine;
 using TabTale;
 using ZenmeNia;
 using Game;
-using SgLib;
-using TabTale.Plugins.Ads;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using SimpleJSON;
-using LuaInterface;
-using TabTale.Plugins.PubNubAPI;
 /// <summary>
 /// Token that idles, then flies to "statesIcon" when tapped, swiped over or timed out, and sends
 /// value to the score bar when it lands.
@@ -57,13 +52,13 @@ public class GameGoldMoveView : GameView,IPointerClickHandler, IDragHandler, IEn
     {
         switch (m_GameData.CurSceneID)
         {
-            case CocoSceneID.DressUp:
-            case CocoSceneID.Makeup:
-            case CocoSceneID.NailSalon:
-            case CocoSceneID.Spa:
-            case CocoSceneID.Gym:
-            case CocoSceneID.Kiss:
-            case CocoSceneID.Dance:
+            case TallenorSceneID.DressUp:
+            case TallenorSceneID.Makeup:
+            case TallenorSceneID.NailSalon:
+            case TallenorSceneID.Spa:
+            case TallenorSceneID.Gym:
+            case TallenorSceneID.Kiss:
+            case TallenorSceneID.Dance:
                 pImg.sprite = Instantiate(Resources.Load<Sprite>("progress bar_heart_small"));
                 break;
         }

@@ -2,16 +2,15 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using ZenmeNia;
-using DG.Tweening;
-using strange.extensions.mediation.impl;
 
 public enum NailButtonState
 {
 	Finger = 0,
 	Hand = 1,
+	Guide = 2,
 }
 
-public class NailStateButton : TallenorUINormalButton
+public class NailStateButton : CocoUINormalButton
 {
 	[SerializeField]
 	private Sprite m_SpiteHand;

@@ -4,7 +4,6 @@ using ZenmeNia;
 using TabTale;
 using UnityEngine.UI;
 using System;
-using GameRecordModel;
 
 namespace Game
 {
@@ -147,7 +146,7 @@ namespace Game
             foreach (var item in infos)
             {
 
-                Image sticker = TallenorLoad.InstantiateOrCreate<Image>(string.Empty, parent, TallenorLoad.TransStayOption.Non);
+                Image sticker = CocoLoad.InstantiateOrCreate<Image>(string.Empty, parent, CocoLoad.TransStayOption.Non);
                 // Resources.Load returns null when no sprite exists at that path, which leaves the
                 // Image without a sprite.
                 sticker.sprite = Resources.Load<Sprite>("Stickers/" + item.fileName);

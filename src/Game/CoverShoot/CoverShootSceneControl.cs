@@ -6,8 +6,6 @@ using ZenmeNia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Sticker;
-using NewExport;
 
 namespace Game.CoverShoot
 {
@@ -195,10 +193,10 @@ namespace Game.CoverShoot
             }
         }
 
-        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, CocoUIButtonID buttonID)
+        protected override void OnButtonClickWithButtonId(CocoUINormalButton button, TallenorUIButtonID buttonID)
         {
             base.OnButtonClickWithButtonId(button, buttonID);
-            if (button.ButtonID == CocoUIButtonID.Common_Back)
+            if (button.ButtonID == TallenorUIButtonID.Common_Back)
             {
                 PlayEnd();
                 return;
