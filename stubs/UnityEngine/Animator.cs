@@ -30,14 +30,16 @@ namespace UnityEngine
     // An animator controller asset. A placeholder has no states; the host may describe states (length, loop, behaviours) as the asset would hold them.
     public class RuntimeAnimatorController : Object
     {
-        internal sealed class State { public string name; public float length = 1; public bool loop; public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>(); }
+        internal sealed class State { public string name; public float length = 1; public bool loop; public AnimationClip clip; public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>(); }
         [NonSerialized] internal readonly Dictionary<string, State> states = new Dictionary<string, State>();
         /// <summary>Host side: the state the controller starts in.</summary>
         public string defaultState { get; set; }
         /// <summary>Host side: a state's clip length in seconds and whether it loops.</summary>
-        public void SetState(string stateName, float length, bool loop) { var s = Get(stateName); s.length = length > 0 ? length : 1; s.loop = loop; }
+        public void SetState(string stateName, float length, bool loop) { var s = Get(stateName); s.length = length > 0 ? length : 1; s.loop = loop; s.clip = new AnimationClip { name = stateName, length = s.length, wrapMode = loop ? WrapMode.Loop : WrapMode.Once }; }
         /// <summary>Host side: a StateMachineBehaviour on a state (each Animator gets its own copy).</summary>
         public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour) => Get(stateName).behaviours.Add(behaviour);
+        /// <summary>One clip per described state, named after it, with its length.</summary>
+        public AnimationClip[] animationClips => states.Values.Select(s => s.clip ??= new AnimationClip { name = s.name }).ToArray();
         internal State Get(string n) { if (!states.TryGetValue(n, out var s)) states[n] = s = new State { name = n }; return s; }
         internal State Find(int hash) => states.Values.FirstOrDefault(s => Animator.StringToHash(s.name) == hash || Animator.StringToHash("Base Layer." + s.name) == hash);
     }
