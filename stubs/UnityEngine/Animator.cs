@@ -39,7 +39,7 @@ namespace UnityEngine
         /// <summary>Host side: a StateMachineBehaviour on a state (each Animator gets its own copy).</summary>
         public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour) => Get(stateName).behaviours.Add(behaviour);
         /// <summary>One clip per described state, named after it, with its length.</summary>
-        public AnimationClip[] animationClips => states.Values.Select(s => s.clip ??= new AnimationClip { name = s.name }).ToArray();
+        public AnimationClip[] animationClips => states.Values.Select(s => s.clip ??= new AnimationClip { name = s.name, length = s.length }).ToArray();
         internal State Get(string n) { if (!states.TryGetValue(n, out var s)) states[n] = s = new State { name = n }; return s; }
         internal State Find(int hash) => states.Values.FirstOrDefault(s => Animator.StringToHash(s.name) == hash || Animator.StringToHash("Base Layer." + s.name) == hash);
     }
