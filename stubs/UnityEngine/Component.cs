@@ -45,6 +45,9 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
 
+        // After Instantiate copied the fields: an engine component fixes up what a plain field copy can't (map: original -> copy).
+        internal virtual void AfterClone(Component source, System.Collections.Generic.Dictionary<Object, Object> map) { }
+
         internal override void DestroyNow()
         {
             if (this is Transform) { if (go is not null) go.DestroyNow(); else destroyed = true; return; }

@@ -59,9 +59,17 @@ namespace UnityEngine
                     if (NotSer(f) || f.IsLiteral) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serializable(f.FieldType))) continue;
                     if (f.IsDefined(typeof(CompilerGeneratedAttribute), false) && !engine) continue;
-                    f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, engine ? 0 : 1));
+                    var v = CopyValue(f.GetValue(src), f.FieldType, map, engine ? 0 : 1);
+                    if (!ReferenceEquals(v, Skip)) f.SetValue(dst, v);
                 }
             }
+            if (src is Component sc && dst is Component dc) dc.AfterClone(sc, map);
+        }
+        static readonly object Skip = new object();
+        static object Elem(object x, Type el, Dictionary<Object, Object> map, int depth)
+        {
+            var r = CopyValue(x, el, map, depth == 0 ? 0 : depth + 1);
+            return ReferenceEquals(r, Skip) ? x : r;
         }
 
         internal static bool Serializable(Type t)
@@ -93,17 +101,20 @@ namespace UnityEngine
             {
                 var el = t.GetElementType();
                 var copy = Array.CreateInstance(el, arr.Length);
-                for (var i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), el, map, depth == 0 ? 0 : depth + 1), i);
+                for (var i = 0; i < arr.Length; i++) copy.SetValue(Elem(arr.GetValue(i), el, map, depth), i);
                 return copy;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var el = t.GetGenericArguments()[0];
                 var copy = (IList)Activator.CreateInstance(t);
-                foreach (var x in (IList)v) copy.Add(CopyValue(x, el, map, depth == 0 ? 0 : depth + 1));
+                foreach (var x in (IList)v) copy.Add(Elem(x, el, map, depth));
                 return copy;
             }
-            if (depth == 0 || depth > 6 || t.IsValueType && t.Namespace == "UnityEngine" || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+            // An engine field holding some other object (a dictionary, a delegate...) keeps the copy's own fresh value.
+            if (depth == 0 && !t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false)) return Skip;
+            if (depth > 6 || t.IsValueType && (t.Namespace == "UnityEngine" || depth == 0) || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+            if (depth == 0) depth = 1;
             var c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (var ct = t; ct != null && ct != typeof(object) && ct != typeof(ValueType); ct = ct.BaseType)
                 foreach (var f in ct.GetFields(Fields))
