@@ -28,7 +28,7 @@ namespace UnityEngine
 
         static void Write(LogType type, object message)
         {
-            var text = message is null ? "Null" : message is Exception ex ? ex.GetType().Name + ": " + ex.Message : message.ToString();
+            var text = message is null ? "Null" : message is Exception ex ? ex.ToString() : message.ToString();
             var prefix = type == LogType.Log ? "" : type + ": ";
             Console.WriteLine(prefix + text);
             Application.RaiseLog(text, message is Exception e2 ? e2.StackTrace ?? "" : "", type);
