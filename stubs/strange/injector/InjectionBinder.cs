@@ -15,7 +15,7 @@ namespace strange.extensions.injector.impl
         static readonly ConcurrentDictionary<(Type, object), bool> warned = new ConcurrentDictionary<(Type, object), bool>();
 
         /// <summary>Told (once per type and name) when a concrete type is asked for that nothing binds (null is returned).</summary>
-        public static Action<string> onMissingBinding = message => Console.Error.WriteLine(message);
+        public static Action<string> onMissingBinding = message => UnityEngine.Debug.LogWarning(message);
 
         readonly Dictionary<Type, List<InjectionBinding>> bindings = new Dictionary<Type, List<InjectionBinding>>();
 
