@@ -5,20 +5,36 @@ namespace UnityEngine
 {
     public class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
+        // The clips and their names are kept (and copied by Instantiate); play states are made from them per component.
+        List<string> m_Names = new List<string>();
+        List<AnimationClip> m_Clips = new List<AnimationClip>();
+        [System.NonSerialized] Dictionary<string, AnimationState> m_StateMap = new Dictionary<string, AnimationState>();
         AnimationClip m_Clip;
 
+        Dictionary<string, AnimationState>.ValueCollection States { get { for (int i = 0; i < m_Names.Count; i++) State(m_Names[i]); return m_StateMap.Values; } }
+        AnimationState State(string name)
+        {
+            if (m_StateMap.TryGetValue(name, out var s)) return s;
+            int i = m_Names.IndexOf(name);
+            if (i < 0) return null;
+            return m_StateMap[name] = new AnimationState(this, m_Clips[i], name);
+        }
+
         /// <summary>The default clip, which Play() plays; setting it adds it under its name.</summary>
-        public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; if (value != null && !m_States.ContainsKey(value.name)) AddClip(value, value.name); } }
+        public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; if (value != null && !m_Names.Contains(value.name)) AddClip(value, value.name); } }
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; } = true;
 
-        public AnimationState this[string name] { get { m_States.TryGetValue(name, out var s); return s; } }
-        public void AddClip(AnimationClip clip, string newName) { m_States[newName] = new AnimationState(this, clip, newName); }
-        public AnimationClip GetClip(string name) { var s = this[name]; return s != null ? s.clip : null; }
-        public int GetClipCount() { return m_States.Count; }
+        public AnimationState this[string name] { get { return State(name); } }
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            int i = m_Names.IndexOf(newName);
+            if (i >= 0) m_Clips[i] = clip; else { m_Names.Add(newName); m_Clips.Add(clip); }
+            m_StateMap.Remove(newName);
+        }
+        public AnimationClip GetClip(string name) { int i = m_Names.IndexOf(name); return i >= 0 ? m_Clips[i] : null; }
+        public int GetClipCount() { return m_Names.Count; }
 
-        public bool isPlaying { get { foreach (var s in m_States.Values) if (s.playing) return true; return false; } }
+        public bool isPlaying { get { foreach (var s in States) if (s.playing) return true; return false; } }
         public bool IsPlaying(string name) { var s = this[name]; return s != null && s.playing; }
 
         public bool Play() { return m_Clip != null && Play(m_Clip.name); }
@@ -28,7 +44,7 @@ namespace UnityEngine
         {
             var st = this[animation];
             if (st == null) { Debug.LogWarning("The AnimationClip '" + animation + "' used by the Animation component '" + name + "' is not found."); return false; }
-            foreach (var s in m_States.Values) if (s != st) s.enabled = false;
+            foreach (var s in States) if (s != st) s.enabled = false;
             st.time = 0f;
             st.enabled = true;
             return true;
@@ -37,7 +53,7 @@ namespace UnityEngine
         /// <summary>With nothing blended, a cross-fade is a play.</summary>
         public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
 
-        public void Stop() { foreach (var s in m_States.Values) { s.enabled = false; s.time = 0f; } }
+        public void Stop() { foreach (var s in States) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
     }
 

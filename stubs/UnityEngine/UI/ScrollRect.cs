@@ -19,7 +19,7 @@ namespace UnityEngine.UI
         public float decelerationRate { get; set; } = 0.135f;
         public float scrollSensitivity { get; set; } = 1f;
         public Vector2 velocity { get; set; }
-        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        [field: System.NonSerialized] public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         Vector2 m_PointerStart, m_ContentStart;
         bool m_Dragging;
