@@ -5,6 +5,7 @@ namespace UnityEngine.UI
 {
     public abstract class LayoutGroup : UIBehaviour
     {
+        public RectOffset padding { get; set; } = new RectOffset();
         public TextAnchor childAlignment { get; set; } = TextAnchor.UpperLeft;
     }
 }
