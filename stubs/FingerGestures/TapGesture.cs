@@ -1,0 +1,4 @@
+// Stand-in for FingerGestures' TapGesture: a tap at a position.
+public class TapGesture : Gesture
+{
+}

@@ -1,0 +1,9 @@
+// Stand-in for the publisher SDK's PsdkSessionStartSignal (TabTale): the game session has started.
+using strange.extensions.signal.impl;
+
+namespace TabTale
+{
+    public class PsdkSessionStartSignal : Signal
+    {
+    }
+}
