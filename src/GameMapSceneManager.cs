@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZenmeNia;
-using DG.Tweening;
 using Game;
 using UnityEngine.EventSystems;
-using Mono.Data.Sqlite;
-using EMTween;
-using DG.DeExtensions;
 
 /// <summary>
 /// Map scene controller. It wires GameMapUI callbacks, dresses and rotates the cupid, and starts
@@ -552,7 +548,7 @@ public class GameMapSceneManager : GameGenericSceneBase
             return;
         }
         item.ItemRenderers.ForEach(delegate (SkinnedMeshRenderer smr) {
-            CocoSkinnedMeshEffect.Create(smr);
+            TallenorSkinnedMeshEffect.Create(smr);
         });
     }
 
@@ -575,7 +571,7 @@ public class GameMapSceneManager : GameGenericSceneBase
                 MissionDifficultTestPopup.Show();
                 break;
             case "Shop":
-                CocoMainController.Instance.ShowMainStorePopup(button.transform.position, CocoStoreID.FullVersion);
+                CocoMainController.Instance.ShowMainStorePopup(button.transform.position, TallenorStoreID.FullVersion);
                 break;
             case "GiftProgress":
                 // The gift button acts only when the time count has reached its maximum.

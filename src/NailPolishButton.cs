@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
 using ZenmeNia;
-using DressUpObjects;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -24,7 +21,7 @@ public class NailPolishButton : NailItemButton
 	[SerializeField]
 	private Transform m_DefaultPos;
 
-	private TallenorMakeupPattern m_Parttern;
+	private CocoMakeupPattern m_Parttern;
 	private bool m_IsGuided = false;
 	
 	#region Signal

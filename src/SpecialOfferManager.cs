@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 using ZenmeNia;
 using TabTale;
 using Game;
@@ -49,7 +48,7 @@ public class SpecialOfferManager : CocoUINormalButton
         get { return recordStateModel.specialOfferTime - DateTime.Now; }
     }
 
-    bool isPackPurchased { get { return globalData.IsPurchased(CocoStoreID.FullVersion); } }
+    bool isPackPurchased { get { return globalData.IsPurchased(TallenorStoreID.FullVersion); } }
 
     protected override void AddListeners()
     {
