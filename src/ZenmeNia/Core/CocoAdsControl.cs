@@ -1,31 +1,57 @@
 using TabTale;
+using TabTale.Plugins.Ads;
 using UnityEngine;
 
 namespace ZenmeNia
 {
 	/// <summary>
-	/// Rewarded videos over the ads stand-in. A lock control asks for a video; when one is watched
-	/// to the end, its OnRvReleased runs. The stand-in never has a video ready.
+	/// Rewarded videos over the ads service. A lock control asks for a video; when one is watched
+	/// to the end its OnRvReleased runs. Every result is told through RewardedAdResultSignal and
+	/// UpdateRvStatusSignal. (The ads stand-in never has a video ready.)
 	/// </summary>
 	public class CocoAdsControl
 	{
 		/// <summary>True when a rewarded video can be shown now.</summary>
 		public bool RVReady
 		{
-			get { return false; }
+			get { return RewardedAds.IsReady; }
 		}
 
-		/// <summary>True while a requested video is on its way or playing.</summary>
+		/// <summary>True while a requested video is playing.</summary>
 		public bool IsRVRequesting { get; private set; }
 
-		/// <summary>Asks for a rewarded video for the control; with none ready, nothing is released.</summary>
+		/// <summary>Shows a rewarded video for the control; with none ready, one is asked for and nothing is released.</summary>
 		public void RequesetRV(ICocoLockableStateControl control)
 		{
-			if (!RVReady)
-			{
-				Debug.Log("CocoAdsControl: no rewarded video ready for [" + control.GetRVKey() + "]");
+			if (IsRVRequesting)
 				return;
+			IsRVRequesting = true;
+			bool shown = RewardedAds.Show(watched =>
+			{
+				IsRVRequesting = false;
+				Debug.Log("CocoAdsControl: rewarded video for [" + control.GetRVKey() + "] " + (watched ? "watched" : "not watched"));
+				if (watched)
+					control.OnRvReleased();
+				Dispatch(watched);
+			});
+			if (!shown)
+			{
+				IsRVRequesting = false;
+				RewardedAds.Request();
+				Dispatch(false);
 			}
+		}
+
+		static void Dispatch(bool watched)
+		{
+			if (CocoRoot.injectionBinder == null)
+				return;
+			RewardedAdResultSignal resultSignal = CocoRoot.GetInstance<RewardedAdResultSignal>();
+			if (resultSignal != null)
+				resultSignal.Dispatch(watched, null);
+			UpdateRvStatusSignal statusSignal = CocoRoot.GetInstance<UpdateRvStatusSignal>();
+			if (statusSignal != null)
+				statusSignal.Dispatch();
 		}
 	}
 }

@@ -345,8 +345,8 @@ namespace ZenmeNia
 		{
 			get
 			{
-				IModalityManager manager = Instance != null ? Instance.popManager : null;
-				return manager != null && manager.IsModalShowing();
+				ModalityManager manager = (Instance != null ? Instance.popManager : null) as ModalityManager;
+				return manager != null && manager.Open.Count > 0;
 			}
 		}
 

@@ -57,28 +57,64 @@ namespace ZenmeNia
 
 		#region Steps
 
-		/// <summary>The signals the framework itself listens to or dispatches.</summary>
+		/// <summary>
+		/// The signals the framework itself dispatches or listens to: buttons, popups, scene
+		/// loading, touch input, and the publisher SDK's.
+		/// </summary>
 		protected virtual void InitSignals()
 		{
 			Bind<CocoUIButtonClickSignal>();
+			Bind<CocoUIButtonTriggerClickSignal>();
 			Bind<CocoPopupClosedSignal>();
 			Bind<CocoRemovePopupSignal>();
 			Bind<CocoSceneLoadingFinishSignal>();
+			Bind<DownEventSignal>();
+			Bind<UpEventSignal>();
+			Bind<TapGestureSignal>();
+			Bind<DragGestureSignal>();
+			Bind<PinchGestureSignal>();
+			Bind<RewardedAdResultSignal>();
+			Bind<LocationClosedSignal>();
+			Bind<PsdkSessionStartSignal>();
+			Bind<RequestShowLeaderboardSignal>();
+			Bind<RequestShowAchievementsSignal>();
 		}
 
 		protected virtual void CleanSignals()
 		{
 			Unbind<CocoUIButtonClickSignal>();
+			Unbind<CocoUIButtonTriggerClickSignal>();
 			Unbind<CocoPopupClosedSignal>();
 			Unbind<CocoRemovePopupSignal>();
 			Unbind<CocoSceneLoadingFinishSignal>();
+			Unbind<DownEventSignal>();
+			Unbind<UpEventSignal>();
+			Unbind<TapGestureSignal>();
+			Unbind<DragGestureSignal>();
+			Unbind<PinchGestureSignal>();
+			Unbind<RewardedAdResultSignal>();
+			Unbind<LocationClosedSignal>();
+			Unbind<PsdkSessionStartSignal>();
+			Unbind<RequestShowLeaderboardSignal>();
+			Unbind<RequestShowAchievementsSignal>();
 		}
 
-		/// <summary>The framework's models and services; the game binds its own after calling this.</summary>
+		/// <summary>
+		/// The framework's models and services (the controller, the popup stack, the back button,
+		/// the publisher SDK's services); the game binds its own after calling this.
+		/// </summary>
 		protected virtual void InitDatas()
 		{
 			BindValue(m_MainController);
 			Bind<CocoGlobalRecordModel>();
+			BindValue<IModalityManager>(new ModalityManager { Root = CocoMainController.Canvas_UI.transform });
+			Bind<BackButtonService>();
+			BindType<IRateUsService, RateUsService>();
+			BindType<ISocialService, SocialService>();
+			Bind<NetworkCheck>();
+			Bind<LeaderboardConfigModel>();
+			Bind<AchievementsConfigModel>();
+			Bind<SoundManager>();
 		}
 
 		protected virtual void CleanDatas()
@@ -86,6 +122,14 @@ namespace ZenmeNia
 			Unbind<CocoMainController>();
 			Unbind<CocoGlobalRecordModel>();
 			Unbind<CocoGlobalData>();
+			Unbind<IModalityManager>();
+			Unbind<BackButtonService>();
+			Unbind<IRateUsService>();
+			Unbind<ISocialService>();
+			Unbind<NetworkCheck>();
+			Unbind<LeaderboardConfigModel>();
+			Unbind<AchievementsConfigModel>();
+			Unbind<SoundManager>();
 		}
 
 		/// <summary>
