@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Game;
 using TabTale;
 using UnityEngine;
@@ -68,11 +69,7 @@ namespace ZenmeNia
 				OnShowFinished();
 				return;
 			}
-			m_ScaleParent.transform.localScale = Vector3.zero;
-			LeanTween.scale(m_ScaleParent, Vector3.one, mNormalAniTime)
-				.setEase(LeanTweenType.easeOutBack)
-				.setIgnoreTimeScale(true)
-				.setOnComplete(OnShowFinished);
+			StartCoroutine(ScaleTo(Vector3.zero, Vector3.one, OnShowFinished));
 		}
 
 		protected virtual void OnShowFinished()
@@ -90,10 +87,23 @@ namespace ZenmeNia
 				ClosePopup();
 				return;
 			}
-			LeanTween.scale(m_ScaleParent, Vector3.zero, mNormalAniTime)
-				.setEase(LeanTweenType.easeInBack)
-				.setIgnoreTimeScale(true)
-				.setOnComplete(ClosePopup);
+			StartCoroutine(ScaleTo(m_ScaleParent.transform.localScale, Vector3.zero, ClosePopup));
+		}
+
+		/// <summary>Scales m_ScaleParent over mNormalAniTime (real time, eased in and out), then calls done.</summary>
+		IEnumerator ScaleTo(Vector3 from, Vector3 to, Action done)
+		{
+			Transform target = m_ScaleParent.transform;
+			float elapsed = 0f;
+			while (elapsed < mNormalAniTime)
+			{
+				float t = elapsed / mNormalAniTime;
+				target.localScale = Vector3.Lerp(from, to, t * t * (3f - 2f * t));
+				yield return null;
+				elapsed += Time.unscaledDeltaTime;
+			}
+			target.localScale = to;
+			done();
 		}
 
 		/// <summary>Closes at once: onClose, CocoPopupClosedSignal, and the popup goes.</summary>
