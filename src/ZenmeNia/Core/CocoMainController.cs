@@ -23,6 +23,7 @@ namespace ZenmeNia
 		{
 			Instance = this;
 			TouchEnable = true;
+			MakeUIRoot();
 		}
 
 		protected virtual void OnDestroy()
@@ -47,50 +48,60 @@ namespace ZenmeNia
 
 		static Camera s_UICamera;
 		static Canvas s_CanvasUI;
+		static Transform s_DialogRoot;
 
-		/// <summary>The camera that renders the UI (made on first use when the scene holds none).</summary>
+		/// <summary>The camera that renders the UI (tagged "UICamera").</summary>
 		public static Camera UICamera
 		{
-			get
-			{
-				if (s_UICamera == null)
-					MakeUIRoot();
-				return s_UICamera;
-			}
+			get { return s_UICamera; }
 			set { s_UICamera = value; }
 		}
 
-		/// <summary>The canvas popups and shared UI go under (made on first use when the scene holds none).</summary>
+		/// <summary>The canvas shared UI goes under, drawn by UICamera.</summary>
 		public static Canvas Canvas_UI
 		{
-			get
-			{
-				if (s_CanvasUI == null)
-					MakeUIRoot();
-				return s_CanvasUI;
-			}
+			get { return s_CanvasUI; }
 			set { s_CanvasUI = value; }
 		}
 
-		static void MakeUIRoot()
+		/// <summary>Where popups open: the dialog canvas, drawn by "DialogCanvas Camera" above the UI.</summary>
+		public static Transform DialogRoot
 		{
-			Transform parent = Instance != null ? Instance.transform : null;
-			if (s_UICamera == null)
-			{
-				GameObject cameraObject = new GameObject("UICamera");
-				cameraObject.tag = "UICamera";
-				cameraObject.transform.SetParent(parent, false);
-				s_UICamera = cameraObject.AddComponent<Camera>();
-				s_UICamera.orthographic = true;
-			}
-			if (s_CanvasUI == null)
-			{
-				GameObject canvasObject = new GameObject("Canvas_UI");
-				canvasObject.transform.SetParent(parent, false);
-				s_CanvasUI = canvasObject.AddComponent<Canvas>();
-				s_CanvasUI.renderMode = RenderMode.ScreenSpaceCamera;
-				s_CanvasUI.worldCamera = s_UICamera;
-			}
+			get { return s_DialogRoot; }
+		}
+
+		/// <summary>
+		/// The UI root kept across scenes under the controller: "UICamera" with "Canvas_UI", and
+		/// "DialogCanvas" with its "DialogCanvas Camera" for popups.
+		/// </summary>
+		void MakeUIRoot()
+		{
+			s_UICamera = MakeCamera("UICamera", 10);
+			s_UICamera.tag = "UICamera";
+			s_CanvasUI = MakeCanvas("Canvas_UI", s_UICamera);
+			Camera dialogCamera = MakeCamera("DialogCanvas Camera", 20);
+			s_DialogRoot = MakeCanvas("DialogCanvas", dialogCamera).transform;
+		}
+
+		Camera MakeCamera(string cameraName, float depth)
+		{
+			GameObject cameraObject = new GameObject(cameraName);
+			cameraObject.transform.SetParent(transform, false);
+			Camera uiCamera = cameraObject.AddComponent<Camera>();
+			uiCamera.orthographic = true;
+			uiCamera.clearFlags = CameraClearFlags.Depth;
+			uiCamera.depth = depth;
+			return uiCamera;
+		}
+
+		Canvas MakeCanvas(string canvasName, Camera canvasCamera)
+		{
+			GameObject canvasObject = new GameObject(canvasName);
+			canvasObject.transform.SetParent(transform, false);
+			Canvas canvas = canvasObject.AddComponent<Canvas>();
+			canvas.renderMode = RenderMode.ScreenSpaceCamera;
+			canvas.worldCamera = canvasCamera;
+			return canvas;
 		}
 
 		#endregion

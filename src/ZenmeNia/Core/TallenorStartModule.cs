@@ -107,7 +107,7 @@ namespace ZenmeNia
 		{
 			BindValue(m_MainController);
 			Bind<CocoGlobalRecordModel>();
-			BindValue<IModalityManager>(new ModalityManager { Root = CocoMainController.Canvas_UI.transform });
+			BindValue<IModalityManager>(new ModalityManager { Root = CocoMainController.DialogRoot });
 			Bind<BackButtonService>();
 			BindType<IRateUsService, RateUsService>();
 			BindType<ISocialService, SocialService>();
