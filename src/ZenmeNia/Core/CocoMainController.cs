@@ -15,6 +15,7 @@ namespace ZenmeNia
 	/// </summary>
 	public class CocoMainController : MonoBehaviour
 	{
+		/// <summary>The controller (it stays set while the start object is torn down, so its Clean steps can reach it).</summary>
 		public static CocoMainController Instance { get; private set; }
 
 		#region Life
@@ -26,17 +27,15 @@ namespace ZenmeNia
 			MakeUIRoot();
 		}
 
-		protected virtual void OnDestroy()
-		{
-			if (Instance == this)
-				Instance = null;
-		}
+		CocoGlobalRecordModel m_GlobalRecord;
 
+		/// <summary>Adds each frame's real time to the saved play time.</summary>
 		void Update()
 		{
-			CocoGlobalRecordModel record = CocoRoot.injectionBinder == null ? null : CocoRoot.GetInstance<CocoGlobalRecordModel>();
-			if (record != null)
-				record.AddPlayTime(Time.unscaledDeltaTime);
+			if (m_GlobalRecord == null && CocoRoot.injectionBinder != null)
+				m_GlobalRecord = CocoRoot.GetInstance<CocoGlobalRecordModel>();
+			if (m_GlobalRecord != null)
+				m_GlobalRecord.AddPlayTime(Time.unscaledDeltaTime);
 		}
 
 		#endregion

@@ -40,7 +40,8 @@ namespace ZenmeNia
 		{
 			if (m_Context == null)
 				return;
-			if (m_MainController != null)
+			// By reference: the controller on this object may be torn down first.
+			if ((object)m_MainController != null)
 				m_MainController.LeaveCurrentScene();
 			CleanObjects();
 			CleanSubModules();
