@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace ZenmeNia
+{
+	/// <summary>What is bought changed.</summary>
+	public class CocoStoreUpdateStateSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ZenmeNia
+{
+	/// <summary>Base of plain data classes.</summary>
+	public class BeanBase
+	{
+	}
+}
