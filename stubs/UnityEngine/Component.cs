@@ -9,7 +9,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
-        public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
+        public override string name { get => go is not null ? go.name : base.name; set { if (go is not null) go.name = value; else base.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.CompareTag(t);
 
@@ -45,9 +45,12 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
 
+        // After Instantiate copied the fields: an engine component fixes up what a plain field copy can't (map: original -> copy).
+        internal virtual void AfterClone(Component source, System.Collections.Generic.Dictionary<Object, Object> map) { }
+
         internal override void DestroyNow()
         {
-            if (this is Transform) { if (go != null) go.DestroyNow(); else destroyed = true; return; }
+            if (this is Transform) { if (go is not null) go.DestroyNow(); else destroyed = true; return; }
             EngineHost.DestroyComponent(this);
         }
     }
@@ -60,7 +63,7 @@ namespace UnityEngine
             get => m_enabled;
             set { if (m_enabled == value) return; m_enabled = value; OnEnabledChanged(); }
         }
-        public bool isActiveAndEnabled => m_enabled && go != null && go.activeInHierarchy;
+        public bool isActiveAndEnabled => m_enabled && go is not null && go.activeInHierarchy;
         internal virtual void OnEnabledChanged() { }
     }
 }

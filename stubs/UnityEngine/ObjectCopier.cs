@@ -45,6 +45,7 @@ namespace UnityEngine
             return go;
         }
 
+        static bool NotSer(FieldInfo f) => f.IsDefined(typeof(NonSerializedAttribute), false);
         static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
 
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
@@ -55,12 +56,20 @@ namespace UnityEngine
                 var engine = IsEngineType(t);
                 foreach (var f in t.GetFields(Fields))
                 {
-                    if (f.IsNotSerialized || f.IsLiteral) continue;
+                    if (NotSer(f) || f.IsLiteral) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serializable(f.FieldType))) continue;
                     if (f.IsDefined(typeof(CompilerGeneratedAttribute), false) && !engine) continue;
-                    f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, engine ? 0 : 1));
+                    var v = CopyValue(f.GetValue(src), f.FieldType, map, engine ? 0 : 1);
+                    if (!ReferenceEquals(v, Skip)) f.SetValue(dst, v);
                 }
             }
+            if (src is Component sc && dst is Component dc) dc.AfterClone(sc, map);
+        }
+        static readonly object Skip = new object();
+        static object Elem(object x, Type el, Dictionary<Object, Object> map, int depth)
+        {
+            var r = CopyValue(x, el, map, depth == 0 ? 0 : depth + 1);
+            return ReferenceEquals(r, Skip) ? x : r;
         }
 
         internal static bool Serializable(Type t)
@@ -92,21 +101,24 @@ namespace UnityEngine
             {
                 var el = t.GetElementType();
                 var copy = Array.CreateInstance(el, arr.Length);
-                for (var i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), el, map, depth == 0 ? 0 : depth + 1), i);
+                for (var i = 0; i < arr.Length; i++) copy.SetValue(Elem(arr.GetValue(i), el, map, depth), i);
                 return copy;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var el = t.GetGenericArguments()[0];
                 var copy = (IList)Activator.CreateInstance(t);
-                foreach (var x in (IList)v) copy.Add(CopyValue(x, el, map, depth == 0 ? 0 : depth + 1));
+                foreach (var x in (IList)v) copy.Add(Elem(x, el, map, depth));
                 return copy;
             }
-            if (depth == 0 || depth > 6 || t.IsValueType && t.Namespace == "UnityEngine" || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+            // An engine field holding some other object (a dictionary, a delegate...) keeps the copy's own fresh value.
+            if (depth == 0 && !t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false)) return Skip;
+            if (depth > 6 || t.IsValueType && (t.Namespace == "UnityEngine" || depth == 0) || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+            if (depth == 0) depth = 1;
             var c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
             for (var ct = t; ct != null && ct != typeof(object) && ct != typeof(ValueType); ct = ct.BaseType)
                 foreach (var f in ct.GetFields(Fields))
-                    if (!f.IsNotSerialized && !f.IsLiteral && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
+                    if (!NotSer(f) && !f.IsLiteral && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
                         f.SetValue(c, CopyValue(f.GetValue(v), f.FieldType, map, depth + 1));
             return c;
         }
