@@ -73,7 +73,7 @@ public class DateGameObserverRandomDress : UnitySingleton<DateGameObserverRandom
             output.Add(RandomDress("girl_shoes"));
             output.Add(RandomDress("girl_top"));
         }
-        else if (pGender == RoleGender.make)
+        else if (pGender == RoleGender.Male)
         {
             output.Add(RandomDress("boy_bottom"));
             output.Add(RandomDress("boy_hair"));
@@ -95,7 +95,7 @@ public class DateGameObserverRandomDress : UnitySingleton<DateGameObserverRandom
             output.Add(girlBottomList_gym.GetRandomItem());
             output.Add(girlTopList_gym.GetRandomItem());
         }
-        else if (pGender == RoleGender.make)
+        else if (pGender == RoleGender.Male)
         {
             output.Add(RandomDress("boy_hair"));
             output.Add(boyTopList_gym.GetRandomItem());

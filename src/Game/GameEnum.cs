@@ -182,4 +182,27 @@ namespace Game
         Dress,
         Suit2
     }
+
+    /// <summary>How the current scene was entered.</summary>
+    public enum SceneEntryFrom
+    {
+        None,
+        From_Other,
+        From_Done_Click
+    }
+
+    /// <summary>Progress stage of a scene.</summary>
+    public enum SceneProgressType
+    {
+        Progress_2
+    }
+
+    /// <summary>Cupid's poses on the map.</summary>
+    public enum ECupidMapAnimType
+    {
+        StandBy,
+        Pose01,
+        Pose02,
+        Pose03
+    }
 }

@@ -1,0 +1,6 @@
+/// <summary>Whether the nail hand is shown closed or open.</summary>
+public enum NailHandState
+{
+    Close,
+    Open
+}

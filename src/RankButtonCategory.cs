@@ -1,0 +1,4 @@
+/// <summary>Kind of a rank popup tab button.</summary>
+public enum RankButtonCategory
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>Gender of a role.</summary>
+public enum RoleGender
+{
+    Female,
+    Male
+}
