@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZenmeNia;
+using Game.Common;
 using Game;
 using TabTale;
 using UnityEngine;

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using ZenmeNia;
+using Game.Common;
 
 namespace Game.CoverShoot
 {
