@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using ZenmeNia;
+
+/// <summary>
+/// The nose strip: dragged onto the face it sticks there (OnMoveEnd(this, true)); dragged again it
+/// is peeled off into the tray slot given by PrepareRemove (OnMoveEnd(this, false)). Every drag end
+/// also runs OnDragEnd.
+/// </summary>
+public class SpaNosestripButton : SpaDragButton
+{
+    public Action OnDragEnd;
+    public Action<SpaNosestripButton, bool> OnMoveEnd;
+
+    private bool m_OnFace;
+    private Transform m_RemoveTarget;
+
+    /// <summary>Where the strip goes once it is peeled off.</summary>
+    public void PrepareRemove(Transform target)
+    {
+        m_RemoveTarget = target;
+    }
+
+    protected override void OnCCDragEnd(PointerEventData eventData)
+    {
+        base.OnCCDragEnd(eventData);
+        if (OnDragEnd != null)
+        {
+            OnDragEnd();
+        }
+        if (!isCanDrag)
+        {
+            return;
+        }
+        if (!m_OnFace)
+        {
+            Transform point = m_Icon != null ? m_Icon.transform : transform;
+            if (SpaData.CharacterControl.IsTouchFace(CCTool.GetUIToScreenPos(point.position)))
+            {
+                m_OnFace = true;
+                if (OnMoveEnd != null)
+                {
+                    OnMoveEnd(this, true);
+                }
+            }
+        }
+        else
+        {
+            isCanDrag = false;
+            if (m_RemoveTarget != null)
+            {
+                transform.position = m_RemoveTarget.position;
+            }
+            if (OnMoveEnd != null)
+            {
+                OnMoveEnd(this, false);
+            }
+        }
+    }
+}
