@@ -235,7 +235,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         int sceneId = _RandomScene.GetRandomItem();
         _RandomScene.Remove(sceneId);
         // Saving after every draw keeps the cycle's progress through a restart.
-        PlayerPrefs.SetString(_Scenekey, JsonMapper.ToJson(_RandomScene, false));
+        PlayerPrefs.SetString(_Scenekey, JsonMapper.ToJson(_RandomScene));
         // An id in range with no entry in _Data makes Find, and so this method, return null.
         Game.TallenorSceneID tSceneId = (Game.TallenorSceneID)sceneId;
         DateGameSceneData data = _Data.Find(
@@ -281,7 +281,7 @@ public class DateGameSceneDB : Singleton<DateGameSceneDB>
         // is what counts.
         if (_RandomScene == null && PlayerPrefs.HasKey(_Scenekey))
         {
-            _RandomScene = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString(_Scenekey), false);
+            _RandomScene = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString(_Scenekey));
         }
         // An empty bag also refills it, which starts a new cycle after the last location is drawn.
         if (_RandomScene == null || _RandomScene.Count == 0)

@@ -101,7 +101,7 @@ public abstract class GoogleSheetDownloadSingleton<T, K> : IGoogleDownload where
             text = File.ReadAllText(JsonPath);
         }
         // The file must hold a JSON array of K objects.
-        return JsonMapper.ToObject<List<K>>(text, false);
+        return JsonMapper.ToObject<List<K>>(text);
     }
 
     public void SynchGoogleSheet()
@@ -125,7 +125,7 @@ public abstract class GoogleSheetDownloadSingleton<T, K> : IGoogleDownload where
             }
         }
 
-        string text = JsonMapper.ToJson(_data, false);
+        string text = JsonMapper.ToJson(_data);
         // Overwrites the JSON so later launches load the synced rows.
         File.WriteAllText(JsonPath, text);
         OnResolveEnd();

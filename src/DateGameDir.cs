@@ -1,0 +1,6 @@
+/// <summary>The side an onlooker or watch point faces.</summary>
+public enum DateGameDir
+{
+    Left,
+    Right
+}

@@ -1,0 +1,7 @@
+/// <summary>The kind of a Cupid gift.</summary>
+public enum EGiftType
+{
+    Dressup,
+    Potion,
+    Gold
+}
