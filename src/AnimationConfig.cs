@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZenmeNia;
 
 public class AnimationConfig
 {

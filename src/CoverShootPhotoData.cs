@@ -1,4 +1,5 @@
 using ZenmeNia;
+using Game;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -51,7 +51,7 @@ public class GameCoverSceneManage : GameGenericSceneBase
         if (recordStateModel.FirstEnterGameGameDateTimeTicker == 0)
         {
             recordStateModel.FirstEnterGameGameDateTimeTicker = System.DateTime.Now.Ticks;
-            DateGameToolKit.DDNASent();
+            DateGameToolKit.DDNASent(recordStateModel.DateGameFinishedTimes);
         }
 
     }

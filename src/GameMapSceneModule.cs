@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZenmeNia;
+using Game;
 
 
 /// <summary>

@@ -16,6 +16,16 @@ public class GameRoleDB
     public List<GameCharacterMakeupData> makeupData = new List<GameCharacterMakeupData>();
     public List<GameCharacterHomeData> homeData = new List<GameCharacterHomeData>();
 
+    public GameRoleDB()
+    {
+    }
+
+    public GameRoleDB(GameRoleID roleId, string roleName)
+    {
+        roleID = roleId;
+        name = roleName;
+    }
+
     /// <summary>The role's name, as the observers set it for the role object they create.</summary>
     [JsonIgnore]
     public string roleName

@@ -116,6 +116,15 @@ public static class HomeCategoryExtend
         pCatergory.SetBlendShapeWithStartIndex(pRenderer, pTargetIndex, tSatrtIndex);
     }
 
+    /// <summary>
+    /// For meshes that hold only this category's block of blend shapes (the eyeball, brow and lash
+    /// meshes for eye size): the block starts at 0.
+    /// </summary>
+    public static void SetBlendShapeWithStartIndex(this HomeCategory pCatergory, SkinnedMeshRenderer pRenderer, int pTargetIndex)
+    {
+        pCatergory.SetBlendShapeWithStartIndex(pRenderer, pTargetIndex, 0);
+    }
+
     ///<summary>
     ///傳入對應的臉部 Index 和 要顯示的值
     ///</summary>

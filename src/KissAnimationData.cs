@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZenmeNia;
 using System.Collections.Generic;
 
 public class KissAnimationData : ISceneAnimationData

@@ -36,6 +36,15 @@ public class RankItemButton : MonoBehaviour
         return button;
     }
 
+    /// <summary>Shows the row's rank (level) again after it moved.</summary>
+    public void SetNumber()
+    {
+        if (m_RankItem != null)
+        {
+            m_RankItem.SetRank(level);
+        }
+    }
+
     public void SetData()
     {
         if (m_RankItem != null)

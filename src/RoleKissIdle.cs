@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZenmeNia;
 
 /// <summary>
 /// kiss动作随机切换不同动作

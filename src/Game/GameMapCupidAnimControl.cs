@@ -2,6 +2,7 @@ using TabTale;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ZenmeNia;
 
 namespace Game
 {
