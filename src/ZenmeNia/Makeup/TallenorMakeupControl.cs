@@ -27,12 +27,18 @@ namespace ZenmeNia
 		protected override void AddListeners()
 		{
 			base.AddListeners();
-			makeupClearSignal.AddListener(OnClear);
+			if (makeupClearSignal != null)
+			{
+				makeupClearSignal.AddListener(OnClear);
+			}
 		}
 
 		protected override void RemoveListeners()
 		{
-			makeupClearSignal.RemoveListener(OnClear);
+			if (makeupClearSignal != null)
+			{
+				makeupClearSignal.RemoveListener(OnClear);
+			}
 			base.RemoveListeners();
 		}
 
@@ -62,7 +68,10 @@ namespace ZenmeNia
 		public void SetItemData(TallenorMakeupItemData data)
 		{
 			m_CurrItemData = data;
-			m_CurrControlExecutor.OnCategoryItemChanged(data);
+			if (m_CurrControlExecutor != null)
+			{
+				m_CurrControlExecutor.OnCategoryItemChanged(data);
+			}
 		}
 
 		/// <summary>Takes the category's paint off the head and plays the face effect.</summary>
