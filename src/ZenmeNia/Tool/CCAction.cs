@@ -28,7 +28,8 @@ namespace ZenmeNia
 
 		public static LTDescr RotateToX(GameObject go, float x, float time, LeanTweenType ease = LeanTweenType.linear)
 		{
-			return LeanTween.rotateX(go, x, time).setEase(ease);
+			Vector3 euler = go.transform.eulerAngles;
+			return RotateTo(go, new Vector3(x, euler.y, euler.z), time, ease);
 		}
 
 		public static LTDescr ScaleTo(GameObject go, Vector3 to, float time, LeanTweenType ease = LeanTweenType.linear)

@@ -14,7 +14,7 @@ namespace ZenmeNia
 			transform.localScale = m_OriginalScale;
 			LeanTween.scale(gameObject, m_OriginalScale * PopScale, PopTime).setEase(LeanTweenType.easeOutQuad).setOnComplete(() =>
 			{
-				LeanTween.scale(gameObject, m_OriginalScale, PopTime).setEase(LeanTweenType.easeInQuad);
+				LeanTween.scale(gameObject, m_OriginalScale, PopTime).setEase(LeanTweenType.easeInOutQuad);
 			});
 		}
 	}
