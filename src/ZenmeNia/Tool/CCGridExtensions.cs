@@ -1,19 +1,16 @@
 using Framework.Base;
 using UnityEngine.UI;
 
-namespace ZenmeNia
+public static class CCGridExtensions
 {
-	public static class CCGridExtensions
+	/// <summary>Lays the grid out as the info says.</summary>
+	public static void SetInfo(this GridLayoutGroup grid, GridInfo info)
 	{
-		/// <summary>Lays the grid out as the info says.</summary>
-		public static void SetInfo(this GridLayoutGroup grid, GridInfo info)
-		{
-			if (grid == null || info == null)
-				return;
-			if (info.padding != null)
-				grid.padding = info.padding;
-			grid.cellSize = info.cellSize;
-			grid.spacing = info.spacing;
-		}
+		if (grid == null || info == null)
+			return;
+		if (info.padding != null)
+			grid.padding = info.padding;
+		grid.cellSize = info.cellSize;
+		grid.spacing = info.spacing;
 	}
 }

@@ -1,13 +1,10 @@
 using UnityEngine;
 
-namespace ZenmeNia
+public static class CCRandom
 {
-	public static class CCRandom
+	/// <summary>True or false, even odds.</summary>
+	public static bool Bool
 	{
-		/// <summary>True or false, even odds.</summary>
-		public static bool Bool
-		{
-			get { return Random.value < 0.5f; }
-		}
+		get { return Random.value < 0.5f; }
 	}
 }

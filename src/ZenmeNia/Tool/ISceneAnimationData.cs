@@ -1,8 +1,5 @@
-namespace ZenmeNia
+/// <summary>A scene's choice of the animation a character plays next (null: none).</summary>
+public interface ISceneAnimationData
 {
-	/// <summary>A scene's choice of the animation a character plays next (null: none).</summary>
-	public interface ISceneAnimationData
-	{
-		CCAnimationData GetNextAnimData();
-	}
+	CCAnimationData GetNextAnimData();
 }
