@@ -12,7 +12,7 @@ public static class CCTool
 	}
 
 	/// <summary>A sprite of the whole texture, pivot in the middle.</summary>
-	public static Sprite TextureToSprite(Texture2D texture)
+	public static Sprite TextureToSprite(this Texture2D texture)
 	{
 		if (texture == null)
 			return null;

@@ -1,7 +1,9 @@
+using System;
 using Game;
 using TabTale;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace ZenmeNia
 {
@@ -10,7 +12,7 @@ namespace ZenmeNia
 	/// down and up), it plays its press (OnButtonPress: shrinks while held); clicked, it calls OnClick,
 	/// whose base plays the click sound and dispatches CocoUIButtonClickSignal with the button (the
 	/// scene manager turns that into OnButtonClickWithButtonId / ...WithButtonName) and
-	/// CocoUIButtonTriggerClickSignal with its id and key. Touches are taken only while
+	/// CocoUIButtonTriggerClickSignal with its id and key, then tells OnClickEvent. Touches are taken only while
 	/// IsTouchEnabled (the main controller's TouchEnable); a click that ends a drag is dropped.
 	/// </summary>
 	public class CocoUINormalButton : GameView, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
@@ -35,6 +37,11 @@ namespace ZenmeNia
 		/// <summary>Set by a drag since the last press, so the click that ends it is dropped.</summary>
 		protected bool m_DraggedSincePress;
 
+		Image m_MainImage;
+
+		/// <summary>Told of each click (after the click signals).</summary>
+		public event Action<CocoUINormalButton> OnClickEvent;
+
 		[Inject]
 		public CocoUIButtonClickSignal buttonClickSignal { get; set; }
 
@@ -57,6 +64,17 @@ namespace ZenmeNia
 		public bool UseButtonID
 		{
 			get { return m_ButtonID != TallenorUIButtonID.None; }
+		}
+
+		/// <summary>The button's own image.</summary>
+		protected Image MainImage
+		{
+			get
+			{
+				if (m_MainImage == null)
+					m_MainImage = GetComponent<Image>();
+				return m_MainImage;
+			}
 		}
 
 		protected override void Start()
@@ -118,6 +136,8 @@ namespace ZenmeNia
 				buttonClickSignal.Dispatch(this);
 			if (buttonTriggerClickSignal != null)
 				buttonTriggerClickSignal.Dispatch(new CocoUIButtonIDProperty(m_ButtonID, m_ButtonKey));
+			if (OnClickEvent != null)
+				OnClickEvent(this);
 		}
 	}
 }
