@@ -127,14 +127,18 @@ namespace ZenmeNia
 		protected override void AddListeners()
 		{
 			base.AddListeners();
-			storeUpdateStateSignal.AddListener(UpdateState);
-			rvStatusSignal.AddListener(UpdateState);
+			if (storeUpdateStateSignal != null)
+				storeUpdateStateSignal.AddListener(UpdateState);
+			if (rvStatusSignal != null)
+				rvStatusSignal.AddListener(UpdateState);
 		}
 
 		protected override void RemoveListeners()
 		{
-			storeUpdateStateSignal.RemoveListener(UpdateState);
-			rvStatusSignal.RemoveListener(UpdateState);
+			if (storeUpdateStateSignal != null)
+				storeUpdateStateSignal.RemoveListener(UpdateState);
+			if (rvStatusSignal != null)
+				rvStatusSignal.RemoveListener(UpdateState);
 			base.RemoveListeners();
 		}
 	}

@@ -40,9 +40,12 @@ namespace ZenmeNia
 			}
 		}
 
+		/// <summary>The product key of the store id, from the bound config data (keyed by name when none is bound).</summary>
 		public string GetStoreKey(TallenorStoreID storeID)
 		{
-			return configData != null ? configData.GetStoreKey(storeID) : null;
+			if (configData == null)
+				configData = new CocoStoreConfigData();
+			return configData.GetStoreKey(storeID);
 		}
 
 		public bool IsPurchased(TallenorStoreID storeID)

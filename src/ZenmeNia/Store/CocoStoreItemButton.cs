@@ -45,12 +45,14 @@ namespace ZenmeNia
 		protected override void AddListeners()
 		{
 			base.AddListeners();
-			storeUpdateStateSignal.AddListener(UpdateState);
+			if (storeUpdateStateSignal != null)
+				storeUpdateStateSignal.AddListener(UpdateState);
 		}
 
 		protected override void RemoveListeners()
 		{
-			storeUpdateStateSignal.RemoveListener(UpdateState);
+			if (storeUpdateStateSignal != null)
+				storeUpdateStateSignal.RemoveListener(UpdateState);
 			base.RemoveListeners();
 		}
 

@@ -80,12 +80,14 @@ namespace ZenmeNia
 		protected override void AddListeners()
 		{
 			base.AddListeners();
-			itemBtnClickSignal.AddListener(OnItemBtnClick);
+			if (itemBtnClickSignal != null)
+				itemBtnClickSignal.AddListener(OnItemBtnClick);
 		}
 
 		protected override void RemoveListeners()
 		{
-			itemBtnClickSignal.RemoveListener(OnItemBtnClick);
+			if (itemBtnClickSignal != null)
+				itemBtnClickSignal.RemoveListener(OnItemBtnClick);
 			base.RemoveListeners();
 		}
 
