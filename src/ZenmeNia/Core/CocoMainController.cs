@@ -146,7 +146,8 @@ namespace ZenmeNia
 		readonly List<TallenorSceneModuleData> m_SceneTable = new List<TallenorSceneModuleData>();
 		readonly List<TallenorSceneID> m_History = new List<TallenorSceneID>();
 		CocoSceneModuleBase m_SceneModule;
-		CocoGenericSceneBase m_CurrentScene;
+		MonoBehaviour m_CurrentScene;
+		Action m_EndCurrentScene;
 		CocoSceneTransitionBase m_DefaultTransition;
 		bool m_Switching;
 
@@ -186,14 +187,16 @@ namespace ZenmeNia
 		}
 
 		/// <summary>The current scene's manager, set when it starts.</summary>
-		public CocoGenericSceneBase CurrentScene
+		public MonoBehaviour CurrentScene
 		{
 			get { return m_CurrentScene; }
 		}
 
-		internal void SetCurrentScene(CocoGenericSceneBase scene)
+		/// <summary>The scene manager that started tells it is on, with what ends it when it is left.</summary>
+		public void SetCurrentScene(MonoBehaviour scene, Action endScene)
 		{
 			m_CurrentScene = scene;
+			m_EndCurrentScene = endScene;
 		}
 
 		/// <summary>True from EnterScene until the new scene's loading has finished.</summary>
@@ -287,11 +290,11 @@ namespace ZenmeNia
 		/// <summary>Ends the current scene (its clean steps) and takes its module's bindings out.</summary>
 		public void LeaveCurrentScene()
 		{
-			if (m_CurrentScene != null)
-			{
-				m_CurrentScene.EndScene();
-				m_CurrentScene = null;
-			}
+			Action endScene = m_EndCurrentScene;
+			m_CurrentScene = null;
+			m_EndCurrentScene = null;
+			if (endScene != null)
+				endScene();
 			if (m_SceneModule != null)
 			{
 				CocoSceneModuleBase module = m_SceneModule;

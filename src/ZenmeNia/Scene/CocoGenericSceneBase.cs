@@ -49,7 +49,7 @@ namespace ZenmeNia
 			{
 				if (m_SceneID == TallenorSceneID.None)
 					m_SceneID = m_MainController.CurrentSceneID;
-				m_MainController.SetCurrentScene(this);
+				m_MainController.SetCurrentScene(this, EndScene);
 			}
 			m_Started = true;
 
@@ -82,7 +82,7 @@ namespace ZenmeNia
 		{
 			EndScene();
 			if (m_MainController != null && m_MainController.CurrentScene == this)
-				m_MainController.SetCurrentScene(null);
+				m_MainController.SetCurrentScene(null, null);
 			if (sceneLoadingFinishSignal != null)
 				sceneLoadingFinishSignal.RemoveListener(OnSceneLoadingFinish);
 			base.OnDestroy();
