@@ -3,8 +3,8 @@ using TabTale;
 namespace ZenmeNia
 {
 	/// <summary>
-	/// The store sub-module: binds the store control, the inventory and settings it reads, the
-	/// lock state of dress items and the store signals.
+	/// The store sub-module: binds the store control, the product keys, the inventory and settings
+	/// it reads, the lock state of items and the store signals.
 	/// </summary>
 	public class TallenorStoreModule : TallenorModuleBase
 	{
@@ -32,12 +32,14 @@ namespace ZenmeNia
 			Bind<InventoryStateModel>();
 			Bind<SettingsStateModel>();
 			Bind<CocoDressStateModel>();
+			BindType<ICocoStoreConfigData, CocoStoreConfigData>();
 			Bind<CocoStoreControl>();
 		}
 
 		protected override void CleanDatas()
 		{
 			Unbind<CocoStoreControl>();
+			Unbind<ICocoStoreConfigData>();
 			Unbind<CocoDressStateModel>();
 			Unbind<SettingsStateModel>();
 			Unbind<InventoryStateModel>();
