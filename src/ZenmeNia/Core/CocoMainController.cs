@@ -241,6 +241,9 @@ namespace ZenmeNia
 		IEnumerator EnterSceneAsync(TallenorSceneModuleData data)
 		{
 			TouchEnable = false;
+			// Starts on the next frame, so the objects made with the caller (the start object's
+			// children among them) are all there.
+			yield return null;
 			CocoSceneTransitionBase transition = GetTransition(data);
 			if (transition != null)
 			{

@@ -20,9 +20,9 @@ namespace ZenmeNia
 		protected virtual void Awake()
 		{
 			DontDestroyOnLoad(gameObject);
+			// The root context: the one views are injected from.
 			m_Context = new MVCSContext(this);
-			if (Context.firstContext == null)
-				Context.firstContext = m_Context;
+			Context.firstContext = m_Context;
 			CocoRoot.injectionBinder = m_Context.injectionBinder;
 			CocoRoot.commandBinder = m_Context.commandBinder;
 			m_MainController = gameObject.AddComponent<CocoMainController>();
