@@ -2,6 +2,7 @@ using Game;
 using System;
 using System.Collections.Generic;
 using TabTale;
+using ZenmeNia;
 using UnityEngine;
 
 /// <summary>
