@@ -20,8 +20,15 @@ namespace Game.Tests
         /// </summary>
         public static string Fresh()
         {
+            return Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        }
+
+        static string s_Dir;
+
+        static string Reset(string dir)
+        {
             EngineHost.Reset();
-            string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            s_Dir = dir;
             EngineHost.SetPersistentDataPath(Path.Combine(dir, "persistent"));
             EngineHost.SetTemporaryCachePath(Path.Combine(dir, "cache"));
             DropSingletons();
@@ -36,6 +43,21 @@ namespace Game.Tests
         public static CocoMainController Boot(Action<string> sceneLoader = null)
         {
             Fresh();
+            return Start(sceneLoader);
+        }
+
+        /// <summary>
+        /// The app quit and launched again: the world reset (the old game torn down) keeping the data folder of the
+        /// last Fresh/Boot, so what the game saved is there; then booted to CoverPage as Boot does.
+        /// </summary>
+        public static CocoMainController Restart(Action<string> sceneLoader = null)
+        {
+            Reset(s_Dir);
+            return Start(sceneLoader);
+        }
+
+        static CocoMainController Start(Action<string> sceneLoader)
+        {
             EngineHost.SceneLoader = sceneLoader;
             new GameObject("GameStartModule").AddComponent<GameStartModule>();
             CocoMainController controller = CocoMainController.Instance;
