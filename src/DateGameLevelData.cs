@@ -2,7 +2,6 @@ using Game;
 using System;
 using System.Collections.Generic;
 using TabTale;
-using ZenmeNia;
 using UnityEngine;
 
 /// <summary>

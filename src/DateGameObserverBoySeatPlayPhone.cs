@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TabTale;
-using ZenmeNia;
 
 /// <summary>
 /// Seated bystander playing a phone; its phone prop is chosen at random each time InitInfos runs.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
 using TabTale;
-using ZenmeNia;
 /// <summary>
 /// Fixed table of date locations with their viewing spots, plus a bag of location ids saved in
 /// PlayerPrefs. A location is not handed out again until every one has been, and this holds across
