@@ -65,6 +65,9 @@ static class Scenes
         // With those a manager requires ([RequireComponent]).
         foreach (Component component in root.GetComponents<Component>())
             Fill(component, 3);
+        // A task row's done mark holds its tick as its first child (TaskUI takes m_ok's child 0).
+        foreach (TaskUI task in root.GetComponentsInChildren<TaskUI>(true))
+            new GameObject("Tick").transform.SetParent(((GameObject)typeof(TaskUI).GetField("m_ok", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(task)).transform, false);
         root.SetActive(true);
     }
 
