@@ -66,8 +66,10 @@ static class Scenes
         foreach (Component component in root.GetComponents<Component>())
             Fill(component, 3);
         // A task row's done mark holds its tick as its first child (TaskUI takes m_ok's child 0).
+        FieldInfo taskDone = typeof(TaskUI).GetField("m_ok", BindingFlags.Instance | BindingFlags.NonPublic);
         foreach (TaskUI task in root.GetComponentsInChildren<TaskUI>(true))
-            new GameObject("Tick").transform.SetParent(((GameObject)typeof(TaskUI).GetField("m_ok", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(task)).transform, false);
+            if (taskDone.GetValue(task) is GameObject done && done != null)
+                new GameObject("Tick").transform.SetParent(done.transform, false);
         root.SetActive(true);
     }
 
