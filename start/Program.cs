@@ -7,7 +7,7 @@ using ZenmeNia;
 // The engine's part and no more: data folders, the first scene's object with GameStartModule on it, frames.
 // The game boots and enters CoverPage through its own framework; each scene named on the command line
 // (a TallenorSceneID name: Map, Makeup, DateGame_Park...) is entered through CocoMainController.EnterScene.
-// The game's log is the console (Debug.Log writes there). Exit code 1 if the game threw.
+// The game's log is the console (Debug.Log writes there). Exit code 1 if the game threw or a scene was not entered.
 static class Program
 {
     static int Main(string[] args)
@@ -22,9 +22,10 @@ static class Program
         Console.WriteLine("[start] persistent data: " + data);
 
         // The first scene holds the start object.
+        Console.WriteLine("[start] GameStartModule's object created: the game boots");
         new GameObject("GameStartModule").AddComponent<GameStartModule>();
         CocoMainController controller = CocoMainController.Instance;
-        Run(controller, TallenorSceneID.CoverPage);
+        bool entered = Run(controller, TallenorSceneID.CoverPage);
 
         foreach (string name in args)
         {
@@ -36,21 +37,20 @@ static class Program
             }
             Console.WriteLine("[start] EnterScene(" + id + ")");
             CocoMainController.EnterScene(id);
-            Run(controller, id);
+            entered &= Run(controller, id);
         }
 
         Console.WriteLine("[start] " + EngineHost.FrameCount + " frames, " + EngineHost.Exceptions.Count + " exception(s)");
-        return EngineHost.Exceptions.Count == 0 ? 0 : 1;
+        return entered && EngineHost.Exceptions.Count == 0 ? 0 : 1;
     }
 
-    // Frames until the switch to the scene is over, then two seconds of the scene.
-    static void Run(CocoMainController controller, TallenorSceneID id)
+    // Frames until the switch to the scene is over, then two seconds of the scene; false if it was not entered.
+    static bool Run(CocoMainController controller, TallenorSceneID id)
     {
         bool entered = controller != null && EngineHost.RunUntil(() => controller.CurrentSceneID == id && !controller.IsSwitchingScene, 1200);
         Console.WriteLine(entered ? "[start] in scene " + id + " (" + controller.GetSceneModuleData(id).SceneName + ")" : "[start] scene " + id + " was not entered");
         if (entered)
             EngineHost.RunSeconds(2);
-        else
-            EngineHost.Exceptions.Add(new InvalidOperationException("scene " + id + " was not entered"));
+        return entered;
     }
 }
