@@ -4,4 +4,6 @@ using UnityEngine;
 internal class LeanTweenDriver : MonoBehaviour
 {
     void Update() { LeanTween.Step(); }
+    // The driver is kept across scenes, so it goes only with the whole world (a reset): its tweens go with it.
+    void OnDestroy() { LeanTween.cancelAll(); }
 }
