@@ -94,11 +94,11 @@ public class GameCouplesNameConfig : JsonData
         
         int randomIndex = Random.Range(0, defaultNames.Count / 2 - 1);        
         string[] couplesNames = new string[2];
-        // The doubled index selects two adjacent slots. For example, a random value of 1 gives
-        // slots 3 and 4.
+        // The doubled index selects one couple's two slots. For example, a random value of 1 gives
+        // slots 2 and 3.
         randomIndex *= 2;
-        couplesNames[0] = defaultNames[randomIndex + 1];
-        couplesNames[1] = defaultNames[randomIndex + 2];
+        couplesNames[0] = defaultNames[randomIndex];
+        couplesNames[1] = defaultNames[randomIndex + 1];
         return couplesNames;
     }
 }

@@ -213,8 +213,9 @@ public class GameMapMissionLetterButton : CocoUINormalButton
         // handlers changed.
         MissionClickSignal.Dispatch();
 
-        // The extra particle, sound and experience apply only when the count is exactly 3.
-        m_playParticle = Singleton<MissionController>.GetInstance().GetMissionCount() == 3;
+        // The extra particle, sound and experience apply only when this balloon's mission, made
+        // when the flight ends, fills the third slot.
+        m_playParticle = Singleton<MissionController>.GetInstance().GetMissionCount() + 1 == 3;
         m_addExp = m_playParticle;
 
         if (m_particle2 != null)

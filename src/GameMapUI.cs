@@ -855,7 +855,7 @@ public class GameMapUI : GameView {
 		//改变经验值显示条
         float value = (float)model.CupidExp / (float)levelConfig.xp_to_next_lvl_real;
 
-        string tweenProgressText = Singleton<CupidLevelControl> .GetInstance ().GetTweenProgressText ((float)model.CupidExp, levelConfig.xp_to_next_lvl_real);
+        string tweenProgressText = Singleton<CupidLevelControl> .GetInstance ().GetTweenProgressText (model.CupidExp, levelConfig.xp_to_next_lvl_real);
 
         m_progress.SetValue (value, tweenProgressText, model.CupidLevel);
 	}

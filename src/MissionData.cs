@@ -165,7 +165,7 @@ public class MissionData
         {
             if (curGameGlobalData.IsPurchased(TallenorStoreID.FullVersion))
             {
-                return false;
+                return true;
             }
 
             var localStoreID = MissionFactory.GetStoreIdBySceneID(sceneID);

@@ -67,8 +67,9 @@ public class MissionScenePopup : GameView, IBackButtonListener
 
     static System.Action art;
 
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         if (m_taskList == null)
         {
             m_taskList = new List<TaskUI>();

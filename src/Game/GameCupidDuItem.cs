@@ -81,8 +81,9 @@ namespace Game
             }
         }
 
-        void Start()
+        protected override void Start()
         {
+            base.Start();
             m_buttonStateControl = gameObject.GetComponentInChildren<GameButtonStateControl>();
             if (m_explosion != null)
             {
