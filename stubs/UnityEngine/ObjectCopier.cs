@@ -46,7 +46,9 @@ namespace UnityEngine
         }
 
         static bool NotSer(FieldInfo f) => f.IsDefined(typeof(NonSerializedAttribute), false);
-        static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
+        // The engine's own classes (namespace UnityEngine...) keep their whole state; a library's scripts (strange's View,
+        // TabTale's GameView) are serialized as any script is, so a copy of a live view is not marked injected.
+        static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly && t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
 
         internal static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
