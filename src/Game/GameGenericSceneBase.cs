@@ -648,12 +648,12 @@ namespace Game
         float m_time = 0;
         /// <summary>
         /// Throttled to at most once per second, and only for scene IDs ordered after
-        /// CoverPage. For example, a call at Time.time 12.3 means the next one comes at 13.3
-        /// or later.
+        /// Map (GameMapUI ticks the map). For example, a call at Time.time 12.3 means the next one
+        /// comes at 13.3 or later.
         /// </summary>
         void Update()
         {
-            if(GlobalData.CurSceneID > TallenorSceneID.CoverPage)
+            if(GlobalData.CurSceneID > TallenorSceneID.Map)
             {
                 if(Time.time - m_time >= 1)
                 {
