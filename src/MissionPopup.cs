@@ -643,7 +643,8 @@ public class MissionPopup : GameView, IBackButtonListener
         }
 
         MissionData missionData = Singleton<MissionController>.GetInstance().GetCurMissionData();
-        FreshTaskUI(missionData.GetTaskData());
+        if (missionData != null)
+            FreshTaskUI(missionData.GetTaskData());
     }  
 
     [Inject]

@@ -301,8 +301,8 @@ namespace Game
                 args.lockType = CocoLockType.RV;
                 args.flurryKey = cupidRVItem;
                 m_boxLockState.InitState(args, dressStateModel);
-                m_boxLockState.UnLock();
                 m_rvButtonClick = true;
+                m_boxLockState.UnLock();
                 return;
             }
 

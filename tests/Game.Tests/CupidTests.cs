@@ -1,0 +1,70 @@
+using System.Linq;
+using Game;
+using TabTale.Plugins.Ads;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using ZenmeNia;
+using Xunit;
+using static Game.Tests.MapTests;
+
+namespace Game.Tests
+{
+    public class CupidTests
+    {
+        static CupidLevelControl Cupid => Singleton<CupidLevelControl>.GetInstance();
+
+        static GameCupidDuItem[] Drawer => ((Transform)MapScene.Get(MapScene.UI, "m_duItemParent")).GetComponentsInChildren<GameCupidDuItem>();
+
+        [Fact]
+        public void AnOwnedItemInTheWardrobeIsPutOnAndTakenOff()
+        {
+            EnterMap();
+            var item = Drawer.First(i => i.GiftData != null && !GameCupidDuItem.OnCheckItemDressed(i.GiftData.GetID()));
+            string id = item.GiftData.GetID();
+            var frame = (GameObject)MapScene.Get(item, "m_select");
+            EventHost.Click(item.gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.True(GameCupidDuItem.OnCheckItemDressed(id) && frame.activeSelf);
+            EventHost.Click(item.gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.False(GameCupidDuItem.OnCheckItemDressed(id) || frame.activeSelf);
+            Assert.Empty(Thrown);
+        }
+
+        [Fact]
+        public void AFullTimeBarOpensTheTimeBonusBox()
+        {
+            EnterMap(before: () =>
+            {
+                Saved.CurTimeCount = 130;
+                Saved.TimeBounsGiftIDs = Cupid.RandomTimeBonusGift(2);
+            });
+            Assert.Equal("potion", Saved.TimeBounsGiftIDs[0]);
+            Assert.True(EngineHost.RunUntil(() => MapScene.UI.showReachedEnable && CocoMainController.Instance.TouchEnable, 900));
+            Assert.Equal(30, Saved.CurTimeCount);
+            EventHost.Click((GameObject)MapScene.Get(MapScene.UI, "m_levelReachedOkBtn"));
+            Assert.True(EngineHost.RunUntil(() => !GameMapUI.isTimeBouns, 900));
+            Assert.Equal(Saved.TimeBounsGiftIDs.Count(id => id == "potion"), Saved.PowerNumber);
+            Assert.Equal("30/100", ((Text)MapScene.Get(MapScene.Get(MapScene.UI, "m_giftProgress"), "m_progresText")).text);
+            Assert.Empty(Thrown);
+        }
+
+        [Fact]
+        public void AGiftBoxGivesACupidItemForAWatchedVideoOnly()
+        {
+            EnterMap();
+            Assert.DoesNotContain(Drawer, i => i.GiftData == null);
+            EnterMap(before: () => RewardedAds.SetReadyForTest(true));
+            var box = Drawer.First(i => i.GiftData == null);
+            EventHost.Click(box.gameObject);
+            EngineHost.RunSeconds(5);
+            string won = Saved.GetRecordRvItemId;
+            Assert.Contains(won, Saved.GainCupidRvDressList);
+            Assert.Equal(won, box.GiftData?.GetID());
+            Assert.True(Cupid.CheckCupidRvItemIsGain(won));
+            Assert.InRange(Saved.CupidRVGiftOpenTime[box.m_index] - (long)(System.DateTime.Now - GameMapUI.GreenwichTime).TotalSeconds, 86300, 86400);
+            Assert.Empty(Thrown);
+        }
+    }
+}
