@@ -66,5 +66,26 @@ namespace Game.Tests
             Assert.InRange(Saved.CupidRVGiftOpenTime[box.m_index] - (long)(System.DateTime.Now - GameMapUI.GreenwichTime).TotalSeconds, 86300, 86400);
             Assert.Empty(Thrown);
         }
+    
+
+        [Fact]
+        public void TasksBalloonsAndAGoldMissionGiveExpAndLevelUpOneLevelAtATime()
+        {
+            TestGame.Boot();
+            Saved.IsFirstTaskComplete = true;
+            Saved.CreateMissionCount = 3;
+            var missions = Singleton<MissionController>.GetInstance();
+            missions.HandleCreateMission();
+            Cupid.CompeleteMission(ECompeleteMissionType.Task, TallenorSceneID.Spa);
+            Cupid.CompeleteMission(ECompeleteMissionType.Balloon);
+            Assert.Equal(11, Saved.CupidExp);
+            Assert.True(missions.HasGoldMission());
+
+            missions.HandleMissionComplete();
+            Assert.Equal(0, missions.GetMissionCount());
+            Assert.Equal((4, 61), (Saved.CupidLevel, Saved.CupidExp));
+            Assert.True(Saved.PreLevelUp);
+            Assert.Equal(new[] { (1, 2), (2, 3), (3, 4) }, Saved.CupidLevelUpDatas.Select(d => (d.m_preLevel, d.m_curLevel)));
+        }
     }
 }
