@@ -33,6 +33,8 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
+        if (SalonScenes.Load(sceneName))
+            return;
         Type manager;
         if (s_Managers.TryGetValue(sceneName, out manager))
             new GameObject(manager.Name).AddComponent(manager);

@@ -1,0 +1,162 @@
+using Game;
+using UnityEngine;
+using UnityEngine.UI;
+using ZenmeNia;
+
+// The engine's part of loading the dress-up, makeup, hair-salon, nail and spa scenes: the objects each scene
+// holds, with the serialized fields set as the engine's loader sets them (the managers create the roles,
+// buttons and lists they load). Scenes.Load uses it; the tests load the same scenes through it.
+public static class SalonScenes
+{
+    /// <summary>Composes the scene of this name; false for a scene that is not one of these.</summary>
+    public static bool Load(string sceneName)
+    {
+        switch (sceneName)
+        {
+            case "Dressup": Dressup(); return true;
+            case "Makeup": Makeup(false); return true;
+            case "HairSalon": Makeup(true); return true;
+            case "Nail": Nail(); return true;
+            case "Spa": Spa(); return true;
+        }
+        return false;
+    }
+
+    static void Dressup()
+    {
+        MainCamera();
+        GameObject root = Root("Dressup");
+        CocoDressupUIControl ui = root.AddComponent<CocoDressupUIControl>();
+        GameDressupSceneManage scene = root.AddComponent<GameDressupSceneManage>();
+        GameObject categories = Child(root, "CategoryScroll");
+        Child(categories, "Grid").AddComponent<GridLayoutGroup>();
+        Set(ui, "m_CategoryScroll", categories.transform);
+        Set(ui, "m_ItemScroll", Scroll(root, "ItemScroll"));
+        Set(scene, "m_DressupBG1", Child(root, "Background").AddComponent<Image>());
+        Set(scene, "m_UICollider", Child(root, "UIArea").AddComponent<BoxCollider>());
+        scene.nextButton = Child(root, "ButtonNext");
+        Set(scene, "m_BackButtonImage", Child(root, "ButtonBack").AddComponent<Image>());
+        root.SetActive(true);
+    }
+
+    /// <summary>The makeup scene, or the hair salon (its own UI, control and manager over the same layout).</summary>
+    static void Makeup(bool hairSalon)
+    {
+        MainCamera();
+        GameObject root = Root(hairSalon ? "HairSalon" : "Makeup");
+        Component ui = hairSalon ? (Component)root.AddComponent<HairSalonUIControl>() : root.AddComponent<GameMakeupUIControl>();
+        Component control = hairSalon ? (Component)root.AddComponent<HairSalonNewControl>() : root.AddComponent<MakeupNewControl>();
+        Component scene = hairSalon ? (Component)root.AddComponent<HairSalonSceneManager>() : root.AddComponent<GameMakeupSceneManage>();
+        GridLayoutGroup colors = Grid(root, "HairColors");
+        Set(ui, hairSalon ? "m_HairSalonControl" : "m_MakeupControl", control);
+        Set(ui, "CategotyGridGroup", Grid(Child(root, "Categories"), "Grid"));
+        Set(ui, "ItemGridGroup", Grid(root, "Items"));
+        Set(ui, "ItemHairColor", colors);
+        Set(ui, "m_hairColorParent", colors.gameObject);
+        Set(control, "m_UIControl", ui);
+        Set(scene, "m_UIColliders", new Collider[] { Child(root, "UIArea").AddComponent<BoxCollider>() });
+        ((GameGenericSceneBase)scene).nextButton = Child(root, "ButtonNext");
+        root.SetActive(true);
+    }
+
+    static void Nail()
+    {
+        MainCamera();
+        GameObject root = Root("Nail");
+        NailUIControl ui = root.AddComponent<NailUIControl>();
+        NailSceneManager scene = root.AddComponent<NailSceneManager>();
+        Child(root, "Guide").AddComponent<NailGuideControl>();
+        GameObject popup = Child(root, "TakePhotoPopup");
+        TakePhotoPopup photoPopup = popup.AddComponent<TakePhotoPopup>();
+        GameObject photo = Child(popup, "Photo");
+        Set(photoPopup, "PhotoImage", photo.AddComponent<Image>());
+        Set(photoPopup, "m_ScaleParent", photo);
+        Set(scene, "takePhotoPopup", photoPopup);
+        Set(scene, "takeEffect", Child(root, "TakePhotoEffect").AddComponent<ParticleSystem>());
+        Set(scene, "braceletsColliderRoot", Child(root, "BraceletsCollider").transform);
+        scene.nextButton = Child(root, "ButtonNext");
+        GameObject state = Child(root, "StateButton");
+        state.AddComponent<Image>();
+        Set(ui, "m_StateButton", state.AddComponent<NailStateButton>());
+        Set(ui, "m_UICollider", Child(root, "UICollider"));
+        Set(ui, "m_CategoryScroll", Scroll(root, "CategoryScroll"));
+        Set(ui, "m_ItemScroll", Scroll(root, "ItemScroll"));
+        Set(ui, "m_CameraFar", Child(root, "CameraFar").transform);
+        Set(ui, "m_CameraNear", Child(root, "CameraNear").transform);
+        Set(ui, "m_CameraWork", Child(root, "CameraWork").transform);
+        Transform[] fingers = new Transform[5];
+        for (int i = 0; i < fingers.Length; i++)
+            fingers[i] = Child(root, "CameraFinger" + (i + 1)).transform;
+        Set(ui, "m_FingerNearTrans", fingers);
+        Set(ui, "m_GuideManager", Child(root, "GuideManager").AddComponent<CCGuideManager>());
+        Set(ui, "AbsPos", Child(root, "GuideStart").transform);
+        root.SetActive(true);
+    }
+
+    static void Spa()
+    {
+        MainCamera();
+        GameObject root = Root("Spa");
+        SpaCharacterControl character = Child(root, "Character").AddComponent<SpaCharacterControl>();
+        Transform[] tips = new Transform[5];
+        for (int i = 0; i < tips.Length; i++)
+            tips[i] = Child(root, "Tip" + i).transform;
+        Set(character, "tipTrans", tips);
+        Set(character, "m_PimpleGuide", Child(root, "PimpleGuide").AddComponent<SpaGuide>());
+        Set(character, "m_PouchGuide", Child(root, "PouchGuide").AddComponent<SpaGuide>());
+        GameObject strip = Child(root, "Categories");
+        SpaCategoryControl categories = strip.AddComponent<SpaCategoryControl>();
+        Set(categories, "m_CategoryScroll", Scroll(strip, "CategoryScroll"));
+        Set(categories, "m_PlantControl", Child(strip, "Tools").AddComponent<SpaPlantControl>());
+        Set(categories, "m_UICollider", Child(strip, "UIArea").AddComponent<BoxCollider>());
+        categories.m_NozzleView = Child(strip, "Nozzle").AddComponent<GameSpaNozzleItemView>();
+        SpaSceneManager scene = root.AddComponent<SpaSceneManager>();
+        Set(scene, "characterController", character);
+        scene.nextButton = Child(root, "ButtonNext");
+        root.SetActive(true);
+    }
+
+    static void MainCamera()
+    {
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+    }
+
+    /// <summary>The scene's root, inactive while it is filled, as the loader wakes a scene's objects once they are all set.</summary>
+    static GameObject Root(string name)
+    {
+        GameObject root = new GameObject(name);
+        root.SetActive(false);
+        return root;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    static GridLayoutGroup Grid(GameObject parent, string name)
+    {
+        GameObject grid = Child(parent, name);
+        grid.AddComponent<RectTransform>();
+        return grid.AddComponent<GridLayoutGroup>();
+    }
+
+    /// <summary>A scroll list: a ScrollRect whose content is a grid.</summary>
+    static CocoScrollControl Scroll(GameObject parent, string name)
+    {
+        GameObject scroll = Child(parent, name);
+        scroll.AddComponent<RectTransform>();
+        scroll.AddComponent<ScrollRect>();
+        Grid(scroll, "Grid");
+        return scroll.AddComponent<CocoScrollControl>();
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        EngineHost.SetSerializedField(target, field, value);
+    }
+}
