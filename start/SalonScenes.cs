@@ -56,6 +56,14 @@ public static class SalonScenes
         Set(control, "m_UIControl", ui);
         Set(scene, "m_UIColliders", new Collider[] { Child(root, "UIArea").AddComponent<BoxCollider>() });
         ((GameGenericSceneBase)scene).nextButton = Child(root, "ButtonNext");
+        // The head's default textures, which the scene puts back before repainting saved makeup.
+        Set(scene, "m_HeadTexture", HeadTexture("girl_head"));
+        Set(scene, "m_HeadDetailLayerGirl", HeadTexture("girl_head_detail"));
+        Set(scene, "m_HeadDetailLayerBoy", HeadTexture("boy_head_detail"));
+        Set(scene, "m_HeadUV2", HeadTexture("head_uv2"));
+        Set(scene, "m_EyelashTexture", HeadTexture("girl_eyelash"));
+        if (!hairSalon)
+            Set(scene, "m_HeadTexture_boy", HeadTexture("boy_head"));
         root.SetActive(true);
     }
 
@@ -114,6 +122,11 @@ public static class SalonScenes
         Set(scene, "characterController", character);
         scene.nextButton = Child(root, "ButtonNext");
         root.SetActive(true);
+    }
+
+    static Texture2D HeadTexture(string name)
+    {
+        return Resources.Load<Texture2D>("Role/basic/textures/" + name);
     }
 
     static void MainCamera()

@@ -1,0 +1,42 @@
+using System.Linq;
+using Game;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using ZenmeNia;
+
+namespace Game.Tests
+{
+    // Job 8: the dress-up scene (GameDressupSceneManage, CocoDressupUIControl, CocoDressupCategoryButton).
+    public class DressUpTests
+    {
+        static CocoRoleEntity Enter()
+        {
+            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Enter(TallenorSceneID.DressUp);
+            EngineHost.RunSeconds(1);
+            return CocoRoot.GetInstance<CocoRoleControl>().CurRole;
+        }
+
+        [Fact]
+        public void ClickedItemIsDressedStarredAndSaved()
+        {
+            CocoRoleEntity role = Enter();
+            string[] tabs = Object.FindObjectsOfType<CocoDressupCategoryButton>().Select(b => b.name).ToArray();
+            Assert.Equal(new[] { "girl_top", "girl_bottom", "girl_dress", "girl_socks", "girl_shoes", "girl_hat" }, tabs);
+            CocoDressupItemButton[] items = Object.FindObjectsOfType<CocoDressupItemButton>();
+            Assert.NotEmpty(items);
+            Assert.All(items, b => Assert.True(CupidLevelControl.GetInstance().CheckItemIsGain(b.DressItemId)));
+            int stars = 0;
+            CocoRoot.GetInstance<GenerateStarSingal>().AddListener((count, rate, pos) => stars += count);
+
+            CocoDressupItemButton item = items.First(b => !role.Dress.ItemIsDressed(b.DressItemId));
+            EventHost.Click(item.gameObject);
+
+            Assert.True(role.Dress.ItemIsDressed(item.DressItemId));
+            Assert.True(stars > 0);
+            GameRoleDB saved = new GameRecordStateModel().MissionDatas.First(m => m != null).GetMainEntity();
+            Assert.Contains(item.DressItemId, saved.dressupData);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using Game;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using Object = UnityEngine.Object;
+using ZenmeNia;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Art for a test: the shipped Resources copied to the test's folder with a few textures added (plain
+    /// colours), so paint shows. Dispose puts the shipped Resources back.
+    /// </summary>
+    public class TestArt : IDisposable
+    {
+        public TestArt(string dataDir, params (string path, Color color)[] textures)
+        {
+            string shipped = Path.Combine(AppContext.BaseDirectory, "Resources");
+            string dir = Path.Combine(dataDir, "Resources");
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, Path.GetRelativePath(shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            foreach (var (path, color) in textures)
+            {
+                Texture2D texture = new Texture2D(4, 4);
+                texture.SetPixels(Enumerable.Repeat(color, 16).ToArray());
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, path)));
+                File.WriteAllBytes(Path.Combine(dir, path + ".png"), texture.EncodeToPNG());
+            }
+            EngineHost.SetResourcesPath(dir);
+        }
+
+        public void Dispose()
+        {
+            EngineHost.SetResourcesPath(null);
+        }
+    }
+
+    // Job 9: the makeup scene (GameMakeupSceneManage, GameMakeupUIControl, MakeupCategoryButton, MakeupItemButton,
+    // MakeupNewControl, MakeupRoleData, GameMakeupData).
+    public class MakeupTests
+    {
+        const string EyeshadowTexture = "Role/girl_eyeshadow/common/textures/girl_eyeshadow_001";
+        const string EyeshadowMask = "Role/girl_basic/common/textures/Eyeshadow_mask";
+
+        static TestArt EnterWithArt()
+        {
+            TestGame.Boot(name => SalonScenes.Load(name));
+            string dir = Path.Combine(Application.persistentDataPath, "..");
+            TestArt art = new TestArt(dir, (EyeshadowTexture, Color.red), (EyeshadowMask, Color.white));
+            TestGame.Enter(TallenorSceneID.Makeup);
+            EngineHost.RunSeconds(1);
+            return art;
+        }
+
+        static Color EyeshadowLayer()
+        {
+            Material head = CocoRoot.GetInstance<CocoRoleControl>().CurRole.Body.GetRenderer(CocoRoleRendererID.Head).material;
+            return ((Texture2D)head.GetTexture("_LayerTex2")).GetPixel(0, 0);
+        }
+
+        static MakeupItemButton Item(string id)
+        {
+            return Object.FindObjectsOfType<MakeupItemButton>().First(b => b.MakeupItemData.ID == id);
+        }
+
+        static GameCharacterMakeupData SavedEyeshadow()
+        {
+            GameRoleDB saved = new GameRecordStateModel().MissionDatas.First(m => m != null).GetMainEntity();
+            return saved.makeupData.Find(d => d.m_CurMakeupCategory == TallenorMakeupCategory.Eyeshadow);
+        }
+
+        [Fact]
+        public void ItemPaintsItsLayerClearsAndIsRepaintedOnReturn()
+        {
+            using (EnterWithArt())
+            {
+                string[] tabs = Object.FindObjectsOfType<MakeupCategoryButton>().Select(b => b.name).ToArray();
+                Assert.Equal(new[] { "Eyeshadow", "Eyeline", "Lipstick", "Cheek", "Painting" }, tabs);
+
+                EventHost.Click(Item("girl_eyeshadow_001").gameObject);
+                Assert.Equal(Color.red, EyeshadowLayer());
+                Assert.Equal(0, SavedEyeshadow().m_Index);
+
+                EventHost.Click(Item("girl_eyeshadow_001").gameObject);
+                Assert.Equal(0f, EyeshadowLayer().a);
+                Assert.Null(SavedEyeshadow());
+
+                EventHost.Click(Item("girl_eyeshadow_001").gameObject);
+                TestGame.Enter(TallenorSceneID.Hair);
+                TestGame.Enter(TallenorSceneID.Makeup);
+                Assert.Equal(Color.red, EyeshadowLayer());
+            }
+        }
+    }
+}
