@@ -79,6 +79,8 @@ public static class SalonScenes
         GameObject photo = Child(popup, "Photo");
         Set(photoPopup, "PhotoImage", photo.AddComponent<Image>());
         Set(photoPopup, "m_ScaleParent", photo);
+        Button(popup, "Save");
+        Button(root, "TakePhoto");
         Set(scene, "takePhotoPopup", photoPopup);
         Set(scene, "takeEffect", Child(root, "TakePhotoEffect").AddComponent<ParticleSystem>());
         Set(scene, "braceletsColliderRoot", Child(root, "BraceletsCollider").transform);
@@ -127,6 +129,14 @@ public static class SalonScenes
     static Texture2D HeadTexture(string name)
     {
         return Resources.Load<Texture2D>("Role/basic/textures/" + name);
+    }
+
+    /// <summary>A button named by its key: a click reaches the scene (or popup) as OnButtonClickWithButtonName.</summary>
+    static void Button(GameObject parent, string key)
+    {
+        GameObject button = Child(parent, key);
+        button.AddComponent<Image>();
+        Set(button.AddComponent<CocoUINormalButton>(), "m_ButtonKey", key);
     }
 
     static void MainCamera()

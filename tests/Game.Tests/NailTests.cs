@@ -1,0 +1,72 @@
+using System.IO;
+using System.Linq;
+using Game;
+using TabTale.Plugins.Ads;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using ZenmeNia;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    // Job 11: the nail salon (NailSceneManager, NailUIControl, NailRoleEntity, CCNailControl, NailColliderControl, the
+    // nail buttons, TakePhotoPopup).
+    public class NailTests
+    {
+        static CCNailControl Enter()
+        {
+            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Enter(TallenorSceneID.NailSalon);
+            EngineHost.RunSeconds(2);
+            return CocoRoot.GetInstance<CocoRoleControl>().CurRole.GetComponentInChildren<CCNailControl>();
+        }
+
+        static void Tab(string category)
+        {
+            EventHost.Click(Object.FindObjectsOfType<NailCategoryButton>().First(b => b.name == category).gameObject);
+            EngineHost.RunSeconds(2);
+        }
+
+        static void Click(string name)
+        {
+            EventHost.Click(Object.FindObjectsOfType<NailItemButton>().First(b => b.name == name).gameObject);
+        }
+
+        static int[] Worn(CCNailControl nails, NailCategory category)
+        {
+            NailItemTag[] tags = nails.GetItems(category) ?? new NailItemTag[0];
+            return tags.OrderBy(t => t.index).Select(t => t.texture_index).ToArray();
+        }
+
+        [Fact]
+        public void ItemsGoOnEveryFingerClearAndThePhotoIsSaved()
+        {
+            CCNailControl nails = Enter();
+            Assert.Equal(new[] { "Shape", "Polish", "Pattern", "Rhinestone", "Ring", "Bracelets" },
+                Object.FindObjectsOfType<NailCategoryButton>().Select(b => b.name));
+
+            Click("Shape_002");
+            Tab("Polish");
+            Click("Polish_003");
+            RewardedAds.SetReadyForTest(true);
+            Tab("Pattern");
+            Click("Pattern_002");
+            Tab("Bracelets");
+            Click("Bracelets_001");
+            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, Worn(nails, NailCategory.Shape));
+            Assert.Equal(new[] { 3, 3, 3, 3, 3 }, Worn(nails, NailCategory.Polish));
+            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, Worn(nails, NailCategory.Pattern));
+            Assert.Equal(0, nails.GetItem(NailCategory.Bracelets, 0).index);
+
+            Click("NailClearButton");
+            Assert.Empty(Worn(nails, NailCategory.Bracelets));
+
+            EventHost.Click(GameObject.Find("TakePhoto"));
+            EngineHost.RunSeconds(3);
+            EventHost.Click(GameObject.Find("Save"));
+            string shot = Directory.GetFiles(Application.temporaryCachePath, "shot_*.png").Single();
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Album", Path.GetFileName(shot))));
+        }
+    }
+}
