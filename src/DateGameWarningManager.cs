@@ -60,7 +60,7 @@ public class DateGameWarningManager : GameView
     }
 
     /// <summary>
-    /// Any existing tip for the role is always removed first, so an act other than add or
+    /// Any existing tip for the role is always removed first, so an act other than add_warning or
     /// add_thinkpopup only clears the role's tip.
     /// </summary>
     private void WarningControl(CocoRoleEntity pRole, WarningActType pAct, Vector2 pOffset)
@@ -80,7 +80,7 @@ public class DateGameWarningManager : GameView
 
         GameObject tGo = null;
 
-        if (pAct == WarningActType.add)
+        if (pAct == WarningActType.add_warning)
         {
             tGo = GetWaringPrefab();
         }

@@ -305,5 +305,11 @@ public class ObserverAattributes
             TallenorSceneID.DateGame_Shopping
         );
         Data.Add(attritbue);
+
+        attritbue = new ObserverAttribute(ObserverType.Girl_Sleep, DateGameMove.Seat, DateGameDir.Right, true);
+        attritbue.AddSceneIDs(
+            TallenorSceneID.DateGame_Home
+        );
+        Data.Add(attritbue);
     }
 }

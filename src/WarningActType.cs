@@ -1,7 +1,6 @@
 /// <summary>What a WarningSingle asks the warning HUD to do with an onlooker's tip.</summary>
 public enum WarningActType
 {
-    add,
     add_warning,
     delete_warning,
     add_thinkpopup,

@@ -36,6 +36,18 @@ namespace ZenmeNia
 				m_GlobalRecord = CocoRoot.GetInstance<CocoGlobalRecordModel>();
 			if (m_GlobalRecord != null)
 				m_GlobalRecord.AddPlayTime(Time.unscaledDeltaTime);
+			DispatchFinger();
+		}
+
+		/// <summary>The finger (the pointer's first button) touching and leaving the screen, as FingerGestures reports them: DownEventSignal and UpEventSignal.</summary>
+		void DispatchFinger()
+		{
+			if (CocoRoot.injectionBinder == null)
+				return;
+			if (Input.GetMouseButtonDown(0))
+				CocoRoot.GetInstance<DownEventSignal>().Dispatch(new FingerDownEvent { Position = Input.mousePosition });
+			if (Input.GetMouseButtonUp(0))
+				CocoRoot.GetInstance<UpEventSignal>().Dispatch(new FingerUpEvent { Position = Input.mousePosition });
 		}
 
 		#endregion
