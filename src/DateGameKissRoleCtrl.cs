@@ -26,11 +26,7 @@ public class DateGameKissRoleCtrl : GameView
     private Coroutine _MainCoroutine;
     private Coroutine _LessCoroutine;
 
-    /// <summary>
-    /// start_flirt and kiss hold the same text, and AnimTrigger compares by value, so a flirt start
-    /// also gets the guard against replaying kiss.
-    /// </summary>
-    private readonly string start_flirt = "kiss";
+    private readonly string start_flirt = "flirt";
     private readonly string over_flirt  = "flirtend";
     private readonly string catch_flirt = "catch";
     private readonly string kiss        = "kiss";
