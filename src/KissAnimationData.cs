@@ -52,8 +52,8 @@ public class KissAnimationData : ISceneAnimationData
 
     }
     /// <summary>
-    /// Repeats every three calls: two standby picks, then the first pose entry (standby, standby,
-    /// pose01, standby, ...). random_count counts the standby picks left before the next pose.
+    /// Repeats every three calls: two standby picks, then a random pose (standby, standby, pose,
+    /// standby, ...). random_count counts the standby picks left before the next pose.
     /// </summary>
     public CCAnimationData GetNextAnimData()
     {
@@ -61,6 +61,7 @@ public class KissAnimationData : ISceneAnimationData
         if (random_count <=0)
         {
             random_count = 2;
+            index = Random.Range(0, m_PoseData.Count);
             return m_PoseData[index];
         }
         else
