@@ -48,6 +48,61 @@ namespace ZenmeNia
 				CocoRoot.GetInstance<DownEventSignal>().Dispatch(new FingerDownEvent { Position = Input.mousePosition });
 			if (Input.GetMouseButtonUp(0))
 				CocoRoot.GetInstance<UpEventSignal>().Dispatch(new FingerUpEvent { Position = Input.mousePosition });
+			DispatchGestures();
+		}
+
+		const float DragThreshold = 5f;
+		Vector2 m_PressPos, m_LastPos;
+		bool m_Dragging;
+		float m_PinchDistance = -1f;
+
+		/// <summary>
+		/// The gestures FingerGestures recognizes in the finger's moves: a drag (DragGestureSignal: Started once
+		/// the finger moved past the threshold, Updated with each move, Ended when it is lifted), a tap
+		/// (TapGestureSignal: lifted without dragging) and a pinch (PinchGestureSignal: two touches, Delta the
+		/// change of their distance).
+		/// </summary>
+		void DispatchGestures()
+		{
+			Vector2 pos = Input.mousePosition;
+			if (Input.GetMouseButtonDown(0))
+			{
+				m_PressPos = m_LastPos = pos;
+				m_Dragging = false;
+			}
+			else if (Input.GetMouseButton(0))
+			{
+				if (!m_Dragging && (pos - m_PressPos).magnitude > DragThreshold)
+				{
+					m_Dragging = true;
+					DispatchDrag(ContinuousGesturePhase.Started, pos, pos - m_PressPos);
+				}
+				else if (m_Dragging && pos != m_LastPos)
+					DispatchDrag(ContinuousGesturePhase.Updated, pos, pos - m_LastPos);
+				m_LastPos = pos;
+			}
+			if (Input.GetMouseButtonUp(0))
+			{
+				if (m_Dragging)
+					DispatchDrag(ContinuousGesturePhase.Ended, pos, Vector2.zero);
+				else
+					CocoRoot.GetInstance<TapGestureSignal>().Dispatch(new TapGesture { Position = pos });
+				m_Dragging = false;
+			}
+
+			float distance = Input.touchCount == 2 ? Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) : -1f;
+			if (distance >= 0f || m_PinchDistance >= 0f)
+			{
+				ContinuousGesturePhase phase = distance < 0f ? ContinuousGesturePhase.Ended : m_PinchDistance < 0f ? ContinuousGesturePhase.Started : ContinuousGesturePhase.Updated;
+				float delta = phase == ContinuousGesturePhase.Updated ? distance - m_PinchDistance : 0f;
+				CocoRoot.GetInstance<PinchGestureSignal>().Dispatch(new PinchGesture { Phase = phase, Delta = delta });
+				m_PinchDistance = distance;
+			}
+		}
+
+		static void DispatchDrag(ContinuousGesturePhase phase, Vector2 position, Vector2 move)
+		{
+			CocoRoot.GetInstance<DragGestureSignal>().Dispatch(new DragGesture { Phase = phase, Position = position, DeltaMove = move });
 		}
 
 		#endregion
