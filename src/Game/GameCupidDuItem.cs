@@ -81,8 +81,9 @@ namespace Game
             }
         }
 
-        void Start()
+        protected override void Start()
         {
+            base.Start();
             m_buttonStateControl = gameObject.GetComponentInChildren<GameButtonStateControl>();
             if (m_explosion != null)
             {
@@ -300,8 +301,8 @@ namespace Game
                 args.lockType = CocoLockType.RV;
                 args.flurryKey = cupidRVItem;
                 m_boxLockState.InitState(args, dressStateModel);
-                m_boxLockState.UnLock();
                 m_rvButtonClick = true;
+                m_boxLockState.UnLock();
                 return;
             }
 
