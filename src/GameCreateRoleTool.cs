@@ -342,7 +342,7 @@ public class GameCreateRoleTool : MonoBehaviour {
         paintKit.SetCurrentCanvasLayer(((CocoMakeupCategoryPaintData_PaintTexture)categoryData.PaintData).paintLayerId);
         paintKit.CurrentPattern = new CocoMakeupPattern(texture2D, CocoMakeupPattern.FillMode.CanvasArea);
         string brushPath = ((CocoMakeupCategoryPaintData_PaintTexture)categoryData.PaintData).paintBrushPath;
-        Texture2D brushImage = Resources.Load(paintitemData.m_TexturePath, typeof(Texture)) as Texture2D;
+        Texture2D brushImage = Resources.Load(brushPath, typeof(Texture)) as Texture2D;
         paintKit.CurrentBrush = new CocoMakeupBrush(brushImage);
         // The brush matches the 512×512 canvas and is stamped once at the centre (0.5, 0.5),
         // filled with the item texture as a canvas-area pattern.

@@ -532,9 +532,8 @@ public class HairSalonSceneManager : GameGenericSceneBase
     protected override void SceneComplete()
     {
         base.SceneComplete();
-        // Completions are counted under the Makeup scene id's name. This adds one to the stored
-        // count on each completion.
-        var count = recordStateModel.GetInt(TallenorSceneID.Makeup.ToString());
-        recordStateModel.SetData(TallenorSceneID.Makeup.ToString(),count + 1 );
+        // Adds one to the hair salon's stored count on each completion.
+        var count = recordStateModel.GetInt(TallenorSceneID.Hair.ToString());
+        recordStateModel.SetData(TallenorSceneID.Hair.ToString(),count + 1 );
     }
 }

@@ -187,7 +187,7 @@ public class NailSceneManager : GameGenericSceneBase
         GameRoleDB curGameRole = Singleton<MissionController>.GetInstance().GetCurMissionData().GetMainEntity();
         // The tint comes from the home entry for the role's gender. With no matching entry, the
         // hand keeps its default colour.
-        HomeCategory tCategory = RoleUtils.IsGirl(curGameRole.roleID) ? HomeCategory.NailGirl : HomeCategory.NailBoy;
+        HomeCategory tCategory = RoleUtils.IsGirl(curGameRole.roleID) ? HomeCategory.Girl_SkinColor : HomeCategory.Boy_SkinColor;
         var homeCfgs = curGameRole.homeData.Find(item => item.category == tCategory);
         if (homeCfgs != null)
         {

@@ -300,7 +300,7 @@ namespace Game
                         }
                         else if (tItem.MakeupItemData.Category == TallenorMakeupCategory.GirlEarring)
                         {
-                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.GirlNecklace);
+                            List<int> tTempIndexes = GetItemIndexs(TallenorMakeupCategory.GirlEarring);
                             if (tTempIndexes.Contains(tItemData.m_Index))
                             {
                                 m_HairSalonControl.SetSelectButton(tItem);

@@ -368,6 +368,7 @@ namespace Game
             }
             lockData = GetButtonStateData();
             lockStateControl.InitState(lockData, dressStateModel);
+            lockStateControl.onTempUnlocked -= OnTempUnlocked;
             lockStateControl.onTempUnlocked += OnTempUnlocked;
             if (lockStateControl is GameBounsButtonStateControl)
             {

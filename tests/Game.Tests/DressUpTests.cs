@@ -38,5 +38,27 @@ namespace Game.Tests
             GameRoleDB saved = new GameRecordStateModel().MissionDatas.First(m => m != null).GetMainEntity();
             Assert.Contains(item.DressItemId, saved.dressupData);
         }
+
+        static string[] ListedCategories()
+        {
+            return Object.FindObjectsOfType<CocoDressupItemButton>().Select(b => b.DressupItemData.LinkedDressItemHolder.ParentHolder.id).Distinct().ToArray();
+        }
+
+        [Fact]
+        public void VideoLockedTabOpensOnlyAfterAWatchedVideo()
+        {
+            Enter();
+            GameObject hat = Object.FindObjectsOfType<CocoDressupCategoryButton>().First(b => b.name == "girl_hat").gameObject;
+
+            EventHost.Click(hat);
+            EngineHost.RunSeconds(1);
+            Assert.Equal(new[] { "girl_top" }, ListedCategories());
+
+            TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(true);
+            EventHost.Click(hat);
+            EngineHost.RunSeconds(1);
+            Assert.Contains("girl_hat", ListedCategories());
+            Assert.DoesNotContain("girl_top", ListedCategories());
+        }
     }
 }

@@ -54,5 +54,36 @@ namespace Game.Tests
             Assert.Contains("girl_glasses_002", saved.dressupData);
             Assert.Contains(saved.makeupData, d => d.m_CurMakeupCategory == TallenorMakeupCategory.GirlHairColor && d.m_Index == 2);
         }
+
+        // A rebuilt accessory list marks each worn necklace and earring by its own category's worn item.
+        [Fact]
+        public void RebuiltListMarksWornNecklaceAndEarring()
+        {
+            Enter();
+            OpenTab("Accessories");
+            Click("girl_necklace_001");
+            Click("girl_earring_002");
+            OpenTab("Hair");
+            OpenTab("Accessories");
+
+            Assert.True(Item("girl_necklace_001").GetSelectState());
+            Assert.True(Item("girl_earring_002").GetSelectState());
+            Assert.False(Item("girl_earring_001").GetSelectState());
+        }
+
+        // Each scene's completion is counted under its own scene.
+        [Fact]
+        public void CompletionIsCountedUnderItsOwnScene()
+        {
+            Enter();
+            CocoRoot.GetInstance<FinishedStarCompleteSignal>().Dispatch();
+            TestGame.Enter(TallenorSceneID.Makeup);
+            CocoRoot.GetInstance<FinishedStarCompleteSignal>().Dispatch();
+            CocoRoot.GetInstance<FinishedStarCompleteSignal>().Dispatch();
+
+            GameRecordStateModel record = new GameRecordStateModel();
+            Assert.Equal(1, record.GetInt(TallenorSceneID.Hair.ToString()));
+            Assert.Equal(2, record.GetInt(TallenorSceneID.Makeup.ToString()));
+        }
     }
 }

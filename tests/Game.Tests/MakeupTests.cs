@@ -98,5 +98,54 @@ namespace Game.Tests
                 Assert.Equal(Color.red, EyeshadowLayer());
             }
         }
+
+        static void OpenTab(string name)
+        {
+            EventHost.Click(Object.FindObjectsOfType<MakeupCategoryButton>().First(b => b.name == name).gameObject);
+            EngineHost.RunSeconds(1);
+        }
+
+        // A colour locked behind a video, unlocked once the palette was rebuilt for a second list, is put on and
+        // kept once.
+        [Fact]
+        public void BeardColourUnlockedByVideoIsKept()
+        {
+            TestGame.Boot(name => SalonScenes.Load(name));
+            GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
+            record.IsFirstTaskComplete = true;
+            record.CreateMissionCount = 2; // the second configured mission has a boy for its main role
+            MissionController.GetInstance().HandleCreateMission();
+            TestGame.Enter(TallenorSceneID.Makeup);
+            EngineHost.RunSeconds(1);
+
+            TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(true);
+            OpenTab("Beards");
+            EventHost.Click(Item("beards_001").gameObject);
+            TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(true);
+            EventHost.Click(Object.FindObjectsOfType<MakeupItemButton>()
+                .First(b => b.MakeupItemData.Category == TallenorMakeupCategory.BoyBeardColor && b.MakeupItemData.m_Index == 6).gameObject);
+
+            GameRoleDB saved = new GameRecordStateModel().MissionDatas.First(m => m != null).GetMainEntity();
+            Assert.Contains(saved.makeupData, d => d.m_CurMakeupCategory == TallenorMakeupCategory.BoyBeardColor && d.m_Index == 6);
+        }
+
+        // A role made from the saved makeup (the spa's patient) shows it as the makeup scene painted it.
+        [Fact]
+        public void RoleMadeFromSavedMakeupShowsItsPaint()
+        {
+            TestGame.Boot(name => SalonScenes.Load(name));
+            using (new TestArt(Path.Combine(Application.persistentDataPath, ".."), (EyeshadowTexture, new Color(1f, 0f, 0f, 0.5f)),
+                (EyeshadowMask, Color.white), ("brush/brush", Color.white)))
+            {
+                TestGame.Enter(TallenorSceneID.Makeup);
+                EngineHost.RunSeconds(1);
+                EventHost.Click(Item("girl_eyeshadow_001").gameObject);
+                Assert.Equal(0.5f, EyeshadowLayer().a, 2);
+
+                TestGame.Enter(TallenorSceneID.Spa);
+                Material patient = SpaData.CharacterControl.Character.Body.GetRenderer(CocoRoleRendererID.Head).material;
+                Assert.Equal(new Color(1f, 0f, 0f, 0.5f), ((Texture2D)patient.GetTexture("_LayerTex2")).GetPixel(256, 256), new ColorNear());
+            }
+        }
     }
 }
