@@ -68,5 +68,49 @@ namespace Game.Tests
             string shot = Directory.GetFiles(Application.temporaryCachePath, "shot_*.png").Single();
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Album", Path.GetFileName(shot))));
         }
+
+        static void VideoTab(string category)
+        {
+            RewardedAds.SetReadyForTest(true);
+            Tab(category);
+        }
+
+        // A rhinestone takes a finger's pattern off; the one ring sits on a finger 2-5 of the left hand (and the same
+        // finger of the right, 5 further on), another finger at each click.
+        [Fact]
+        public void RhinestoneReplacesPatternAndRingMovesEachClick()
+        {
+            CCNailControl nails = Enter();
+            VideoTab("Pattern");
+            Click("Pattern_001");
+            VideoTab("Rhinestone");
+            Click("Rhinestone_002");
+            Assert.Empty(Worn(nails, NailCategory.Pattern));
+            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, Worn(nails, NailCategory.Rhinestone));
+
+            VideoTab("Ring");
+            int last = 0;
+            for (int i = 0; i < 4; i++)
+            {
+                Click("Ring_001");
+                int[] fingers = nails.GetItems(NailCategory.Ring).Select(t => t.index).OrderBy(f => f).ToArray();
+                Assert.Equal(2, fingers.Length);
+                Assert.InRange(fingers[0], 2, 5);
+                Assert.Equal(fingers[0] + 5, fingers[1]);
+                Assert.NotEqual(last, fingers[0]);
+                last = fingers[0];
+            }
+        }
+
+        [Fact]
+        public void NailHandTakesTheRoleSkinColour()
+        {
+            Enter();
+            CocoRoleEntity role = CocoRoot.GetInstance<CocoRoleControl>().CurRole;
+            Color skin = role.Body.GetRenderer(CocoRoleRendererID.Body).material.color;
+            Color hand = role.transform.Find("hand_001").GetComponent<SkinnedMeshRenderer>().material.color;
+            Assert.NotEqual(Color.white, skin);
+            Assert.Equal(skin, hand);
+        }
     }
 }
