@@ -42,6 +42,8 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
+        if (SalonScenes.Load(sceneName))
+            return;
         Type[] components;
         if (!s_Managers.TryGetValue(sceneName, out components))
             return;
@@ -65,6 +67,11 @@ static class Scenes
         // With those a manager requires ([RequireComponent]).
         foreach (Component component in root.GetComponents<Component>())
             Fill(component, 3);
+        // A task row's done mark holds its tick as its first child (TaskUI takes m_ok's child 0).
+        FieldInfo taskDone = typeof(TaskUI).GetField("m_ok", BindingFlags.Instance | BindingFlags.NonPublic);
+        foreach (TaskUI task in root.GetComponentsInChildren<TaskUI>(true))
+            if (taskDone.GetValue(task) is GameObject done && done != null)
+                new GameObject("Tick").transform.SetParent(done.transform, false);
         root.SetActive(true);
     }
 
