@@ -42,8 +42,13 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
-        if (SalonScenes.Load(sceneName))
+        if (MissionScenes.LoadMap(sceneName))
             return;
+        if (SalonScenes.Load(sceneName))
+        {
+            MissionScenes.AddStarBar();
+            return;
+        }
         Type[] components;
         if (!s_Managers.TryGetValue(sceneName, out components))
             return;

@@ -12,36 +12,10 @@ namespace Game.Tests
     // Job 6: a scene's mission panel and star bar (MissionScenePopup, GoldScoreBarView, the star signals).
     public class MissionSceneTests
     {
-        // The dress-up scene with its star bar as the scene holds it: the UI camera, the bar with its icon
-        // ("statesIcon", where the stars fly), the stars' spawner, and the next button keyed ButtonNext.
-        static void Load(string scene)
-        {
-            if (!SalonScenes.Load(scene) || scene != "Dressup")
-                return;
-            new GameObject("Camera_UI").AddComponent<Camera>();
-            var bar = new GameObject("StarBar", typeof(RectTransform));
-            bar.SetActive(false);
-            var view = bar.AddComponent<GoldScoreBarView>();
-            view.Progress = Part(bar, "Progress").AddComponent<Image>().gameObject;
-            view.TextScore = Part(bar, "Score").AddComponent<Text>();
-            view.TargetGold = Part(bar, "statesIcon").AddComponent<Image>().gameObject;
-            Part(bar, "Stars").AddComponent<GameGoldGenerateView>();
-            bar.SetActive(true);
-            var next = Object.FindObjectOfType<GameDressupSceneManage>().nextButton;
-            EngineHost.SetSerializedField(next.AddComponent<CocoUINormalButton>(), "m_ButtonKey", "ButtonNext");
-        }
-
-        static GameObject Part(GameObject parent, string name)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
         // The guided mission 2 (a dress-up task first) in the dress-up scene.
         static MissionController EnterDressUp()
         {
-            TestGame.Boot(Load);
+            TestGame.Boot(name => { if (SalonScenes.Load(name)) MissionScenes.AddStarBar(); });
             Saved.IsFirstTaskComplete = true;
             Saved.CreateMissionCount = 2;
             var missions = Singleton<MissionController>.GetInstance();
