@@ -19,7 +19,7 @@ public class CountryJsonData
     private CountryJsonData()
     {
         recordStateModel = ZenmeNia.CocoRoot.GetInstance<Game.GameRecordStateModel>();
-        RecordCountryIndex = 1;
+        if (RecordCountryIndex < 0) RecordCountryIndex = 1;
 
         m_jsonDataDic = new Dictionary<string, CountryJsonInfo>();
         InitJsonData();

@@ -1349,7 +1349,7 @@ public class GameMapUI : GameView {
 
     private void PopupClose(string popupName)
     {
-        if(popupName == "Rateus")
+        if(popupName == "Panel_RateUSPop")
         {
             RateUsShowing = false;
             // When the time bar is full the time-bonus box plays next. Otherwise the next queued

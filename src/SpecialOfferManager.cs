@@ -48,7 +48,7 @@ public class SpecialOfferManager : CocoUINormalButton
         get { return recordStateModel.specialOfferTime - DateTime.Now; }
     }
 
-    bool isPackPurchased { get { return globalData.IsPurchased(TallenorStoreID.FullVersion); } }
+    bool isPackPurchased { get { return globalData.IsPurchased(TallenorStoreID.FullVersion) || globalData.IsPurchased(TallenorStoreID.SpecialOffer); } }
 
     protected override void AddListeners()
     {

@@ -195,6 +195,7 @@ namespace Game
         /// </summary>
         public bool IsSceneLock(TallenorSceneID pSceneID)
         {
+            if (IsPurchased(TallenorStoreID.FullVersion)) return false; // the full version unlocks every scene (MissionFactory.CheckIsLockedScene)
             bool tResult = false;
             switch (pSceneID)
             {
