@@ -41,7 +41,7 @@ namespace Game.Tests
             EngineHost.RunSeconds(3);
             Assert.True(item.transform.Find("Tip").gameObject.activeSelf); // tipDelayTime 2 s
 
-            EventHost.Click(manager.transform.Find("Mask").gameObject);
+            EventHost.Click(manager.transform.Find("Canvas/Mask").gameObject);
             EngineHost.RunSeconds(1);
             Assert.True(closed);
             Assert.Equal(89 + 1000, item.transform.localPosition.x); // slid out
