@@ -50,6 +50,7 @@ namespace TabTale
             else Debug.LogWarning("ModalityManager: no popup prefab '" + h.PrefabPath + "'");
             parent.AddComponent<ModalCloseWatcher>().handle = h;
             open.Add(h);
+            Debug.Log("ModalityManager: popup '" + h.PrefabPath + "' opened");
             return h;
         }
 
