@@ -1,0 +1,89 @@
+using System.Linq;
+using TabTale;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using ZenmeNia;
+
+namespace Game.Tests
+{
+    // Job 21: stores and scene locks. The billing stand-in answers unpaid; only the test's own call buys.
+    public class StoreTests
+    {
+        static GameSceneButton s_Kiss, s_Spa;
+
+        // The title scene with its scene buttons (a scene button names its scene by its key).
+        static void CoverPage(string scene)
+        {
+            if (scene != "CoverPage")
+                return;
+            new GameObject("GameCoverSceneManage").AddComponent<GameCoverSceneManage>();
+            s_Kiss = new GameObject("KissButton").AddComponent<GameSceneButton>();
+            s_Kiss.ButtonKey = "Kiss";
+            s_Spa = new GameObject("SpaButton").AddComponent<GameSceneButton>();
+            s_Spa.ButtonKey = "Spa";
+        }
+
+        static ModalityManager Popups()
+        {
+            return (ModalityManager)CocoRoot.GetInstance<IModalityManager>();
+        }
+
+        [Fact]
+        public void ALockedSceneOpensItsMiniStoreAndOpensOnceBought()
+        {
+            CocoMainController controller = TestGame.Boot(CoverPage);
+            EngineHost.Step(2);
+            Popups().Open.ToList().ForEach(h => h.Close());
+            EngineHost.Step(2);
+
+            EventHost.Click(s_Kiss.gameObject);
+            EngineHost.Step(2);
+            Assert.Equal(TallenorSceneID.CoverPage, controller.CurrentSceneID);
+            AppModalHandle miniStore = Assert.Single(Popups().Open);
+            Assert.Equal("MiniStore", miniStore.PrefabPath);
+            var items = miniStore.Popup.GetComponentsInChildren<GameStoreItemButton>();
+            Assert.Equal(new[] { TallenorStoreID.FullVersion, TallenorStoreID.Kiss }, items.Select(i => i.StoreID));
+
+            EventHost.Click(items[1].gameObject); // billing answers unpaid
+            EngineHost.Step(2);
+            Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
+            miniStore.Close();
+            EngineHost.Step(2);
+
+            BillingService.MarkPurchasedForTest("Kiss");
+            EventHost.Click(s_Kiss.gameObject);
+            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Kiss && !controller.IsSwitchingScene, 600));
+            EngineHost.Step(2);
+            Assert.Empty(Popups().Open);
+        }
+
+        [Fact]
+        public void SpaOffersTheFullVersionWhichUnlocksEveryScene()
+        {
+            CocoMainController controller = TestGame.Boot(CoverPage);
+            EngineHost.Step(2);
+            Popups().Open.ToList().ForEach(h => h.Close());
+            EngineHost.Step(2);
+            Assert.True(new[] { TallenorSceneID.Kiss, TallenorSceneID.Spa, TallenorSceneID.Hair }.All(MissionFactory.CheckIsLockedScene));
+            Assert.False(MissionFactory.CheckIsLockedScene(TallenorSceneID.Makeup));
+
+            EventHost.Click(s_Spa.gameObject);
+            EngineHost.Step(2);
+            Assert.Equal("MainStore", Assert.Single(Popups().Open).PrefabPath);
+            Popups().Open.Single().Close();
+            EngineHost.Step(2);
+
+            // The full version unlocks every scene, for the scene button and for the lock a scene shows on loading.
+            BillingService.MarkPurchasedForTest("FullVersion");
+            var global = CocoRoot.GetInstance<GameGlobalData>();
+            foreach (TallenorSceneID scene in new[] { TallenorSceneID.Kiss, TallenorSceneID.Spa, TallenorSceneID.Hair })
+            {
+                Assert.False(MissionFactory.CheckIsLockedScene(scene));
+                Assert.False(global.IsSceneLock(scene));
+            }
+            EventHost.Click(s_Spa.gameObject);
+            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Spa && !controller.IsSwitchingScene, 600));
+        }
+    }
+}
