@@ -42,6 +42,8 @@ namespace Game
 			BindValue<GameGlobalData>(gameGlobalData);
 			Bind<GameRecordStateModel>();
 			Bind<GameCenterRecordModel>();
+			Bind<GameCountryScoreStateModel>();
+			Bind<GameTimeRecordStateModel>();
 			this.BindType<ITallenorAudioData, GameAudioData>();
             // CrossContext makes this binding visible to other contexts as well as this one.
             this.BindType<ITallenorMakeupData, GameMakeupData>().CrossContext();
