@@ -98,7 +98,11 @@ namespace Game.Tests
 
             RankItemButton[] rows = content.GetComponentsInChildren<RankItemButton>();
             Assert.Equal(new[] { 1, 2, 3 }, rows.Select(r => r.level));
-            Assert.Equal("Coco", rows.Single(r => r.MyData.isMy).MyData.Name);
+            Assert.Equal("500", rows[0].transform.Find("Item/Fans").GetComponent<Text>().text);
+            Assert.Equal(new[] { false, true, false }, rows.Select(r => r.transform.Find("Mine").gameObject.activeSelf));
+            CountryJsonData.Instance.RecordCountryIndex = CountryJsonData.Instance.CountryCodeToIndex("FR");
+            CocoRoot.GetInstance<CocoPopupClosedSignal>().Dispatch("SelectCountryPopup"); // the player picked a country
+            Assert.Equal("fr", rows[1].transform.Find("Flag").GetComponent<Image>().sprite.name);
             Assert.Equal(50, record.CharacterLastIndex);
             Assert.True(popup.Active);
             Assert.True((System.DateTime.Now - CocoRoot.GetInstance<GameTimeRecordStateModel>().RecordTime).TotalMinutes < 1);
