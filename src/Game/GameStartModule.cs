@@ -64,6 +64,8 @@ namespace Game
 			Unbind<GameRecordStateModel>();
 			Unbind<GameRoleStateModel>();
 			Unbind<GameCenterRecordModel>();
+			Unbind<GameCountryScoreStateModel>();
+			Unbind<GameTimeRecordStateModel>();
 			Unbind<ITallenorAudioData>();
 			Unbind<CategoryRVStateModel>();
 
