@@ -124,7 +124,7 @@ namespace Game.Tests
             int us = countries.CountryCodeToIndex("US");
             countries.RecordCountryIndex = us; // chosen in the country popup
 
-            TestGame.Relaunch();
+            TestGame.Restart();
             Assert.Equal("US", CountryJsonData.Instance.RecordCountryCode);
             CountryJsonData.Instance.InitSpecialCountry();
             var drawn = Enumerable.Range(0, 16).Select(i => CountryJsonData.Instance.GetSpecialCountry()).ToList();

@@ -66,22 +66,6 @@ namespace Game.Tests
             return controller;
         }
 
-        /// <summary>
-        /// The program started again over the same data folder (saved state kept): the world reset, the plain
-        /// singletons dropped, then the boot as Boot does it.
-        /// </summary>
-        public static CocoMainController Relaunch(Action<string> sceneLoader = null)
-        {
-            EngineHost.Reset();
-            DropSingletons();
-            EngineHost.SceneLoader = sceneLoader;
-            new GameObject("GameStartModule").AddComponent<GameStartModule>();
-            CocoMainController controller = CocoMainController.Instance;
-            if (!EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.CoverPage && !controller.IsSwitchingScene, 600))
-                throw new InvalidOperationException("the game did not enter CoverPage");
-            return controller;
-        }
-
         /// <summary>Enters the scene through the controller's own EnterScene and runs frames until the switch is over.</summary>
         public static void Enter(TallenorSceneID sceneID, int maxFrames = 600)
         {
