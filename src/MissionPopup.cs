@@ -643,7 +643,8 @@ public class MissionPopup : GameView, IBackButtonListener
         }
 
         MissionData missionData = Singleton<MissionController>.GetInstance().GetCurMissionData();
-        FreshTaskUI(missionData.GetTaskData());
+        if (missionData != null) // no current mission: no rows to rebuild (a purchase on the map before any mission)
+            FreshTaskUI(missionData.GetTaskData());
     }  
 
     [Inject]
