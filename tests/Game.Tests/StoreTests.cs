@@ -11,6 +11,7 @@ namespace Game.Tests
     public class StoreTests
     {
         static GameSceneButton s_Kiss, s_Spa;
+        static CocoUINormalButton s_MapStore;
 
         // The title scene with its scene buttons (a scene button names its scene by its key).
         static void CoverPage(string scene)
@@ -22,6 +23,8 @@ namespace Game.Tests
             s_Kiss.ButtonKey = "Kiss";
             s_Spa = new GameObject("SpaButton").AddComponent<GameSceneButton>();
             s_Spa.ButtonKey = "Spa";
+            s_MapStore = new GameObject("MapStore").AddComponent<CocoUINormalButton>();
+            s_MapStore.ButtonKey = "MapStore";
         }
 
         static ModalityManager Popups()
@@ -72,6 +75,14 @@ namespace Game.Tests
             EngineHost.Step(2);
             Assert.Equal("MainStore", Assert.Single(Popups().Open).PrefabPath);
             Popups().Open.Single().Close();
+            EngineHost.Step(2);
+            EventHost.Click(s_MapStore.gameObject); // the title screen's store button
+            EngineHost.Step(2);
+            AppModalHandle mainStore = Assert.Single(Popups().Open);
+            EventHost.Click(mainStore.Popup.GetComponentInChildren<GameNoAdsButton>().gameObject);
+            EngineHost.Step(2);
+            Assert.False(CocoRoot.GetInstance<CocoStoreControl>().IsPurchased(TallenorStoreID.NoAds)); // billing answers unpaid
+            mainStore.Close();
             EngineHost.Step(2);
 
             // The full version unlocks every scene, for the scene button and for the lock a scene shows on loading.
