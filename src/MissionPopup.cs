@@ -643,7 +643,7 @@ public class MissionPopup : GameView, IBackButtonListener
         }
 
         MissionData missionData = Singleton<MissionController>.GetInstance().GetCurMissionData();
-        if (missionData != null) // no current mission: no rows to rebuild (a purchase on the map before any mission)
+        if (missionData != null)
             FreshTaskUI(missionData.GetTaskData());
     }  
 

@@ -42,6 +42,8 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
+        if (SalonScenes.Load(sceneName))
+            return;
         Type[] components;
         if (!s_Managers.TryGetValue(sceneName, out components))
             return;
