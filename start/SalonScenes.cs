@@ -117,7 +117,7 @@ public static class SalonScenes
         GameObject strip = Child(root, "Categories");
         SpaCategoryControl categories = strip.AddComponent<SpaCategoryControl>();
         Set(categories, "m_CategoryScroll", Scroll(strip, "CategoryScroll"));
-        Set(categories, "m_PlantControl", Child(strip, "Tools").AddComponent<SpaPlantControl>());
+        Set(categories, "m_PlantControl", SpaTools(strip));
         Set(categories, "m_UICollider", Child(strip, "UIArea").AddComponent<BoxCollider>());
         categories.m_NozzleView = Child(strip, "Nozzle").AddComponent<GameSpaNozzleItemView>();
         SpaSceneManager scene = root.AddComponent<SpaSceneManager>();
@@ -137,6 +137,54 @@ public static class SalonScenes
         GameObject button = Child(parent, key);
         button.AddComponent<Image>();
         Set(button.AddComponent<CocoUINormalButton>(), "m_ButtonKey", key);
+    }
+
+    /// <summary>
+    /// The spa's tools: one group a step under the plant (named after the step, shown while it is the step):
+    /// the pimple needle and swab, the nose strip with its tray, the steamer, the eye patch, the concealer and the
+    /// perfume; and, beside them, the steam particles.
+    /// </summary>
+    static SpaPlantControl SpaTools(GameObject strip)
+    {
+        GameObject tools = Child(strip, "Tools");
+        GameObject pimple = Child(tools, SpaCategory.Pimple.ToString());
+        Child(pimple, "Effect").AddComponent<ParticleSystem>();
+        foreach (SpaCategory category in new[] { SpaCategory.Pimple, SpaCategory.PimpleSwab })
+            Set(SpaTool<SpaPimpleButton>(pimple, category.ToString(), "m_Shadow"), "m_category", category);
+
+        GameObject nosestrip = Child(tools, SpaCategory.Nosestrip.ToString());
+        SpaNosestripControl strips = nosestrip.AddComponent<SpaNosestripControl>();
+        strips.m_Guide = Child(nosestrip, "Guide");
+        GameObject tray = Child(nosestrip, "Tray");
+        tray.SetActive(false);
+        Set(strips, "m_TrayPrefab", tray.AddComponent<SpaTrayView>());
+        SpaTool<SpaNosestripButton>(nosestrip, "Strip", null);
+
+        SpaSteamButton steamer = SpaTool<SpaSteamButton>(Child(tools, SpaCategory.Steam.ToString()), "Steamer", "m_Shadow");
+        Set(steamer, "m_category", SpaCategory.Steam);
+        Set(steamer, "m_IconImage", Child(steamer.gameObject, "Image").AddComponent<Image>());
+        Set(steamer, "m_Progress", Child(Child(steamer.gameObject, "ProgressBar"), "Progress").AddComponent<Image>());
+        Set(steamer, "m_ParticlePos", Child(steamer.gameObject, "Nozzle").transform);
+
+        foreach (SpaCategory category in new[] { SpaCategory.Pouch, SpaCategory.Concealer, SpaCategory.Perfume })
+            Set(SpaTool<SpaDragButton>(Child(tools, category.ToString()), category.ToString(), null), "m_ToolCategory", category);
+        foreach (Transform group in tools.transform)
+            group.gameObject.SetActive(false);
+        GameObject steam = Child(strip, "SteamParticles");
+        Set(steam.AddComponent<SpaParticleControl>(), "m_Steam", Child(steam, "Steam").AddComponent<ParticleSystem>());
+        return tools.AddComponent<SpaPlantControl>();
+    }
+
+    /// <summary>A spa tool the finger drags onto the face: its icon (the point that touches) and, for some, its shadow.</summary>
+    static T SpaTool<T>(GameObject group, string name, string shadowField) where T : SpaDragButton
+    {
+        GameObject tool = Child(group, name);
+        tool.AddComponent<Image>();
+        T button = tool.AddComponent<T>();
+        Set(button, "m_Icon", Child(tool, "Icon").AddComponent<Image>());
+        if (shadowField != null)
+            Set(button, shadowField, Child(tool, "Shadow"));
+        return button;
     }
 
     static void MainCamera()

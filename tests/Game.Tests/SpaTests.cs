@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Game;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using ZenmeNia;
 using Object = UnityEngine.Object;
@@ -84,6 +85,43 @@ namespace Game.Tests
                 Assert.Equal(SpaCategory.Pimple, Step());
                 Assert.Equal(0f, face.GetPixel(256, 256).a);
                 Assert.Equal(10, stars);
+            }
+        }
+
+        /// <summary>The finger takes the step's tool and rubs it over the given points of the face, then lets go.</summary>
+        static void Rub(SpaCategory step, params Vector2[] spots)
+        {
+            EventHost.Click(Object.FindObjectsOfType<SpaCategoryButton>().First(b => b.Category == step).gameObject);
+            EngineHost.RunSeconds(1);
+            SpaDragButton tool = Object.FindObjectsOfType<SpaDragButton>().First(b => b.name == step.ToString());
+            EventHost.PointerDown(tool.gameObject, Vector2.zero);
+            foreach (Vector2 spot in spots)
+                EventHost.Move(OnScreen(spot));
+            EventHost.PointerUp(null, OnScreen(spots[spots.Length - 1]));
+            EngineHost.RunSeconds(1);
+        }
+
+        // The concealer's step ends once its last spot is rubbed, not before; the perfume, the last step, ends on
+        // its first touch of the face.
+        [Fact]
+        public void ToolStepsEndWhenTheirSpotsAreDoneAndPerfumeEndsTheSpa()
+        {
+            using (Enter())
+            {
+                int stars = 0;
+                CocoRoot.GetInstance<GenerateStarSingal>().AddListener((count, rate, pos) => stars += count);
+                Vector2[] spots = SpaData.Instance.m_ConcealerData.m_Positions;
+
+                Rub(SpaCategory.Concealer, spots.Take(3).ToArray());
+                Assert.Equal(SpaCategory.Concealer, Step());
+                Rub(SpaCategory.Concealer, spots.Skip(3).ToArray());
+                Assert.Equal(SpaCategory.Perfume, Step());
+                Assert.Equal(5, stars);
+
+                Rub(SpaCategory.Perfume, new Vector2(0.5f, 0.5f));
+                Assert.Equal(SpaCategory.Perfume, Step());
+                Assert.Equal(10, stars);
+                Assert.Equal(new[] { SpaCategory.Concealer, SpaCategory.Perfume }, SpaData.CharacterControl.finishList);
             }
         }
     }
