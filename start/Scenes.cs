@@ -70,7 +70,41 @@ static class Scenes
         foreach (TaskUI task in root.GetComponentsInChildren<TaskUI>(true))
             if (taskDone.GetValue(task) is GameObject done && done != null)
                 new GameObject("Tick").transform.SetParent(done.transform, false);
+        Parts(sceneName, root.transform);
         root.SetActive(true);
+    }
+
+    // The objects a manager finds among its children rather than through a reference: the cover shoot's camera rig
+    // and its three photo slots (one per CoverPhotoID, each with its sparkle), the practice scenes' action buttons.
+    static void Parts(string sceneName, Transform root)
+    {
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        if (sceneName == "CoverShoot")
+        {
+            Fill(Part<CoverShootCameraControl>("CameraRig", root), 3);
+            foreach (CoverPhotoID id in new[] { CoverPhotoID.CS_Cover_01, CoverPhotoID.CS_Cover_02, CoverPhotoID.CS_Cover_03 })
+            {
+                CoverShootPhotoView view = Part<CoverShootPhotoView>(id.ToString(), root);
+                typeof(CoverShootPhotoView).GetField("m_PhotoID", flags).SetValue(view, id);
+                Part<ParticleSystem>("Sparkle", view.transform);
+                Fill(view, 3);
+            }
+        }
+        else if (sceneName == "Kiss" || sceneName == "Dance")
+            foreach (ActionType action in Enum.GetValues(typeof(ActionType)))
+                if ((sceneName == "Kiss") == action.ToString().StartsWith("Kiss"))
+                {
+                    ActionPlayAnimationButton button = Part<ActionPlayAnimationButton>(action.ToString(), root);
+                    typeof(ActionPlayAnimationButton).GetField("m_GymType", flags).SetValue(button, action);
+                    Fill(button, 3);
+                }
+    }
+
+    static T Part<T>(string name, Transform parent) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent<T>();
     }
 
     // Each serialized object reference the game's view leaves unset (public, or [SerializeField]) gets an object of
