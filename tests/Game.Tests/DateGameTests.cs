@@ -163,6 +163,28 @@ namespace Game.Tests
             Assert.True(Bar.finish);
             Assert.True(EngineHost.RunUntil(() => record.DateGameFinishedTimes == finished + 1, 120));
             Assert.True(couple.GetBool("kiss"));
+
+            GameObject next = Object.FindObjectOfType<DateGameWinPopup>().transform.Find("Panel/Continue").gameObject;
+            Assert.True(EngineHost.RunUntil(() => next.activeInHierarchy, 600));
+            EventHost.Click(next);
+            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map, 600));
+        }
+
+        [Fact]
+        public void DateLevel_GivingUpAfterALoss_FailsTheMissionAndMovesOn()
+        {
+            GameRecordStateModel record = Boot();
+            TestGame.Enter(TallenorSceneID.DateGame_Park);
+            Play(Popup());
+            EngineHost.SetMouseButton(0, true);
+            DateGameLosePopup lose = null;
+            Assert.True(EngineHost.RunUntil(() => (lose = Object.FindObjectOfType<DateGameLosePopup>()) != null, 60 * 60));
+            EngineHost.SetMouseButton(0, false);
+            EngineHost.RunSeconds(1);
+            EventHost.Click(lose.transform.Find("Panel/Close").gameObject);
+            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map, 600));
+            Assert.True(record.LastKissFail);
+            Assert.False(CocoRoot.GetInstance<GameGlobalData>().isReplayDataGame);
         }
 
         [Fact]
@@ -214,7 +236,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DateLevel_TimeRunningOutLoses_AndOnlyTheFirstEndCounts()
+        public void DateLevel_ReleasingDrainsTheBar_TimeRunningOutLoses_AndOnlyTheFirstEndCounts()
         {
             GameRecordStateModel record = Boot();
             int finished = record.DateGameFinishedTimes;
@@ -223,6 +245,12 @@ namespace Game.Tests
             DateGameObserversServer.isGodTime = true;
             try
             {
+                EngineHost.SetMouseButton(0, true);
+                EngineHost.RunSeconds(3);
+                EngineHost.SetMouseButton(0, false);
+                float held = Bar.progressAmount;
+                EngineHost.RunSeconds(4);
+                Assert.InRange(Bar.progressAmount, 0.01f, held - 0.02f);
                 Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<DateGameLosePopup>() != null, 60 * 200));
                 Bar.AddInitProcress(1);
                 EngineHost.RunSeconds(8);
