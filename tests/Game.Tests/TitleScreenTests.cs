@@ -44,14 +44,22 @@ namespace Game.Tests
             EngineHost.Step(2);
             Assert.Equal(1, signIns);
 
+            // The first scene's loading screen, under the start object: its bar and dots.
+            var loading = new GameObject("Loading").AddComponent<GameSceneTransiotion>();
+            loading.transform.SetParent(controller.transform, false);
+            var fill = new GameObject("Fill").AddComponent<Image>();
+            fill.transform.SetParent(loading.transform, false);
+            EngineHost.SetSerializedField(loading, "m_FillImage", fill);
+            EngineHost.SetSerializedField(loading, "loadingSpot", new GameObject("Dots").AddComponent<Text>());
+
             int sessions = 0;
             CocoRoot.GetInstance<PsdkSessionStartSignal>().AddListener(() => sessions++);
             EventHost.Click(s_StartButton.gameObject);
             Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Map && !controller.IsSwitchingScene, 600));
             Assert.Equal(1, sessions);
             Assert.True(CocoGlobalData.m_GamePlayIsStarted);
-            Image fill = controller.GetComponentInChildren<GameSceneTransiotion>(true).transform.Find("LoadingBar/Fill").GetComponent<Image>();
             Assert.Equal(1f, fill.fillAmount);
+            Assert.False(loading.gameObject.activeSelf);
         }
 
         [Fact]
