@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void TheMapRegistersNotificationsOnceTheTutorialIsDone()
         {
-            TestGame.Boot(MapScene.Load);
+            TestGame.Boot(name => MissionScenes.LoadMap(name));
             LocalNotificationService.CancelAll();
             Record.IsFirstTaskComplete = true;
             Record.IsCupidDressTipComplete = true;

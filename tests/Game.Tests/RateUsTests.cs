@@ -16,7 +16,7 @@ namespace Game.Tests
         // A returning player whose balloon (1 XP) takes Cupid from level 2 past 3 to 4, on the map.
         static void EnterMapWithTwoLevelUps()
         {
-            TestGame.Boot(MapScene.Load);
+            TestGame.Boot(name => MissionScenes.LoadMap(name));
             Record.IsFirstTaskComplete = true;
             Record.IsCupidDressTipComplete = true;
             Record.CreateMissionCount = 20;
@@ -64,7 +64,7 @@ namespace Game.Tests
         [Fact]
         public void LaterAsksAgainUnlessMarkedAndRatingEndsTheAsking()
         {
-            TestGame.Boot(MapScene.Load);
+            TestGame.Boot(name => MissionScenes.LoadMap(name));
             Record.IsFirstTaskComplete = true;
             TestGame.Enter(TallenorSceneID.Map);
             var service = (RateUsService)CocoRoot.GetInstance<IRateUsService>();

@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void AnOfferStartsAfterEnoughPlayAndEndsWhenBought()
         {
-            TestGame.Boot(MapScene.Load);
+            TestGame.Boot(name => MissionScenes.LoadMap(name));
             Record.IsFirstTaskComplete = true;
             Record.IsCupidDressTipComplete = true;
             var played = CocoRoot.GetInstance<CocoGlobalRecordModel>();
@@ -26,7 +26,7 @@ namespace Game.Tests
             TestGame.Enter(TallenorSceneID.Map);
             EngineHost.RunSeconds(3);
 
-            var offer = (SpecialOfferManager)MapScene.Get(MapScene.Manager, "specialOfferManager");
+            var offer = (SpecialOfferManager)MapScene.Get(Object.FindObjectOfType<GameMapSceneManager>(), "specialOfferManager");
             Assert.True(offer.uiBtn.activeSelf);
             Assert.StartsWith("23:59:", offer.timeText.text);
             var popups = (ModalityManager)CocoRoot.GetInstance<IModalityManager>();
@@ -45,11 +45,11 @@ namespace Game.Tests
         [Fact]
         public void TheOfferWaitsForPlayShowsItselfOnceAndComesOnceARecord()
         {
-            TestGame.Boot(MapScene.Load);
+            TestGame.Boot(name => MissionScenes.LoadMap(name));
             Record.IsFirstTaskComplete = true;
             Record.IsCupidDressTipComplete = true;
             var popups = (ModalityManager)CocoRoot.GetInstance<IModalityManager>();
-            System.Func<SpecialOfferManager> offer = () => (SpecialOfferManager)MapScene.Get(MapScene.Manager, "specialOfferManager");
+            System.Func<SpecialOfferManager> offer = () => (SpecialOfferManager)MapScene.Get(Object.FindObjectOfType<GameMapSceneManager>(), "specialOfferManager");
             var played = CocoRoot.GetInstance<CocoGlobalRecordModel>();
             played.AddPlayTime(60 * 60);
             TestGame.Enter(TallenorSceneID.Map);
