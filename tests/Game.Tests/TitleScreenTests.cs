@@ -24,7 +24,6 @@ namespace Game.Tests
             s_StartButton.ButtonID = TallenorUIButtonID.Common_Complete;
         }
 
-
         [Fact]
         public void FirstLaunchAsksTheAgeThenStartEntersTheMap()
         {
