@@ -12,7 +12,7 @@ namespace Game.Tests
     {
         static CocoRoleEntity Enter()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             TestGame.Enter(TallenorSceneID.DressUp);
             EngineHost.RunSeconds(1);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;
@@ -59,6 +59,24 @@ namespace Game.Tests
             EngineHost.RunSeconds(1);
             Assert.Contains("girl_hat", ListedCategories());
             Assert.DoesNotContain("girl_top", ListedCategories());
+        }
+
+        // The task's child task (wear one of its items) is judged when the star bar completes, and again on each
+        // later item click: it holds only while an asked-for item is worn.
+        [Fact]
+        public void ChildTaskHoldsWhileAnAskedItemIsWorn()
+        {
+            CocoRoleEntity role = Enter();
+            CocoDressupItemButton[] tops = Object.FindObjectsOfType<CocoDressupItemButton>().Where(b => !role.Dress.ItemIsDressed(b.DressItemId)).ToArray();
+            TaskData task = MissionController.GetInstance().GetCurMissionData().GetTaskDataBySceneID(TallenorSceneID.DressUp);
+            task.ResetData("DressUp", TallenorSceneID.DressUp, true, new System.Collections.Generic.List<string> { tops[0].DressItemId }, "txt_child_task");
+
+            EventHost.Click(tops[0].gameObject);
+            CocoRoot.GetInstance<GoldSocreBarCompleteSignal>().Dispatch();
+            Assert.True(task.SceneChildTaskComplete);
+
+            EventHost.Click(tops[1].gameObject);
+            Assert.False(task.SceneChildTaskComplete);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
     {
         static CocoRoleEntity Enter()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             TestGame.Enter(TallenorSceneID.Hair);
             EngineHost.RunSeconds(1);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;

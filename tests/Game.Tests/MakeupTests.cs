@@ -40,6 +40,13 @@ namespace Game.Tests
         {
             EngineHost.SetResourcesPath(null);
         }
+
+        /// <summary>The salon scenes as the program loads them (with the task scene's star bar).</summary>
+        public static void LoadScene(string name)
+        {
+            if (SalonScenes.Load(name))
+                MissionScenes.AddStarBar();
+        }
     }
 
     // Job 9: the makeup scene (GameMakeupSceneManage, GameMakeupUIControl, MakeupCategoryButton, MakeupItemButton,
@@ -51,7 +58,7 @@ namespace Game.Tests
 
         static TestArt EnterWithArt()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             string dir = Path.Combine(Application.persistentDataPath, "..");
             TestArt art = new TestArt(dir, (EyeshadowTexture, Color.red), (EyeshadowMask, Color.white));
             TestGame.Enter(TallenorSceneID.Makeup);
@@ -110,7 +117,7 @@ namespace Game.Tests
         [Fact]
         public void BeardColourUnlockedByVideoIsKept()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.IsFirstTaskComplete = true;
             record.CreateMissionCount = 2; // the second configured mission has a boy for its main role
@@ -133,7 +140,7 @@ namespace Game.Tests
         [Fact]
         public void RoleMadeFromSavedMakeupShowsItsPaint()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             using (new TestArt(Path.Combine(Application.persistentDataPath, ".."), (EyeshadowTexture, new Color(1f, 0f, 0f, 0.5f)),
                 (EyeshadowMask, Color.white), ("brush/brush", Color.white)))
             {

@@ -16,7 +16,7 @@ namespace Game.Tests
     {
         static CCNailControl Enter()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             TestGame.Enter(TallenorSceneID.NailSalon);
             EngineHost.RunSeconds(2);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole.GetComponentInChildren<CCNailControl>();

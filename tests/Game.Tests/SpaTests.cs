@@ -20,7 +20,7 @@ namespace Game.Tests
         /// </summary>
         static TestArt Enter()
         {
-            TestGame.Boot(name => SalonScenes.Load(name));
+            TestGame.Boot(TestArt.LoadScene);
             TestArt art = new TestArt(Path.Combine(Application.persistentDataPath, ".."), (Spa + "girl_spa_cleanser", Color.green),
                 (Spa + "girl_spa_mask", new Color(0f, 0f, 1f, 0.5f)), (Spa + "girl_pimple_002", Color.white));
             TestGame.Enter(TallenorSceneID.Spa);
