@@ -79,7 +79,8 @@ namespace Game.Tests
             EngineHost.SetSerializedField(target, field, value);
         }
 
-        // Mission 1 of mission_config: a girl whose last task is the kiss; mission 2: a boy who dances.
+        // Mission 3 of mission_config: a girl whose last task is the kiss (a bought scene: the test buys the full
+        // version); mission 2: a boy who dances.
         static CocoRoleEntity Enter(TallenorSceneID id, int mission)
         {
             TestGame.Boot(name =>
@@ -88,10 +89,15 @@ namespace Game.Tests
                     ComposeScene(typeof(KissSceneManager), KissActions);
                 else if (name == "Dance")
                     ComposeScene(typeof(DanceSceneManager), DanceActions);
+                else
+                    return;
+                MissionScenes.AddStarBar();
             });
             GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.IsFirstTaskComplete = true;
             record.CreateMissionCount = mission;
+            if (id == TallenorSceneID.Kiss)
+                TabTale.BillingService.MarkPurchasedForTest(CocoRoot.GetInstance<CocoStoreControl>().GetStoreKey(TallenorStoreID.FullVersion));
             TestGame.Enter(id);
             EngineHost.Step(2);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;
@@ -103,8 +109,9 @@ namespace Game.Tests
         }
 
         // Chooses the first shown action: its clip loops, bubbles come (as many as the level says, each worth the
-        // level's share), and each one tapped sends its stars.
-        static void PracticeAction(CocoRoleEntity role, string[] clips)
+        // level's share), each one tapped sends its stars; the stars fill the bar, the task completes and the role
+        // goes back to standing by.
+        static void PracticeAction(CocoRoleEntity role, TallenorSceneID scene, string[] clips, string standby)
         {
             EngineHost.RunSeconds(1);
             List<ActionPlayAnimationButton> shown = ShownButtons();
@@ -131,28 +138,36 @@ namespace Game.Tests
             starSignal.RemoveListener(onStars);
             Assert.Empty(Object.FindObjectsOfType<SmallBubbleButton>());
             Assert.Equal(Enumerable.Repeat((int)config.GetClickerTaskRate(record.CupidLevel), bubbles.Length), stars);
+
+            EngineHost.RunSeconds(1);
+            foreach (GameGoldMoveView token in Object.FindObjectsOfType<GameGoldMoveView>())
+                EventHost.Click(token.gameObject);
+            MissionData mission = MissionController.GetInstance().GetCurMissionData();
+            Assert.True(EngineHost.RunUntil(() => mission.CheckTaskComplete(scene), 60 * 10));
+            Assert.True(EngineHost.RunUntil(() => role.Animation.CurrAnimData.AnimName == standby, 60 * 10));
+            Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<GameGenericSceneBase>().nextButton.activeSelf, 60 * 5));
         }
 
         [Fact]
-        public void KissPractice_ChosenKissLoops_BubblesTappedSendTheirStars()
+        public void KissPractice_ChosenKissLoops_BubblesTappedFillTheBar_TaskCompletes()
         {
-            CocoRoleEntity role = Enter(TallenorSceneID.Kiss, 1);
+            CocoRoleEntity role = Enter(TallenorSceneID.Kiss, 3);
             Assert.True(CocoRoot.GetInstance<GameGlobalData>().CurRoleIsGirl);
-            PracticeAction(role, new[] { "practice_kiss_air", "practice_kiss_hand", "practice_kiss_pillow" });
+            PracticeAction(role, TallenorSceneID.Kiss, new[] { "practice_kiss_air", "practice_kiss_hand", "practice_kiss_pillow" }, "practice_kiss_standby");
         }
 
         [Fact]
-        public void DancePractice_ChosenDanceLoops_BubblesTappedSendTheirStars()
+        public void DancePractice_ChosenDanceLoops_BubblesTappedFillTheBar_TaskCompletes()
         {
             CocoRoleEntity role = Enter(TallenorSceneID.Dance, 2);
             Assert.False(CocoRoot.GetInstance<GameGlobalData>().CurRoleIsGirl);
-            PracticeAction(role, DanceActions.Select(a => a.ToString().ToLower().Replace("dance0", "dance_0")).ToArray());
+            PracticeAction(role, TallenorSceneID.Dance, DanceActions.Select(a => a.ToString().ToLower().Replace("dance0", "dance_0")).ToArray(), "dance_standby");
         }
 
         [Fact]
         public void KissPractice_IdleCyclesStandbyAndBothPoses()
         {
-            CocoRoleEntity role = Enter(TallenorSceneID.Kiss, 1);
+            CocoRoleEntity role = Enter(TallenorSceneID.Kiss, 3);
             HashSet<string> played = new HashSet<string>();
             role.Animation.m_OnPlayAnimation += data => played.Add(data.AnimName);
             EngineHost.RunSeconds(60);
