@@ -6,7 +6,8 @@ using ZenmeNia;
 
 // The engine's part and no more: data folders, the first scene's object with GameStartModule on it, frames.
 // The game boots and enters CoverPage through its own framework; each scene named on the command line
-// (a TallenorSceneID name: Map, Makeup, DateGame_Park...) is entered through CocoMainController.EnterScene.
+// (a TallenorSceneID name: Map, Makeup, DateGame_Park...) is entered through CocoMainController.EnterScene,
+// unless the game reports it locked until its purchase (MissionFactory.CheckIsLockedScene).
 // The game's log is the console (Debug.Log writes there). Exit code 1 if the game threw or a scene was not entered.
 static class Program
 {
@@ -34,6 +35,12 @@ static class Program
             {
                 Console.WriteLine("[start] no scene id named " + name);
                 return 2;
+            }
+            // The game's purchase lock stays in force: a scene it reports locked is not entered.
+            if (MissionFactory.CheckIsLockedScene(id))
+            {
+                Console.WriteLine("[start] " + id + " is locked until its purchase: not entered");
+                continue;
             }
             Console.WriteLine("[start] EnterScene(" + id + ")");
             CocoMainController.EnterScene(id);

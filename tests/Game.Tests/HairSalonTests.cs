@@ -14,6 +14,7 @@ namespace Game.Tests
         static CocoRoleEntity Enter()
         {
             TestGame.Boot(TestArt.LoadScene);
+            TestGame.Buy(TallenorStoreID.HairSalon);
             TestGame.Enter(TallenorSceneID.Hair);
             EngineHost.RunSeconds(1);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;

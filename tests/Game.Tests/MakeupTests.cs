@@ -100,6 +100,7 @@ namespace Game.Tests
                 Assert.Null(SavedEyeshadow());
 
                 EventHost.Click(Item("girl_eyeshadow_001").gameObject);
+                TestGame.Buy(TallenorStoreID.HairSalon);
                 TestGame.Enter(TallenorSceneID.Hair);
                 TestGame.Enter(TallenorSceneID.Makeup);
                 Assert.Equal(Color.red, EyeshadowLayer());
@@ -148,6 +149,8 @@ namespace Game.Tests
                 EngineHost.RunSeconds(1);
                 EventHost.Click(Item("girl_eyeshadow_001").gameObject);
                 Assert.Equal(0.5f, EyeshadowLayer().a, 2);
+
+                TestGame.Buy(TallenorStoreID.Spa);
 
                 TestGame.Enter(TallenorSceneID.Spa);
                 Material patient = SpaData.CharacterControl.Character.Body.GetRenderer(CocoRoleRendererID.Head).material;

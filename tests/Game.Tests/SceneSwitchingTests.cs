@@ -35,6 +35,8 @@ namespace Game.Tests
             Assert.IsType<GameMapSceneModule>(controller.CurrentSceneModule);
             Assert.True(Bound<MissionBalloonClickSignal>());
 
+            TestGame.Buy(TallenorStoreID.HairSalon);
+
             TestGame.Enter(TallenorSceneID.Hair);
             Assert.Equal("HairSalon", SceneManager.GetActiveScene().name);
             Assert.False(Bound<MissionBalloonClickSignal>());

@@ -23,6 +23,7 @@ namespace Game.Tests
             TestGame.Boot(TestArt.LoadScene);
             TestArt art = new TestArt(Path.Combine(Application.persistentDataPath, ".."), (Spa + "girl_spa_cleanser", Color.green),
                 (Spa + "girl_spa_mask", new Color(0f, 0f, 1f, 0.5f)), (Spa + "girl_pimple_002", Color.white));
+            TestGame.Buy(TallenorStoreID.Spa);
             TestGame.Enter(TallenorSceneID.Spa);
             EngineHost.RunSeconds(1);
             SpaData.CharacterControl.HeadCollider.sharedMesh = new Mesh

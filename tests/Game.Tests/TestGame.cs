@@ -67,8 +67,17 @@ namespace Game.Tests
         }
 
         /// <summary>Enters the scene through the controller's own EnterScene and runs frames until the switch is over.</summary>
+        // A test's own purchase through the billing stand-in.
+        public static void Buy(TallenorStoreID storeID)
+        {
+            TabTale.BillingService.MarkPurchasedForTest(CocoRoot.GetInstance<CocoStoreControl>().GetStoreKey(storeID));
+        }
+
         public static void Enter(TallenorSceneID sceneID, int maxFrames = 600)
         {
+            // The purchase lock stays in force: a test buys a locked scene first, as a player would.
+            if (MissionFactory.CheckIsLockedScene(sceneID))
+                throw new InvalidOperationException(sceneID + " is locked until its purchase");
             CocoMainController.EnterScene(sceneID);
             CocoMainController controller = CocoMainController.Instance;
             if (!EngineHost.RunUntil(() => controller.CurrentSceneID == sceneID && !controller.IsSwitchingScene, maxFrames))
