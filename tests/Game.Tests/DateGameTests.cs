@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
 using Object = UnityEngine.Object;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -64,20 +65,6 @@ namespace Game.Tests
             time.m_TimeBarImage = Node("Clock", time.m_Root, true).AddComponent<Image>();
             time.m_CountDown = Node("Count", time.m_Root, true).AddComponent<Text>();
             root.SetActive(true);
-        }
-
-        static GameObject Node(string name, Transform parent, bool ui = false)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            if (ui)
-                go.AddComponent<RectTransform>();
-            return go;
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            EngineHost.SetSerializedField(target, field, value);
         }
 
         // The standing flirt controllers hold the boy's phone pose behaviour, as the assets do.

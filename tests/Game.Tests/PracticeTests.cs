@@ -8,6 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
 using Object = UnityEngine.Object;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -63,20 +64,6 @@ namespace Game.Tests
                     Set(scene, particle, Node(particle, root.transform).AddComponent<ParticleSystem>());
             }
             root.SetActive(true);
-        }
-
-        static GameObject Node(string name, Transform parent, bool ui = false)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            if (ui)
-                go.AddComponent<RectTransform>();
-            return go;
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            EngineHost.SetSerializedField(target, field, value);
         }
 
         // Mission 3 of mission_config: a girl whose last task is the kiss (a bought scene: the test buys the full

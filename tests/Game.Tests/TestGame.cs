@@ -67,6 +67,21 @@ namespace Game.Tests
         }
 
         /// <summary>Enters the scene through the controller's own EnterScene and runs frames until the switch is over.</summary>
+        // A scene object as the scene file holds it, and a serialized field set as the engine's loader sets it.
+        public static GameObject Node(string name, Transform parent, bool ui = false)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            if (ui)
+                go.AddComponent<RectTransform>();
+            return go;
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            EngineHost.SetSerializedField(target, field, value);
+        }
+
         // A test's own purchase through the billing stand-in.
         public static void Buy(TallenorStoreID storeID)
         {
