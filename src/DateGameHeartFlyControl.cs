@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
 

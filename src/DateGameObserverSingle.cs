@@ -1,4 +1,5 @@
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 

@@ -1,8 +1,10 @@
 using System;
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
+using TabTale.Plugins.Ads;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
 

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
+using TabTale.Plugins.Ads;
 
 using System.Collections;
 

@@ -3,6 +3,7 @@ using UnityEngine;
 using ZenmeNia;
 using Game;
 using UnityEngine.UI;
+using TabTale.Plugins.Ads;
 
 /// <summary>
 /// Settings for one story dialog. By default it is masked, handles back, and has the tip and auto

@@ -3,8 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
+using TabTale.Plugins.Ads;
 
 /// <summary>
 /// Round clock. A tween from 1 to 0 over _CountDownTime drives the fill, the seconds left and the

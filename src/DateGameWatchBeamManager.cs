@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 using Game;
 using UnityEngine.UI;
 

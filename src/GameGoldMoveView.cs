@@ -5,6 +5,7 @@ using UnityEngine;
 using TabTale;
 using ZenmeNia;
 using Game;
+using TabTale.Plugins.Ads;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -5,6 +5,7 @@ using ZenmeNia;
 using Game;
 using UnityEngine;
 using TabTale;
+using strange.extensions.signal.impl;
 
 public class GameMapIntroManager : GameView {
 	public GameMapIntroManager(){	

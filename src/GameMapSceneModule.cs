@@ -1,4 +1,5 @@
 using UnityEngine;
+using strange.extensions.context.impl;
 using ZenmeNia;
 using Game;
 

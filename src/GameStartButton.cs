@@ -1,7 +1,9 @@
 using UnityEngine;
+using strange.extensions.command.impl;
 using UnityEngine.UI;
 using TabTale;
 using ZenmeNia;
+using strange.extensions.injector;
 
 public class GameStartButton : CocoStartButton 
 {

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using Game;
+using strange.extensions.command.impl;
+using strange.extensions.command.api;
 using ZenmeNia;
 
 /// <summary>

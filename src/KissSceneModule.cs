@@ -1,6 +1,8 @@
 using UnityEngine;
 using Game;
 using ZenmeNia;
+using strange.extensions.command.impl;
+using strange.extensions.command.api;
 
 /// <summary>
 /// Adds nothing to the base module. Each override only calls the base class.

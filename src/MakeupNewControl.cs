@@ -4,6 +4,8 @@ using UnityEngine;
 using ZenmeNia;
 using Game;
 using System;
+using strange.extensions.signal.impl;
+using strange.extensions.injector.api;
 
 /// <summary>
 /// Makeup screen controller. Tapping an item button applies or removes that item on the current

@@ -1,6 +1,7 @@
 using System;
 using ZenmeNia;
 using Game;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using ZenmeNia;
+using strange.extensions.mediation.impl;
 
 public enum NailButtonState
 {

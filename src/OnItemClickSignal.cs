@@ -1,4 +1,5 @@
 using ZenmeNia;
+using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 
 ///	The class for single click signal.

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ZenmeNia;
 using Game;
+using strange.extensions.context.api;
 using UnityEngine;
 using UnityEngine.UI;
 

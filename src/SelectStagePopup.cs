@@ -7,6 +7,7 @@ using Game;
 using UnityEngine;
 using UnityEngine.UI;
 using TabTale;
+using TabTale.Plugins.Ads;
 
 public class SelectStagePopup : GameView
 {

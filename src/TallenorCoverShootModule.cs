@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZenmeNia;
+using strange.extensions.injector.api;
 public class TallenorCoverShootModule : CocoSceneModuleBase
 {
     #region Public Methods

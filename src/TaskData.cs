@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZenmeNia.Localization;
 using ZenmeNia;
 
 public class TaskData

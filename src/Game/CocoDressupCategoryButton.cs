@@ -1,5 +1,6 @@
 using ZenmeNia;
 using Game;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
 

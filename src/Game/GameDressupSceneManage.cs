@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZenmeNia;
 using System;
+using strange.extensions.signal.impl;
 using System.Collections.Generic;
 
 namespace Game

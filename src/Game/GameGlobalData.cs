@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenmeNia;
+using strange.extensions.context.api;
 using TabTale;
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using ZenmeNia;
 using LitJson;
+using strange.extensions.mediation.impl;
 using TabTale;
 
 namespace Game

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.impl;
 using ZenmeNia;
 using UnityEngine.EventSystems;
 

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.impl;
 using ZenmeNia;
 using UnityEngine.EventSystems;
 

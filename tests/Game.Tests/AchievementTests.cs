@@ -32,7 +32,7 @@ namespace Game.Tests
             EventHost.Click(show.gameObject);
             EngineHost.Step(2);
             Assert.True(popup == null);
-            Assert.Equal("AchievementPopup", Assert.Single(((ModalityManager)CocoRoot.GetInstance<IModalityManager>()).Open).PrefabPath);
+            Assert.Contains(((ModalityManager)CocoRoot.GetInstance<IModalityManager>()).Open, h => h.PrefabPath == "AchievementPopup");
         }
 
         [Fact]

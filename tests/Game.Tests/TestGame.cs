@@ -58,7 +58,7 @@ namespace Game.Tests
 
         static CocoMainController Start(Action<string> sceneLoader)
         {
-            EngineHost.SceneLoader = sceneLoader;
+            EngineHost.SceneLoader = sceneLoader ?? Scenes.Load;
             new GameObject("GameStartModule").AddComponent<GameStartModule>();
             CocoMainController controller = CocoMainController.Instance;
             if (!EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.CoverPage && !controller.IsSwitchingScene, 600))

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using TabTale;
+using TabTale.Plugins.Ads;
 using ZenmeNia;
 
 

@@ -43,7 +43,7 @@ namespace UnityEngine.EventSystems
             foreach (var h in handlers)
             {
                 try { functor(h, eventData); }
-                catch (System.Exception e) { Debug.LogException(e); }
+                catch (System.Exception e) { EngineHost.Report(e); }
             }
             return handlers.Count > 0;
         }
