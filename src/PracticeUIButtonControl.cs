@@ -29,6 +29,7 @@ public class PracticeUIButtonControl : GameView
     ActionPlayAnimationButton removeButton;
 
     List<GameObject> smallBubbleList;
+    int tappedBubbleCount;
     public bool isGenerateBubble;      //是否正在产小气泡
 
     Coroutine generateBubbleCoroutine;
@@ -175,6 +176,7 @@ public class PracticeUIButtonControl : GameView
         isGenerateBubble = true;
 
         smallBubbleList = new List<GameObject>();
+        tappedBubbleCount = 0;
 
         var miniBubblePos = new List<Image>();
         if(ParentMiniBubble!=null)
@@ -240,6 +242,11 @@ public class PracticeUIButtonControl : GameView
     private void OnSmallBubbleClick(bool isClick)
     {
         handTip.SetActive(false);
+        // The action's last bubble tapped: the bubbles are cleared and the action buttons come back.
+        if (++tappedBubbleCount == smallBubbleList.Count && !isGenerateBubble)
+        {
+            SetActionBtnEnable();
+        }
     }
 
     public void DestoryAllSmallBubble()

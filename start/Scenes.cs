@@ -22,8 +22,6 @@ static class Scenes
         { "Nail", new[] { typeof(NailSceneManager), typeof(NailUIControl) } },
         { "Spa", new[] { typeof(SpaSceneManager), typeof(SpaCategoryControl) } },
         { "CoverShoot", new[] { typeof(Game.CoverShoot.CoverShootSceneControl) } },
-        { "Kiss", new[] { typeof(KissSceneManager), typeof(PracticeUIButtonControl) } },
-        { "Dance", new[] { typeof(DanceSceneManager), typeof(PracticeUIButtonControl) } },
         { "DateGame_Nightclub", Date(typeof(DateGameNightclubSceneManager)) },
         { "DateGame_Park", Date(typeof(DateGameParkSceneManager)) },
         { "DateGame_Home", Date(typeof(DateGameHomeSceneManager)) },
@@ -42,7 +40,7 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
-        if (MissionScenes.LoadMap(sceneName))
+        if (MissionScenes.LoadMap(sceneName) || PracticeScenes.Load(sceneName))
             return;
         if (SalonScenes.Load(sceneName))
         {
@@ -82,7 +80,7 @@ static class Scenes
     }
 
     // The objects a manager finds among its children rather than through a reference: the cover shoot's camera rig
-    // and its three photo slots (one per CoverPhotoID, each with its sparkle), the practice scenes' action buttons.
+    // and its three photo slots (one per CoverPhotoID, each with its sparkle).
     static void Parts(string sceneName, Transform root)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -97,14 +95,6 @@ static class Scenes
                 Fill(view, 3);
             }
         }
-        else if (sceneName == "Kiss" || sceneName == "Dance")
-            foreach (ActionType action in Enum.GetValues(typeof(ActionType)))
-                if ((sceneName == "Kiss") == action.ToString().StartsWith("Kiss"))
-                {
-                    ActionPlayAnimationButton button = Part<ActionPlayAnimationButton>(action.ToString(), root);
-                    typeof(ActionPlayAnimationButton).GetField("m_GymType", flags).SetValue(button, action);
-                    Fill(button, 3);
-                }
     }
 
     static T Part<T>(string name, Transform parent) where T : Component

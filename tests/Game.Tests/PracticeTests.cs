@@ -15,76 +15,18 @@ namespace Game.Tests
     /// <summary>Jobs 14 (kiss practice) and 15 (dance practice).</summary>
     public class PracticeTests
     {
-        static readonly ActionType[] KissActions = { ActionType.KissAir, ActionType.KissHand, ActionType.KissPillow };
         static readonly ActionType[] DanceActions = { ActionType.Dance01, ActionType.Dance02, ActionType.Dance03, ActionType.Dance04, ActionType.Dance05 };
-
-        // The practice scene as the engine holds it: the manager with the girl's and the boy's set (scene, camera
-        // rig, action buttons), and for the kiss the pillows and the particles of each action.
-        static void ComposeScene(Type manager, ActionType[] actions)
-        {
-            GameObject root = new GameObject(manager.Name);
-            root.SetActive(false);
-            GameObject mainCamera = Node("Main Camera", root.transform);
-            mainCamera.tag = "MainCamera";
-            mainCamera.AddComponent<Camera>();
-            Canvas canvas = Node("Canvas", root.transform, true).AddComponent<Canvas>();
-            canvas.worldCamera = Node("UICamera", root.transform).AddComponent<Camera>();
-            Node("MissionParent", canvas.transform, true);
-
-            GameGenericSceneBase scene = (GameGenericSceneBase)root.AddComponent(manager);
-            scene.nextButton = Node("Next", canvas.transform, true);
-            scene.nextButton.SetActive(false);
-            PracticeUIButtonControl buttons = Node("Buttons", canvas.transform, true).AddComponent<PracticeUIButtonControl>();
-            Set(buttons, "ParentMiniBubble", Node("BubbleSpots", buttons.transform, true));
-            Set(buttons, "handTip", Node("HandTip", buttons.transform, true));
-            foreach (string gender in new[] { "girl", "boy" })
-            {
-                GameObject set = Node(gender + "UIButton", buttons.transform, true);
-                set.SetActive(false);
-                Set(scene, gender + "UIButton", set);
-                foreach (ActionType action in actions)
-                {
-                    ActionPlayAnimationButton button = Node(action.ToString(), set.transform, true).AddComponent<ActionPlayAnimationButton>();
-                    Set(button, "m_GymType", action);
-                    foreach (string image in new[] { "m_ImageBG", "m_ImageFull", "m_ImageIcon" })
-                        Set(button, image, Node(image, button.transform, true).AddComponent<Image>());
-                    Set(button, "m_ButtonParticle", Node("Particle", button.transform).AddComponent<ParticleSystem>());
-                }
-                Set(scene, gender + "CameraFollow", Node(gender + "Camera", root.transform).AddComponent<CameraFollow>());
-            }
-            Set(scene, "handTipNextButton", Node("NextHandTip", canvas.transform, true));
-            if (manager == typeof(KissSceneManager))
-            {
-                foreach (string field in new[] { "girlScene", "boyScene", "handTip", "handTip1", "backButton" })
-                    Set(scene, field, Node(field, root.transform));
-                Set(scene, "cupidPos", Node("CupidPos", root.transform).transform);
-                Set(scene, "m_GirlPillowAnimation", Node("GirlPillow", root.transform).AddComponent<Animation>());
-                Set(scene, "m_BoyPillowAnimation", Node("BoyPillow", root.transform).AddComponent<Animation>());
-                foreach (string particle in new[] { "kissAirParticle", "kissHandParticle", "kissPillowParticle", "kissAirParticle_Gril", "kissHandParticle_Gril", "kissPillowParticle_Gril" })
-                    Set(scene, particle, Node(particle, root.transform).AddComponent<ParticleSystem>());
-            }
-            root.SetActive(true);
-        }
 
         // Mission 3 of mission_config: a girl whose last task is the kiss (a bought scene: the test buys the full
         // version); mission 2: a boy who dances.
         static CocoRoleEntity Enter(TallenorSceneID id, int mission)
         {
-            TestGame.Boot(name =>
-            {
-                if (name == "Kiss")
-                    ComposeScene(typeof(KissSceneManager), KissActions);
-                else if (name == "Dance")
-                    ComposeScene(typeof(DanceSceneManager), DanceActions);
-                else
-                    return;
-                MissionScenes.AddStarBar();
-            });
+            TestGame.Boot();
             GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.IsFirstTaskComplete = true;
             record.CreateMissionCount = mission;
             if (id == TallenorSceneID.Kiss)
-                TabTale.BillingService.MarkPurchasedForTest(CocoRoot.GetInstance<CocoStoreControl>().GetStoreKey(TallenorStoreID.FullVersion));
+                TestGame.Buy(TallenorStoreID.FullVersion);
             TestGame.Enter(id);
             EngineHost.Step(2);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;
@@ -95,44 +37,70 @@ namespace Game.Tests
             return Object.FindObjectsOfType<ActionPlayAnimationButton>().Where(b => b.transform.localScale.x != 0).ToList();
         }
 
-        // Chooses the first shown action: its clip loops, bubbles come (as many as the level says, each worth the
-        // level's share), each one tapped sends its stars; the stars fill the bar, the task completes and the role
-        // goes back to standing by.
-        static void PracticeAction(CocoRoleEntity role, TallenorSceneID scene, string[] clips, string standby)
+        // Chooses the first shown action: its bubbles come, as many as the level says, the first ones at the scene's
+        // preset spots.
+        static SmallBubbleButton[] ChooseAction(out ActionPlayAnimationButton chosen)
         {
-            EngineHost.RunSeconds(1);
             List<ActionPlayAnimationButton> shown = ShownButtons();
             Assert.Equal(3, shown.Select(b => b.GymType).Distinct().Count());
+            chosen = shown[0];
+            EventHost.Click(chosen.gameObject);
+            EngineHost.RunSeconds(3);
+            SmallBubbleButton[] bubbles = Object.FindObjectsOfType<SmallBubbleButton>();
+            GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
+            Assert.Equal(CupidLevelControl.GetInstance().LevelConfig.GetClickerTaskCount(record.CupidLevel), bubbles.Length);
+            Transform spots = CommonTransform.GetChild(Object.FindObjectOfType<PracticeUIButtonControl>().gameObject, "BubbleSpots");
+            Vector3[] spotPositions = spots.GetComponentsInChildren<Image>().Select(i => i.transform.localPosition).ToArray();
+            Assert.Equal(Math.Min(spotPositions.Length, bubbles.Length), bubbles.Count(b => spotPositions.Contains(b.transform.parent.localPosition)));
+            return bubbles;
+        }
 
+        // Taps every bubble (each sends the level's share of stars); the last one clears them and brings the action
+        // buttons back, a new one in place of the one played.
+        static void TapBubbles(SmallBubbleButton[] bubbles, ActionPlayAnimationButton played)
+        {
             List<int> stars = new List<int>();
             GenerateStarSingal starSignal = CocoRoot.GetInstance<GenerateStarSingal>();
             Action<int, int, Vector3> onStars = (count, score, pos) => stars.Add(score);
             starSignal.AddListener(onStars);
-            EventHost.Click(shown[0].gameObject);
-            EngineHost.RunSeconds(3);
-
-            GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
-            CupidLevelConfig config = CupidLevelControl.GetInstance().LevelConfig;
-            SmallBubbleButton[] bubbles = Object.FindObjectsOfType<SmallBubbleButton>();
-            Assert.Equal(config.GetClickerTaskCount(record.CupidLevel), bubbles.Length);
-            Assert.Contains(role.Animation.CurrAnimData.AnimName, clips);
-            EngineHost.RunSeconds(12);
-            Assert.Contains(role.Animation.CurrAnimData.AnimName, clips);
-
             foreach (SmallBubbleButton bubble in bubbles)
                 EventHost.Click(bubble.gameObject);
             EngineHost.Step(2);
             starSignal.RemoveListener(onStars);
             Assert.Empty(Object.FindObjectsOfType<SmallBubbleButton>());
-            Assert.Equal(Enumerable.Repeat((int)config.GetClickerTaskRate(record.CupidLevel), bubbles.Length), stars);
-
+            GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
+            Assert.Equal(Enumerable.Repeat((int)CupidLevelControl.GetInstance().LevelConfig.GetClickerTaskRate(record.CupidLevel), bubbles.Length), stars);
             EngineHost.RunSeconds(1);
+            Assert.DoesNotContain(played, ShownButtons());
+            Assert.Equal(3, ShownButtons().Select(b => b.GymType).Distinct().Count());
+        }
+
+        // The first action: the chosen clip loops, the hand tip shows on the first bubble until a tap; the bubbles'
+        // stars fill the bar, the task completes, the role goes back to standing by and the next button comes. Then
+        // a second action is chosen and its bubbles tapped (no hand tip again).
+        static void PracticeAction(CocoRoleEntity role, TallenorSceneID scene, string[] clips, string standby)
+        {
+            EngineHost.RunSeconds(1);
+            SmallBubbleButton[] bubbles = ChooseAction(out ActionPlayAnimationButton played);
+            GameObject tip = CommonTransform.GetChild(Object.FindObjectOfType<PracticeUIButtonControl>().gameObject, "HandTip").gameObject;
+            Assert.True(tip.activeSelf);
+            Assert.Contains(tip.transform.position, bubbles.Select(b => b.transform.position));
+            Assert.Contains(role.Animation.CurrAnimData.AnimName, clips);
+            EngineHost.RunSeconds(12);
+            Assert.Contains(role.Animation.CurrAnimData.AnimName, clips);
+            TapBubbles(bubbles, played);
+            Assert.False(tip.activeSelf);
+
             foreach (GameGoldMoveView token in Object.FindObjectsOfType<GameGoldMoveView>())
                 EventHost.Click(token.gameObject);
             MissionData mission = MissionController.GetInstance().GetCurMissionData();
             Assert.True(EngineHost.RunUntil(() => mission.CheckTaskComplete(scene), 60 * 10));
             Assert.True(EngineHost.RunUntil(() => role.Animation.CurrAnimData.AnimName == standby, 60 * 10));
             Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<GameGenericSceneBase>().nextButton.activeSelf, 60 * 5));
+
+            bubbles = ChooseAction(out played);
+            Assert.False(tip.activeSelf);
+            TapBubbles(bubbles, played);
         }
 
         [Fact]
