@@ -54,8 +54,13 @@ static class Program
     // Frames until the switch to the scene is over, then two seconds of the scene; false if it was not entered.
     static bool Run(CocoMainController controller, TallenorSceneID id)
     {
+        int frames = EngineHost.FrameCount;
         bool entered = controller != null && EngineHost.RunUntil(() => controller.CurrentSceneID == id && !controller.IsSwitchingScene, 1200);
         Console.WriteLine(entered ? "[start] in scene " + id + " (" + controller.GetSceneModuleData(id).SceneName + ")" : "[start] scene " + id + " was not entered");
+        // The loading screen (the SceneTransition prefab) plays through the switch and is kept, one, for the next.
+        if (entered)
+            Console.WriteLine("[start] switch: " + (EngineHost.FrameCount - frames) + " frames; loading screens under the start object: "
+                + controller.GetComponentsInChildren<CocoSceneTransitionBase>(true).Length + " of " + controller.transform.childCount + " children");
         if (entered)
             EngineHost.RunSeconds(2);
         return entered;

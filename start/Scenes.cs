@@ -82,7 +82,8 @@ static class Scenes
     }
 
     // The objects a manager finds among its children rather than through a reference: the cover shoot's camera rig
-    // and its three photo slots (one per CoverPhotoID, each with its sparkle), the practice scenes' action buttons.
+    // and its three photo slots (one per CoverPhotoID, each with its sparkle), the practice scenes' action buttons,
+    // the title's buttons.
     static void Parts(string sceneName, Transform root)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -96,6 +97,12 @@ static class Scenes
                 Part<ParticleSystem>("Sparkle", view.transform);
                 Fill(view, 3);
             }
+        }
+        else if (sceneName == "CoverPage")
+        {
+            // The title's start button (Common_Complete: on to the Map) and store button ("MapStore").
+            Part<GameStartButton>("StartButton", root).ButtonID = TallenorUIButtonID.Common_Complete;
+            Part<ZenmeNia.CocoUINormalButton>("MapStore", root).ButtonKey = "MapStore";
         }
         else if (sceneName == "Kiss" || sceneName == "Dance")
             foreach (ActionType action in Enum.GetValues(typeof(ActionType)))

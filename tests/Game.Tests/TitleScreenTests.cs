@@ -9,73 +9,105 @@ using ZenmeNia;
 
 namespace Game.Tests
 {
-    // Job 3: the title screen (CoverPage): first-launch record, the age gate and sign-in, the start button to the Map.
+    // Job 3: the title screen (CoverPage) as the start composes it: first-launch record, the age gate and sign-in,
+    // the start button to the Map with the loading screen, the store button.
     public class TitleScreenTests
     {
-        static GameStartButton s_StartButton;
-
-        // CoverPage as the scene holds it: the scene manager and the start button (Common_Complete).
-        static void CoverPage(string scene)
+        static ModalityManager Popups()
         {
-            if (scene != "CoverPage")
-                return;
-            new GameObject("GameCoverSceneManage").AddComponent<GameCoverSceneManage>();
-            s_StartButton = new GameObject("StartButton").AddComponent<GameStartButton>();
-            s_StartButton.ButtonID = TallenorUIButtonID.Common_Complete;
+            return (ModalityManager)CocoRoot.GetInstance<IModalityManager>();
+        }
+
+        static void Tap(GameObject button)
+        {
+            EventHost.Click(button);
+            EngineHost.Step(2);
+        }
+
+        // The age gate's button of this name.
+        static void TapGate(AppModalHandle ageGate, string button)
+        {
+            Tap(ageGate.Popup.transform.Find("Panel/" + button).gameObject);
+        }
+
+        static AppModalHandle AgeGate()
+        {
+            EngineHost.Step(2);
+            AppModalHandle ageGate = Assert.Single(Popups().Open);
+            Assert.Equal("GameAgeGatePopup", ageGate.PrefabPath);
+            return ageGate;
         }
 
         [Fact]
-        public void FirstLaunchAsksTheAgeThenStartEntersTheMap()
+        public void FirstLaunchAsksTheAgeThenStartEntersTheMapThroughTheLoadingScreen()
         {
             CocoGlobalData.m_GamePlayIsStarted = false; // a new run of the program
-            CocoMainController controller = TestGame.Boot(CoverPage);
-            EngineHost.Step(2);
+            CocoMainController controller = TestGame.Boot();
             var record = CocoRoot.GetInstance<GameRecordStateModel>();
+            AppModalHandle ageGate = AgeGate();
             Assert.NotEqual(0, record.FirstEnterGameGameDateTimeTicker);
 
-            var modality = (ModalityManager)CocoRoot.GetInstance<IModalityManager>();
-            AppModalHandle ageGate = Assert.Single(modality.Open);
-            Assert.Equal("GameAgeGatePopup", ageGate.PrefabPath);
             int signIns = 0;
             CocoRoot.GetInstance<ISocialService>().onAuthenticateEvent += ok => signIns++;
-            CocoGcGpgsService.Instance.SetAgeGateAge(16); // the popup's answer
-            ageGate.Close();
-            EngineHost.Step(2);
+            TapGate(ageGate, "AgeUp");
+            TapGate(ageGate, "AgeUp");
+            TapGate(ageGate, "AgeUp");
+            TapGate(ageGate, "AgeDown");
+            Assert.Equal("2", ageGate.Popup.transform.Find("Panel/Age").GetComponent<Text>().text);
+            TapGate(ageGate, "AgeOk");
+            EngineHost.RunSeconds(0.5f); // the popup shrinks out
+            Assert.Empty(Popups().Open);
+            Assert.Equal(2, record.GetInt("GameAgeGateAgeKey"));
             Assert.Equal(1, signIns);
 
-            // The first scene's loading screen, under the start object: its bar and dots.
-            var loading = new GameObject("Loading").AddComponent<GameSceneTransiotion>();
-            loading.transform.SetParent(controller.transform, false);
-            var fill = new GameObject("Fill").AddComponent<Image>();
-            fill.transform.SetParent(loading.transform, false);
-            EngineHost.SetSerializedField(loading, "m_FillImage", fill);
-            EngineHost.SetSerializedField(loading, "loadingSpot", new GameObject("Dots").AddComponent<Text>());
-
-            int sessions = 0;
+            // The loading screen (the SceneTransition prefab) played for the boot's switch, and plays once for this one.
+            GameSceneTransiotion loading = controller.GetComponentInChildren<GameSceneTransiotion>(true);
+            Assert.False(loading.gameObject.activeSelf);
+            Image fill = loading.transform.Find("LoadingBar/Fill").GetComponent<Image>();
+            int sessions = 0, plays = 0;
+            bool shown = false;
             CocoRoot.GetInstance<PsdkSessionStartSignal>().AddListener(() => sessions++);
-            EventHost.Click(s_StartButton.gameObject);
-            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Map && !controller.IsSwitchingScene, 600));
-            Assert.Equal(1, sessions);
-            Assert.True(CocoGlobalData.m_GamePlayIsStarted);
+            EventHost.Click(Object.FindObjectOfType<GameStartButton>().gameObject);
+            Assert.True(EngineHost.RunUntil(() =>
+            {
+                if (loading.gameObject.activeSelf && !shown)
+                    plays++;
+                shown = loading.gameObject.activeSelf;
+                return controller.CurrentSceneID == TallenorSceneID.Map && !controller.IsSwitchingScene;
+            }, 600));
+            Assert.Equal(1, plays);
             Assert.Equal(1f, fill.fillAmount);
             Assert.False(loading.gameObject.activeSelf);
+            Assert.Equal(1, sessions);
+            Assert.True(CocoGlobalData.m_GamePlayIsStarted);
+
+            // Each switch reuses it: no object is left behind.
+            TestGame.Enter(TallenorSceneID.CoverPage);
+            TestGame.Enter(TallenorSceneID.Map);
+            Assert.Single(controller.transform.Cast<Transform>(), t => t.name.StartsWith("SceneTransition"));
+            Assert.Empty(EngineHost.Exceptions);
         }
 
         [Fact]
-        public void SavedAgeSkipsThePopupAndChildrenNeverSignIn()
+        public void StartWithTheGateUnansweredAsksAgainAtTheRelaunchAndAGivenAgeIsNotAskedAgain()
         {
-            TestGame.Boot(CoverPage);
+            TestGame.Boot();
+            AgeGate();
+            Tap(Object.FindObjectOfType<GameStartButton>().gameObject);
+            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map && !CocoMainController.Instance.IsSwitchingScene, 600));
+            Assert.Empty(Popups().Open); // leaving the title closes the gate, unanswered
+
+            TestGame.Restart();
+            TapGate(AgeGate(), "AgeOk");
+            TestGame.Restart();
             EngineHost.Step(2);
-            CocoGcGpgsService.Instance.SetAgeGateAge(0);
-            ((ModalityManager)CocoRoot.GetInstance<IModalityManager>()).Open.Single().Close();
-            EngineHost.Step(2);
+            Assert.Empty(Popups().Open);
+
+            // With the age kept, the gate signs in at once; children never sign in.
             int signIns = 0;
             CocoRoot.GetInstance<ISocialService>().onAuthenticateEvent += ok => signIns++;
-            TestGame.Enter(TallenorSceneID.CoverPage);
-            EngineHost.Step(2);
-            Assert.Empty(((ModalityManager)CocoRoot.GetInstance<IModalityManager>()).Open);
+            CocoGcGpgsService.Instance.ShowAgeGatePopup();
             Assert.Equal(1, signIns);
-
             PsdkAudience audience = PSDKMgr.Instance.GetAudience();
             try
             {
@@ -92,9 +124,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStoreButtonOpensTheMainStore()
+        {
+            TestGame.Boot();
+            TapGate(AgeGate(), "AgeOk");
+            EngineHost.RunSeconds(0.5f);
+            Tap(GameObject.Find("MapStore"));
+            Assert.Equal("MainStore", Assert.Single(Popups().Open).PrefabPath);
+            Assert.Equal(TallenorSceneID.CoverPage, CocoMainController.Instance.CurrentSceneID);
+        }
+
+        [Fact]
         public void AnOldSaveThatBoughtSpaIsGivenNoAds()
         {
-            TestGame.Boot(CoverPage);
+            TestGame.Boot();
             var store = CocoRoot.GetInstance<CocoStoreControl>();
             Assert.False(store.IsPurchased(TallenorStoreID.NoAds));
 
