@@ -21,7 +21,6 @@ static class Scenes
         { "HairSalon", new[] { typeof(HairSalonSceneManager), typeof(HairSalonNewControl), typeof(HairSalonUIControl) } },
         { "Nail", new[] { typeof(NailSceneManager), typeof(NailUIControl) } },
         { "Spa", new[] { typeof(SpaSceneManager), typeof(SpaCategoryControl) } },
-        { "CoverShoot", new[] { typeof(Game.CoverShoot.CoverShootSceneControl) } },
         { "Kiss", new[] { typeof(KissSceneManager), typeof(PracticeUIButtonControl) } },
         { "Dance", new[] { typeof(DanceSceneManager), typeof(PracticeUIButtonControl) } },
         { "DateGame_Nightclub", Date(typeof(DateGameNightclubSceneManager)) },
@@ -42,7 +41,7 @@ static class Scenes
 
     public static void Load(string sceneName)
     {
-        if (MissionScenes.LoadMap(sceneName))
+        if (MissionScenes.LoadMap(sceneName) || CoverShootScene.Load(sceneName))
             return;
         if (SalonScenes.Load(sceneName))
         {
@@ -81,23 +80,12 @@ static class Scenes
         root.SetActive(true);
     }
 
-    // The objects a manager finds among its children rather than through a reference: the cover shoot's camera rig
-    // and its three photo slots (one per CoverPhotoID, each with its sparkle), the practice scenes' action buttons.
+    // The objects a manager finds among its children rather than through a reference: the practice scenes' action
+    // buttons.
     static void Parts(string sceneName, Transform root)
     {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-        if (sceneName == "CoverShoot")
-        {
-            Fill(Part<CoverShootCameraControl>("CameraRig", root), 3);
-            foreach (CoverPhotoID id in new[] { CoverPhotoID.CS_Cover_01, CoverPhotoID.CS_Cover_02, CoverPhotoID.CS_Cover_03 })
-            {
-                CoverShootPhotoView view = Part<CoverShootPhotoView>(id.ToString(), root);
-                typeof(CoverShootPhotoView).GetField("m_PhotoID", flags).SetValue(view, id);
-                Part<ParticleSystem>("Sparkle", view.transform);
-                Fill(view, 3);
-            }
-        }
-        else if (sceneName == "Kiss" || sceneName == "Dance")
+        if (sceneName == "Kiss" || sceneName == "Dance")
             foreach (ActionType action in Enum.GetValues(typeof(ActionType)))
                 if ((sceneName == "Kiss") == action.ToString().StartsWith("Kiss"))
                 {
@@ -107,7 +95,7 @@ static class Scenes
                 }
     }
 
-    static T Part<T>(string name, Transform parent) where T : Component
+    internal static T Part<T>(string name, Transform parent) where T : Component
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent, false);

@@ -8,68 +8,21 @@ using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
 using Object = UnityEngine.Object;
-using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
     /// <summary>Job 13: the cover shoot.</summary>
     public class CoverShootTests
     {
-        // The scene as the engine holds it: the manager, the camera rig, the three photo slots, the shot button
-        // and counter, the flash, the panel root, the judges' spot.
-        static void ComposeScene()
-        {
-            GameObject root = new GameObject("CoverShoot");
-            root.SetActive(false);
-            GameObject mainCamera = Node("Main Camera", root.transform);
-            mainCamera.tag = "MainCamera";
-            mainCamera.AddComponent<Camera>();
-            Canvas canvas = Node("Canvas", root.transform, true).AddComponent<Canvas>();
-            canvas.worldCamera = Node("UICamera", root.transform).AddComponent<Camera>();
-            Node("MissionParent", canvas.transform, true);
-
-            CoverShootSceneControl scene = root.AddComponent<CoverShootSceneControl>();
-            // The sticker step's next button: shown by the first sticker, it goes on to the upload.
-            scene.nextButton = Node("Next", canvas.transform, true);
-            scene.nextButton.AddComponent<CocoUINormalButton>().ButtonKey = "btnStickerNext";
-            scene.nextButton.SetActive(false);
-            Set(scene, "_panelBg", Node("PanelBg", canvas.transform, true).AddComponent<Image>());
-            Set(scene, "_uiParent", Node("Panels", canvas.transform, true).transform);
-            Set(scene, "m_Camera_White", (RectTransform)Node("Flash", canvas.transform, true).transform);
-            Set(scene, "m_CameraEffect", Node("CameraEffect", canvas.transform, true));
-            GameObject shot = Node("Shot", canvas.transform, true);
-            shot.AddComponent<CocoUINormalButton>().ButtonKey = "takePhoto";
-            Set(scene, "m_ShotButton", shot);
-            Set(scene, "_shotCounter", Node("Count", Node("Counter", canvas.transform, true).transform, true).AddComponent<Text>());
-            Set(scene, "_typeJudgesPos", Node("JudgesPos", root.transform).transform);
-            Set(scene, "_3DSceneObject", new[] { Node("Studio", root.transform) });
-
-            CoverShootCameraControl rig = Node("CameraRig", root.transform).AddComponent<CoverShootCameraControl>();
-            Set(rig, "_cameraParent", rig.transform);
-            Set(rig, "m_CameraPos", new Vector3[3]);
-            Set(rig, "m_CameraAngel", new Vector3[3]);
-            for (int i = 1; i <= 3; i++)
-            {
-                CoverShootPhotoView view = Node("Cover0" + i, canvas.transform, true).AddComponent<CoverShootPhotoView>();
-                Set(view, "m_PhotoID", (CoverPhotoID)System.Enum.Parse(typeof(CoverPhotoID), "CS_Cover_0" + i));
-                Set(view, "m_Selected", Node("Selected", view.transform, true));
-                Set(view, "m_Photo", Node("Photo", view.transform, true).AddComponent<Image>());
-                Node("Sparkle", view.transform).AddComponent<ParticleSystem>();
-            }
-            root.SetActive(true);
-        }
-
-        // Mission 4 of mission_config: a girl whose last task is the cover shoot; mission 7: a boy's.
+        // Mission 4 of mission_config: a girl whose last task is the cover shoot; mission 7: a boy's. The shoot is
+        // entered from the map, through the start's scene composition.
         static void Enter(int mission)
         {
-            TestGame.Boot(name =>
-            {
-                if (name == "CoverShoot")
-                    ComposeScene();
-            });
+            TestGame.Boot();
             GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.IsFirstTaskComplete = true;
             record.CreateMissionCount = mission;
+            TestGame.Enter(TallenorSceneID.Map);
             TestGame.Enter(TallenorSceneID.CoverShoot);
             EngineHost.Step(2);
         }
@@ -81,28 +34,36 @@ namespace Game.Tests
             EventHost.Click(button);
         }
 
-        // The three shots: each flashes, captures the camera to a file and flies into its slot.
+        // The three shots: each flashes, captures the camera to a file and flies into its slot; the counter shows
+        // the shots left on its badge, which goes before the last shot.
         static void TakeThreeShots()
         {
+            Text counter = GameObject.Find("ShotCounter").GetComponentInChildren<Text>();
+            Assert.Equal("3", counter.text);
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(CocoMainController.Instance.TouchEnable);
                 Click("Shot");
                 EngineHost.RunSeconds(2);
+                Assert.Equal(i < 2 ? (2 - i).ToString() : "1", counter.text);
             }
+            Assert.False(counter.transform.parent.gameObject.activeSelf);
+            Assert.True(Object.FindObjectOfType<CoverShootSceneControl>().gameObject.activeInHierarchy);
         }
 
         [Fact]
-        public void CoverShoot_ThreeShotsOneChosen_FilterStickerUploadPreview_ImageSaved()
+        public void CoverShoot_ThreeShotsOneChosen_FilterTwoStickersUploadPreview_ImageSaved_BackToTheMap()
         {
             Enter(4);
             Assert.NotNull(Object.FindObjectOfType<CSFansTypeControl>());
             TakeThreeShots();
             CoverShootData data = CoverShootData.Instance;
             Assert.Equal(3, data.PlayerPhotoDict.Count);
+            Assert.All(data.PlayerPhotoDict.Values, photo => Assert.True(photo != null));
             string[] shots = Object.FindObjectsOfType<CoverShootPhotoView>().Select(v => v.SavePath).ToArray();
+            Assert.Equal(3, shots.Length);
             Assert.All(shots, path => Assert.True(File.Exists(path)));
-            Assert.False(Object.FindObjectOfType<CoverShootSceneControl>().transform.Find("Canvas/Shot").gameObject.activeSelf);
+            Assert.Null(GameObject.Find("Shot"));
 
             EngineHost.RunSeconds(2);
             Click("Photo2");
@@ -116,19 +77,27 @@ namespace Game.Tests
             Click("FilterNext");
             EngineHost.Step(2);
             Assert.Equal(55, Object.FindObjectsOfType<ContestStickerItemView>().Length);
-            Assert.False(Object.FindObjectOfType<CoverShootSceneControl>().nextButton.activeSelf);
+            Assert.Null(GameObject.Find("Next"));
             Click("StickerItem_004");
-            Assert.Single(data.Stickers);
-            Assert.True(Object.FindObjectOfType<CoverShootSceneControl>().nextButton.activeSelf);
+            Click("StickerItem_002");
+            Assert.Equal(2, data.Stickers.Count);
             Assert.True(MissionController.GetInstance().GetCurMissionData().CheckTaskComplete(TallenorSceneID.CoverShoot));
 
+            // The saved image is the photo as the UI camera sees it, with its filter and stickers.
             EngineHost.RunSeconds(1);
             Click("Download");
             EngineHost.RunSeconds(1);
-            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Album", "contest_preview.png")));
+            Vector3[] corners = new Vector3[4];
+            ((RectTransform)Object.FindObjectOfType<ContestFilterStickerView>().transform.Find("Middle/Content/Photo")).GetWorldCorners(corners);
+            Vector3 size = CocoMainController.UICamera.WorldToScreenPoint(corners[2]) - CocoMainController.UICamera.WorldToScreenPoint(corners[0]);
+            Texture2D saved = new Texture2D(1, 1);
+            Assert.True(saved.LoadImage(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Album", "contest_preview.png"))));
+            Assert.True(saved.width > 0);
+            Assert.Equal(Mathf.RoundToInt(size.x), saved.width);
+            Assert.Equal(Mathf.RoundToInt(size.y), saved.height);
 
             Click("Next");
-            Assert.Single(data.PlayerStickerSaveInfos);
+            Assert.Equal(2, data.PlayerStickerSaveInfos.Count);
             Assert.NotNull(Object.FindObjectOfType<CSUpLoadingPanel>());
             EngineHost.RunSeconds(2.5f);
             CSPreviewPanel preview = Object.FindObjectOfType<CSPreviewPanel>();
@@ -136,7 +105,10 @@ namespace Game.Tests
             EngineHost.RunSeconds(2.5f);
             Assert.Equal("500", preview.transform.Find("Hearts").GetComponent<Text>().text);
 
-            TestGame.Enter(TallenorSceneID.Map);
+            // The preview's next ends the shoot: back to the map it was entered from, the session cleared.
+            EventHost.Click(preview.transform.Find("Next").gameObject);
+            CocoMainController controller = CocoMainController.Instance;
+            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Map && !controller.IsSwitchingScene, 600));
             Assert.Empty(data.PlayerPhotoDict);
             Assert.Empty(data.Stickers);
             Assert.All(shots, path => Assert.False(File.Exists(path)));
@@ -169,7 +141,7 @@ namespace Game.Tests
             EngineHost.Step(2);
             Click("StickerItem_003");
             Assert.Empty(CoverShootData.Instance.Stickers);
-            Assert.False(Object.FindObjectOfType<CoverShootSceneControl>().nextButton.activeSelf);
+            Assert.Null(GameObject.Find("Next"));
         }
     }
 }
