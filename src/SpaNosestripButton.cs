@@ -25,6 +25,14 @@ public class SpaNosestripButton : SpaDragButton
     protected override void OnCCDragEnd(PointerEventData eventData)
     {
         base.OnCCDragEnd(eventData);
+        Transform point = m_Icon != null ? m_Icon.transform : transform;
+        bool stick = isCanDrag && !m_OnFace && SpaData.CharacterControl.IsTouchFace(CCTool.GetUIToScreenPos(point.position));
+        if (stick)
+        {
+            // It stays where it was dropped, out of the tool stand that the drag's end puts away.
+            LeanTween.cancel(m_DragTrans.gameObject);
+            transform.SetParent(GetComponentInParent<SpaPlantControl>().transform.parent, true);
+        }
         if (OnDragEnd != null)
         {
             OnDragEnd();
@@ -35,8 +43,7 @@ public class SpaNosestripButton : SpaDragButton
         }
         if (!m_OnFace)
         {
-            Transform point = m_Icon != null ? m_Icon.transform : transform;
-            if (SpaData.CharacterControl.IsTouchFace(CCTool.GetUIToScreenPos(point.position)))
+            if (stick)
             {
                 m_OnFace = true;
                 if (OnMoveEnd != null)

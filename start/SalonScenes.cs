@@ -91,12 +91,15 @@ public static class SalonScenes
         Set(ui, "m_UICollider", Child(root, "UICollider"));
         Set(ui, "m_CategoryScroll", Scroll(root, "CategoryScroll"));
         Set(ui, "m_ItemScroll", Scroll(root, "ItemScroll"));
-        Set(ui, "m_CameraFar", Child(root, "CameraFar").transform);
-        Set(ui, "m_CameraNear", Child(root, "CameraNear").transform);
-        Set(ui, "m_CameraWork", Child(root, "CameraWork").transform);
+        // The camera's marks: near, where the scene puts the camera (NailSceneManager.initScene), before the hand
+        // (the role model's fingers, 3 cm apart in x at (0, 0.75, 0.78)), far and work on the same line, and one
+        // before each finger.
+        Set(ui, "m_CameraFar", Mark(root, "CameraFar", new Vector3(-0.005f, 0.75f, 0.1f)));
+        Set(ui, "m_CameraNear", Mark(root, "CameraNear", new Vector3(-0.005f, 0.75f, 0.33f)));
+        Set(ui, "m_CameraWork", Mark(root, "CameraWork", new Vector3(-0.005f, 0.75f, 0.43f)));
         Transform[] fingers = new Transform[5];
         for (int i = 0; i < fingers.Length; i++)
-            fingers[i] = Child(root, "CameraFinger" + (i + 1)).transform;
+            fingers[i] = Mark(root, "CameraFinger" + (i + 1), new Vector3(0.06f - 0.03f * i, 0.75f, 0.43f));
         Set(ui, "m_FingerNearTrans", fingers);
         Set(ui, "m_GuideManager", Child(root, "GuideManager").AddComponent<CCGuideManager>());
         Set(ui, "AbsPos", Child(root, "GuideStart").transform);
@@ -105,7 +108,8 @@ public static class SalonScenes
 
     static void Spa()
     {
-        MainCamera();
+        // Before the face (the role model's head), turned to it.
+        MainCamera().transform.SetPositionAndRotation(new Vector3(0f, 1.08f, 0.6f), Quaternion.Euler(0f, 180f, 0f));
         GameObject root = Root("Spa");
         SpaCharacterControl character = Child(root, "Character").AddComponent<SpaCharacterControl>();
         Transform[] tips = new Transform[5];
@@ -187,11 +191,19 @@ public static class SalonScenes
         return button;
     }
 
-    static void MainCamera()
+    static Camera MainCamera()
     {
         GameObject camera = new GameObject("Main Camera");
         camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        return camera.AddComponent<Camera>();
+    }
+
+    /// <summary>A mark the camera moves to (looking along z).</summary>
+    static Transform Mark(GameObject parent, string name, Vector3 position)
+    {
+        Transform mark = Child(parent, name).transform;
+        mark.localPosition = position;
+        return mark;
     }
 
     /// <summary>The scene's root, inactive while it is filled, as the loader wakes a scene's objects once they are all set.</summary>

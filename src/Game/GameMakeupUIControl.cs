@@ -293,6 +293,8 @@ namespace Game
                     }
                 }
             }
+            // Created after the items, as the nail list's, so it is the last child in the grid.
+            MakeupClearButton.CreateClearButton(ItemGridGroup.transform).SetData(category);
             if (category == TallenorMakeupCategory.Beards)
             {
                 itemIndexs = GetItemIndexs(TallenorMakeupCategory.BoyBeardColor);

@@ -58,6 +58,8 @@ namespace UnityEngine
                     if (req != null && GetComponent(req) == null) AddComponent(req);
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
+            // The loader gives a scene's unset serialized string as "", never null.
+            if (EngineHost.loadingScene) ObjectCopier.EmptyStrings(c);
             components.Add(c);
             if (live) EngineHost.ComponentAdded(c);
             return c;

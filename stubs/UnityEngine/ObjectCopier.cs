@@ -67,6 +67,14 @@ namespace UnityEngine
             }
             if (src is Component sc && dst is Component dc) dc.AfterClone(sc, map);
         }
+        // A script's serialized string fields left null become "", as the engine's serialization gives them.
+        internal static void EmptyStrings(Component c)
+        {
+            for (var t = c.GetType(); t != null && !IsEngineType(t) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(Fields))
+                    if (f.FieldType == typeof(string) && !NotSer(f) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(c) == null)
+                        f.SetValue(c, "");
+        }
         static readonly object Skip = new object();
         static object Elem(object x, Type el, Dictionary<Object, Object> map, int depth)
         {

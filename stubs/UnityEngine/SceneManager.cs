@@ -96,9 +96,10 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single) activeScene = scene;
             EngineHost.levelLoadTime = EngineHost.time;
             var prev = activeScene; activeScene = scene;
+            EngineHost.loadingScene = true;
             try { EngineHost.SceneLoader?.Invoke(name); }
             catch (Exception e) { EngineHost.Report(e); }
-            finally { activeScene = mode == LoadSceneMode.Single ? scene : prev; }
+            finally { activeScene = mode == LoadSceneMode.Single ? scene : prev; EngineHost.loadingScene = false; }
             sceneLoaded?.Invoke(scene, mode);
             if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
         }

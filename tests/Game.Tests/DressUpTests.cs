@@ -12,7 +12,7 @@ namespace Game.Tests
     {
         static CocoRoleEntity Enter()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             TestGame.Enter(TallenorSceneID.DressUp);
             EngineHost.RunSeconds(1);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole;

@@ -13,7 +13,7 @@ namespace Game.Tests
     {
         static CocoRoleEntity Enter()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             TestGame.Buy(TallenorStoreID.HairSalon);
             TestGame.Enter(TallenorSceneID.Hair);
             EngineHost.RunSeconds(1);

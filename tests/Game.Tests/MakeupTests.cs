@@ -40,13 +40,6 @@ namespace Game.Tests
         {
             EngineHost.SetResourcesPath(null);
         }
-
-        /// <summary>The salon scenes as the program loads them (with the task scene's star bar).</summary>
-        public static void LoadScene(string name)
-        {
-            if (SalonScenes.Load(name))
-                MissionScenes.AddStarBar();
-        }
     }
 
     // Job 9: the makeup scene (GameMakeupSceneManage, GameMakeupUIControl, MakeupCategoryButton, MakeupItemButton,
@@ -58,7 +51,7 @@ namespace Game.Tests
 
         static TestArt EnterWithArt()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             string dir = Path.Combine(Application.persistentDataPath, "..");
             TestArt art = new TestArt(dir, (EyeshadowTexture, Color.red), (EyeshadowMask, Color.white));
             TestGame.Enter(TallenorSceneID.Makeup);
@@ -104,6 +97,11 @@ namespace Game.Tests
                 TestGame.Enter(TallenorSceneID.Hair);
                 TestGame.Enter(TallenorSceneID.Makeup);
                 Assert.Equal(Color.red, EyeshadowLayer());
+
+                // The list's clear button takes the shown category's paint off.
+                EngineHost.RunSeconds(1);
+                EventHost.Click(Object.FindObjectOfType<MakeupClearButton>().gameObject);
+                Assert.Equal(0f, EyeshadowLayer().a);
             }
         }
 
@@ -118,7 +116,7 @@ namespace Game.Tests
         [Fact]
         public void BeardColourUnlockedByVideoIsKept()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
             record.IsFirstTaskComplete = true;
             record.CreateMissionCount = 2; // the second configured mission has a boy for its main role
@@ -141,7 +139,7 @@ namespace Game.Tests
         [Fact]
         public void RoleMadeFromSavedMakeupShowsItsPaint()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             using (new TestArt(Path.Combine(Application.persistentDataPath, ".."), (EyeshadowTexture, new Color(1f, 0f, 0f, 0.5f)),
                 (EyeshadowMask, Color.white), ("brush/brush", Color.white)))
             {

@@ -16,7 +16,7 @@ namespace Game.Tests
     {
         static CCNailControl Enter()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             TestGame.Enter(TallenorSceneID.NailSalon);
             EngineHost.RunSeconds(2);
             return CocoRoot.GetInstance<CocoRoleControl>().CurRole.GetComponentInChildren<CCNailControl>();
@@ -67,6 +67,44 @@ namespace Game.Tests
             EventHost.Click(GameObject.Find("Save"));
             string shot = Directory.GetFiles(Application.temporaryCachePath, "shot_*.png").Single();
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Album", Path.GetFileName(shot))));
+        }
+
+        /// <summary>The finger taps a finger of the hand where the camera sees it, and the camera moves to it.</summary>
+        static void TapFinger(CCNailControl nails, int finger)
+        {
+            Vector3 nail = nails.ColliderControl.GetColliderTag(NailCategory.Shape, finger).transform.position;
+            EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(nail));
+            EngineHost.SetMouseButton(0, true);
+            EngineHost.Step();
+            EngineHost.SetMouseButton(0, false);
+            EngineHost.RunSeconds(2);
+        }
+
+        static void TapStateButton()
+        {
+            EventHost.Click(GameObject.Find("StateButton"));
+            EngineHost.RunSeconds(2);
+        }
+
+        // The state button lets a tap pick a finger; a polish goes on that finger alone; the button takes the camera
+        // back to the hand, where another finger is picked for another polish.
+        [Fact]
+        public void TappedFingerTakesThePolish()
+        {
+            CCNailControl nails = Enter();
+            Tab("Polish");
+            TapStateButton();
+            TapFinger(nails, 2);
+            Assert.Equal(2, CocoRoot.GetInstance<GameRecordStateModel>().CurSelectFinger);
+            Click("Polish_003");
+
+            TapStateButton();
+            TapStateButton();
+            TapFinger(nails, 4);
+            Click("Polish_006");
+
+            Assert.Equal(new[] { (2, 3), (4, 6) }, nails.GetItems(NailCategory.Polish).Select(t => (t.index, t.texture_index)).OrderBy(t => t));
+            Assert.Empty(EngineHost.Exceptions);
         }
 
         static void VideoTab(string category)

@@ -16,30 +16,26 @@ namespace Game.Tests
 
         /// <summary>
         /// Enters the spa with art for the cleanser (green) and mask (half-clear blue) layers (the pimple brush
-        /// white, so the layers are filled), and the head model's mesh: a quad facing the camera, uv 0..1.
+        /// white, so the layers are filled).
         /// </summary>
         static TestArt Enter()
         {
-            TestGame.Boot(TestArt.LoadScene);
+            TestGame.Boot();
             TestArt art = new TestArt(Path.Combine(Application.persistentDataPath, ".."), (Spa + "girl_spa_cleanser", Color.green),
                 (Spa + "girl_spa_mask", new Color(0f, 0f, 1f, 0.5f)), (Spa + "girl_pimple_002", Color.white));
             TestGame.Buy(TallenorStoreID.Spa);
             TestGame.Enter(TallenorSceneID.Spa);
             EngineHost.RunSeconds(1);
-            SpaData.CharacterControl.HeadCollider.sharedMesh = new Mesh
-            {
-                vertices = new[] { new Vector3(-1, -1, 2), new Vector3(1, -1, 2), new Vector3(1, 1, 2), new Vector3(-1, 1, 2) },
-                uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) },
-                triangles = new[] { 0, 1, 2, 0, 2, 3 },
-            };
             return art;
         }
 
-        /// <summary>Where a point of the head's texture is on the screen.</summary>
+        /// <summary>Where a point of the head's texture is on the screen (the head's placeholder: a quad, uv 0..1 from its first corner).</summary>
         static Vector3 OnScreen(Vector2 uv)
         {
-            Transform head = SpaData.CharacterControl.HeadCollider.transform;
-            return Camera.main.WorldToScreenPoint(head.TransformPoint(new Vector3(uv.x * 2 - 1, uv.y * 2 - 1, 2)));
+            MeshCollider head = SpaData.CharacterControl.HeadCollider;
+            Vector3[] corners = head.sharedMesh.vertices;
+            Vector3 point = Vector3.Lerp(Vector3.Lerp(corners[0], corners[1], uv.x), Vector3.Lerp(corners[3], corners[2], uv.x), uv.y);
+            return Camera.main.WorldToScreenPoint(head.transform.TransformPoint(point));
         }
 
         /// <summary>The finger takes the nozzle and moves it over each spot the step still asks for, then lets go.</summary>
@@ -65,6 +61,19 @@ namespace Game.Tests
             return Object.FindObjectOfType<SpaCategoryControl>().m_SelectedButton.Category;
         }
 
+        /// <summary>The finger takes the tool of this name and drags it over the given points of the face (holding it on the last for the given seconds), then lets go.</summary>
+        static void Drag(string tool, Vector2[] spots, float hold = 0f)
+        {
+            EventHost.PointerDown(Object.FindObjectsOfType<SpaDragButton>().First(b => b.name == tool).gameObject, Vector2.zero);
+            foreach (Vector2 spot in spots)
+                EventHost.Move(OnScreen(spot));
+            EngineHost.RunSeconds(hold);
+            EventHost.PointerUp(null, OnScreen(spots[spots.Length - 1]));
+            EngineHost.RunSeconds(1);
+        }
+
+        // From the start each step's tool, used on the face, erases its layer and brings the next step, in turn to
+        // the perfume, which ends the spa.
         [Fact]
         public void StepsFollowInOrderEachErasingItsLayerAndGivingStars()
         {
@@ -86,43 +95,39 @@ namespace Game.Tests
                 Assert.Equal(SpaCategory.Pimple, Step());
                 Assert.Equal(0f, face.GetPixel(256, 256).a);
                 Assert.Equal(10, stars);
+
+                Drag("Pimple", SpaData.Instance.m_PimplePos);
+                Drag("PimpleSwab", SpaData.Instance.m_PimplePos);
+                Assert.Equal(SpaCategory.Nosestrip, Step());
+                Vector2[] nose = { new Vector2(0.5f, 0.5f) };
+                Drag("Strip", nose);
+                Drag("Strip", nose);
+                Assert.Equal(SpaCategory.Steam, Step());
+                Drag("Steamer", nose, 3f);
+                Assert.Equal(SpaCategory.Pouch, Step());
+                Drag("Pouch", SpaData.Instance.m_PouchData.m_Positions);
+                Assert.Equal(SpaCategory.Concealer, Step());
+                Drag("Concealer", SpaData.Instance.m_ConcealerData.m_Positions);
+                Assert.Equal(SpaCategory.Perfume, Step());
+                Drag("Perfume", nose);
+                Assert.Equal(SpaData.GetCategory(), SpaData.CharacterControl.finishList);
+                Assert.Equal(40, stars);
             }
         }
 
-        /// <summary>The finger takes the step's tool and rubs it over the given points of the face, then lets go.</summary>
-        static void Rub(SpaCategory step, params Vector2[] spots)
-        {
-            EventHost.Click(Object.FindObjectsOfType<SpaCategoryButton>().First(b => b.Category == step).gameObject);
-            EngineHost.RunSeconds(1);
-            SpaDragButton tool = Object.FindObjectsOfType<SpaDragButton>().First(b => b.name == step.ToString());
-            EventHost.PointerDown(tool.gameObject, Vector2.zero);
-            foreach (Vector2 spot in spots)
-                EventHost.Move(OnScreen(spot));
-            EventHost.PointerUp(null, OnScreen(spots[spots.Length - 1]));
-            EngineHost.RunSeconds(1);
-        }
-
-        // The concealer's step ends once its last spot is rubbed, not before; the perfume, the last step, ends on
-        // its first touch of the face.
+        // The concealer's step ends once its last spot is rubbed, not before.
         [Fact]
-        public void ToolStepsEndWhenTheirSpotsAreDoneAndPerfumeEndsTheSpa()
+        public void ConcealerStepEndsWhenItsLastSpotIsDone()
         {
             using (Enter())
             {
-                int stars = 0;
-                CocoRoot.GetInstance<GenerateStarSingal>().AddListener((count, rate, pos) => stars += count);
+                EventHost.Click(Object.FindObjectsOfType<SpaCategoryButton>().First(b => b.Category == SpaCategory.Concealer).gameObject);
+                EngineHost.RunSeconds(1);
                 Vector2[] spots = SpaData.Instance.m_ConcealerData.m_Positions;
-
-                Rub(SpaCategory.Concealer, spots.Take(3).ToArray());
+                Drag("Concealer", spots.Take(3).ToArray());
                 Assert.Equal(SpaCategory.Concealer, Step());
-                Rub(SpaCategory.Concealer, spots.Skip(3).ToArray());
+                Drag("Concealer", spots.Skip(3).ToArray());
                 Assert.Equal(SpaCategory.Perfume, Step());
-                Assert.Equal(5, stars);
-
-                Rub(SpaCategory.Perfume, new Vector2(0.5f, 0.5f));
-                Assert.Equal(SpaCategory.Perfume, Step());
-                Assert.Equal(10, stars);
-                Assert.Equal(new[] { SpaCategory.Concealer, SpaCategory.Perfume }, SpaData.CharacterControl.finishList);
             }
         }
     }
