@@ -50,6 +50,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCloseXClosesADialogThatAllowsItAndTheButtonClosesOne()
+        {
+            TestGame.Boot();
+            CocoStoryDialogManager manager = CocoStoryDialogManager.Instance;
+            // The map intro's dialog as GameMapIntroManager shows it: no timer, no mask, its X tapped.
+            CocoStoryDialogDataModel intro = CocoStoryDialogDB.IntroDJData("txt_story_2_3_cupid", new[] { "txt_story_2_3_cupid" });
+            intro.autoClose = intro.hasMask = intro.canClickMaskClose = false;
+            int closed = 0;
+            manager.StartCoroutine(manager.ShowDialog(intro, null, () => closed++));
+            EngineHost.RunSeconds(1);
+            EventHost.Click(Shown().transform.Find("Close").gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.Equal(1, closed);
+
+            // Settings that keep the X away (scaled to nothing, out of a finger's reach); the dialog's button closes it.
+            CocoStoryDialogDataModel asked = CocoStoryDialogDB.IntroDJData("StoryDialogDJLeft_Button", new[] { "a" });
+            asked.autoClose = asked.canClickDialogClose = false;
+            asked.buttonEnable = true;
+            bool buttonClosed = false;
+            manager.StartCoroutine(manager.ShowDialog(asked, () => buttonClosed = true, () => closed++));
+            EngineHost.RunSeconds(1);
+            CocoStoryDialogItemControl item = Shown();
+            Assert.Equal(Vector3.zero, item.transform.Find("Close").localScale);
+            EventHost.Click(item.transform.Find("Button").gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.True(buttonClosed);
+            Assert.Equal(2, closed);
+        }
+
+        [Fact]
         public void DialogsCloseByTimerBackButtonOrTheCloseAllSignal()
         {
             TestGame.Boot();

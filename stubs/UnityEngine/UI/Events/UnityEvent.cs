@@ -9,14 +9,17 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
-    /// <summary>Runtime listeners, called in the order they were added; a listener removed during Invoke still runs this time.</summary>
+    /// <summary>Runtime listeners, called in the order they were added; a listener removed during Invoke still runs this time.
+    /// A prefab's calls (m_PersistentCalls: a target and its public method without arguments) run first, in UnityEvent.Invoke.</summary>
     public abstract class UnityEventBase
     {
         protected readonly List<Delegate> m_Listeners = new List<Delegate>();
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         protected void Add(Delegate d) { if (d != null) m_Listeners.Add(d); }
         protected void Remove(Delegate d) { int i = m_Listeners.LastIndexOf(d); if (i >= 0) m_Listeners.RemoveAt(i); }
         public void RemoveAllListeners() { m_Listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
+        protected void InvokePersistent() { foreach (var call in m_PersistentCalls.ToArray()) call.Invoke(); }
         protected Delegate[] Snapshot() { return m_Listeners.ToArray(); }
     }
 
@@ -25,7 +28,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { Add(call); }
         public void RemoveListener(UnityAction call) { Remove(call); }
-        public void Invoke() { foreach (UnityAction a in Snapshot()) a(); }
+        public void Invoke() { InvokePersistent(); foreach (UnityAction a in Snapshot()) a(); }
     }
 
     [Serializable]
