@@ -62,6 +62,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NextIntoALockedSceneShowsItsLockPopupWhichTheUnpaidPlayerClosesToLeave()
+        {
+            CocoMainController controller = TestGame.Boot();
+            var record = CocoRoot.GetInstance<GameRecordStateModel>();
+            record.IsFirstTaskComplete = true;
+            record.CreateMissionCount = 3; // the guided mission 3: nail salon (done), dress-up, kiss (a bought scene)
+            var missions = Singleton<MissionController>.GetInstance();
+            missions.HandleCreateMission();
+            missions.HandleTaskComplete(TallenorSceneID.NailSalon);
+            TestGame.Enter(TallenorSceneID.DressUp);
+            EngineHost.RunSeconds(1);
+            var role = CocoRoot.GetInstance<CocoRoleControl>().CurRole;
+            foreach (var item in Object.FindObjectsOfType<CocoDressupItemButton>().Where(b => !role.Dress.ItemIsDressed(b.DressItemId)).Take(3))
+                EventHost.Click(item.gameObject);
+            foreach (var star in Object.FindObjectsOfType<GameGoldMoveView>())
+                EventHost.Click(star.gameObject);
+            Assert.True(EngineHost.RunUntil(() => missions.GetCurMissionData().CheckTaskComplete(TallenorSceneID.DressUp), 300));
+            EngineHost.RunSeconds(1);
+            EventHost.Click(Object.FindObjectOfType<GameDressupSceneManage>().nextButton);
+            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Kiss && !controller.IsSwitchingScene, 600));
+            EngineHost.Step(2);
+
+            AppModalHandle lockPopup = Popups().Open.Last();
+            Assert.Equal("SceneLockPopup", lockPopup.PrefabPath);
+            EventHost.Click(lockPopup.Popup.transform.Find("Buy").gameObject);
+            EngineHost.Step(2);
+            AppModalHandle miniStore = Popups().Open.Last();
+            var kiss = miniStore.Popup.GetComponentsInChildren<GameStoreItemButton>().Single(i => i.StoreID == TallenorStoreID.Kiss);
+            EventHost.Click(kiss.gameObject); // billing answers unpaid
+            CocoRoot.GetInstance<BackButtonService>().PressBackButton();
+            EngineHost.Step(2);
+            Assert.False(miniStore.IsOpen);
+            Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
+
+            EventHost.Click(lockPopup.Popup.transform.Find("Close").gameObject);
+            Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Map && !controller.IsSwitchingScene, 600));
+            Assert.False(lockPopup.IsOpen);
+            Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
+        }
+
+        [Fact]
         public void SpaOffersTheFullVersionWhichUnlocksEveryScene()
         {
             CocoMainController controller = TestGame.Boot(CoverPage);
