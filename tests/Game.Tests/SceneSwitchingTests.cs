@@ -15,17 +15,10 @@ namespace Game.Tests
             return CocoRoot.injectionBinder.GetBinding<T>() != null;
         }
 
-        // The title scene holds its manager.
-        static void CoverPageHoldsItsManager(string scene)
-        {
-            if (scene == "CoverPage")
-                new GameObject("SceneManager").AddComponent<GameCoverSceneManage>();
-        }
-
         [Fact]
         public void EnteringASceneEndsTheOldOneAndSwapsTheModules()
         {
-            CocoMainController controller = TestGame.Boot(CoverPageHoldsItsManager);
+            CocoMainController controller = TestGame.Boot();
             MonoBehaviour cover = controller.CurrentScene;
             Assert.IsType<GameCoverSceneManage>(cover);
 
