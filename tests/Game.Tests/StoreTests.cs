@@ -10,21 +10,15 @@ namespace Game.Tests
     // Job 21: stores and scene locks. The billing stand-in answers unpaid; only the test's own call buys.
     public class StoreTests
     {
-        static GameSceneButton s_Kiss, s_Spa;
-        static CocoUINormalButton s_MapStore;
-
-        // The title scene with its scene buttons (a scene button names its scene by its key).
-        static void CoverPage(string scene)
+        // The shown go button of the map's mission popup row whose task is in the scene (the game keys it by the
+        // scene); the row shows its lock while the scene is locked.
+        static GameSceneButton GoButton(MissionPopup popup, TallenorSceneID scene)
         {
-            if (scene != "CoverPage")
-                return;
-            new GameObject("GameCoverSceneManage").AddComponent<GameCoverSceneManage>();
-            s_Kiss = new GameObject("KissButton").AddComponent<GameSceneButton>();
-            s_Kiss.ButtonKey = "Kiss";
-            s_Spa = new GameObject("SpaButton").AddComponent<GameSceneButton>();
-            s_Spa.ButtonKey = "Spa";
-            s_MapStore = new GameObject("MapStore").AddComponent<CocoUINormalButton>();
-            s_MapStore.ButtonKey = "MapStore";
+            TaskUI row = ((TaskUI[])MapScene.Get(popup, "m_tasks")).Single(t => ((GameSceneButton)MapScene.Get(t, "m_goButton")).ButtonKey == scene.ToString());
+            Assert.Equal(MissionFactory.CheckIsLockedScene(scene), ((GameObject)MapScene.Get(row, "m_lock")).activeSelf);
+            var go = (GameSceneButton)MapScene.Get(row, "m_goButton");
+            Assert.True(go.gameObject.activeInHierarchy);
+            return go;
         }
 
         static ModalityManager Popups()
@@ -35,14 +29,13 @@ namespace Game.Tests
         [Fact]
         public void ALockedSceneOpensItsMiniStoreAndOpensOnceBought()
         {
-            CocoMainController controller = TestGame.Boot(CoverPage);
-            EngineHost.Step(2);
-            Popups().Open.ToList().ForEach(h => h.Close());
-            EngineHost.Step(2);
+            MapTests.EnterMap(1, created: 3); // the guided mission 3: nail salon, dress-up, kiss (a bought scene)
+            CocoMainController controller = CocoMainController.Instance;
+            GameSceneButton kiss = GoButton(MapTests.OpenMissionPopup(), TallenorSceneID.Kiss);
 
-            EventHost.Click(s_Kiss.gameObject);
+            EventHost.Click(kiss.gameObject);
             EngineHost.Step(2);
-            Assert.Equal(TallenorSceneID.CoverPage, controller.CurrentSceneID);
+            Assert.Equal(TallenorSceneID.Map, controller.CurrentSceneID);
             AppModalHandle miniStore = Assert.Single(Popups().Open);
             Assert.Equal("MiniStore", miniStore.PrefabPath);
             var items = miniStore.Popup.GetComponentsInChildren<GameStoreItemButton>();
@@ -54,8 +47,8 @@ namespace Game.Tests
             miniStore.Close();
             EngineHost.Step(2);
 
-            BillingService.MarkPurchasedForTest("Kiss");
-            EventHost.Click(s_Kiss.gameObject);
+            TestGame.Buy(TallenorStoreID.Kiss);
+            EventHost.Click(kiss.gameObject);
             Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Kiss && !controller.IsSwitchingScene, 600));
             EngineHost.Step(2);
             Assert.Empty(Popups().Open);
@@ -105,21 +98,18 @@ namespace Game.Tests
         [Fact]
         public void SpaOffersTheFullVersionWhichUnlocksEveryScene()
         {
-            CocoMainController controller = TestGame.Boot(CoverPage);
-            EngineHost.Step(2);
-            Popups().Open.ToList().ForEach(h => h.Close());
-            EngineHost.Step(2);
+            MapTests.EnterMap(1, created: 6); // the guided mission 6: spa, makeup, dance
+            CocoMainController controller = CocoMainController.Instance;
             Assert.True(new[] { TallenorSceneID.Kiss, TallenorSceneID.Spa, TallenorSceneID.Hair }.All(MissionFactory.CheckIsLockedScene));
             Assert.False(MissionFactory.CheckIsLockedScene(TallenorSceneID.Makeup));
+            GameSceneButton spa = GoButton(MapTests.OpenMissionPopup(), TallenorSceneID.Spa);
 
-            EventHost.Click(s_Spa.gameObject);
+            EventHost.Click(spa.gameObject);
             EngineHost.Step(2);
-            Assert.Equal("MainStore", Assert.Single(Popups().Open).PrefabPath);
-            Popups().Open.Single().Close();
-            EngineHost.Step(2);
-            EventHost.Click(s_MapStore.gameObject); // the title screen's store button
-            EngineHost.Step(2);
+            Assert.Equal(TallenorSceneID.Map, controller.CurrentSceneID);
             AppModalHandle mainStore = Assert.Single(Popups().Open);
+            Assert.Equal("MainStore", mainStore.PrefabPath);
+            Assert.Equal(TallenorStoreID.FullVersion, controller.MainStoreFocusID);
             EventHost.Click(mainStore.Popup.GetComponentInChildren<GameNoAdsButton>().gameObject);
             EngineHost.Step(2);
             Assert.False(CocoRoot.GetInstance<CocoStoreControl>().IsPurchased(TallenorStoreID.NoAds)); // billing answers unpaid
@@ -127,14 +117,14 @@ namespace Game.Tests
             EngineHost.Step(2);
 
             // The full version unlocks every scene, for the scene button and for the lock a scene shows on loading.
-            BillingService.MarkPurchasedForTest("FullVersion");
+            TestGame.Buy(TallenorStoreID.FullVersion);
             var global = CocoRoot.GetInstance<GameGlobalData>();
             foreach (TallenorSceneID scene in new[] { TallenorSceneID.Kiss, TallenorSceneID.Spa, TallenorSceneID.Hair })
             {
                 Assert.False(MissionFactory.CheckIsLockedScene(scene));
                 Assert.False(global.IsSceneLock(scene));
             }
-            EventHost.Click(s_Spa.gameObject);
+            EventHost.Click(spa.gameObject);
             Assert.True(EngineHost.RunUntil(() => controller.CurrentSceneID == TallenorSceneID.Spa && !controller.IsSwitchingScene, 600));
         }
     }
