@@ -1068,8 +1068,9 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 		base.OnPopupClose(key);
 		switch(key)
 		{
-			// Closing the special offer moves on to the next scene.
+			// Closing the special offer or the promotion moves on to the next scene.
 			case "SpecialOffer":
+			case "Promotion_popup":
 				EnterNextScene();
 				break;
 		}

@@ -24,25 +24,11 @@ static class Scenes
         { "CoverShoot", new[] { typeof(Game.CoverShoot.CoverShootSceneControl) } },
         { "Kiss", new[] { typeof(KissSceneManager), typeof(PracticeUIButtonControl) } },
         { "Dance", new[] { typeof(DanceSceneManager), typeof(PracticeUIButtonControl) } },
-        { "DateGame_Nightclub", Date(typeof(DateGameNightclubSceneManager)) },
-        { "DateGame_Park", Date(typeof(DateGameParkSceneManager)) },
-        { "DateGame_Home", Date(typeof(DateGameHomeSceneManager)) },
-        { "DateGame_Cinema", Date(typeof(DateGameCinemaSceneManager)) },
-        { "DateGame_Restaurant", Date(typeof(DateGameRestaurantSceneManager)) },
-        { "DateGame_Story", Date(typeof(DateGameStorySceneManager)) },
-        { "DateGame_GYM", Date(typeof(DateGameGYMSceneManager)) },
-        { "DateGame_Shopping", Date(typeof(DateGameShoppingSceneManager)) },
     };
-
-    // A date scene's manager object holds the couple, the watchers' server, the time bar and the progress bar.
-    static Type[] Date(Type manager)
-    {
-        return new[] { manager, typeof(DateGameKissRoleCtrl), typeof(DateGameObserversServer), typeof(DateGameTimeBar), typeof(DateGameProcressBar) };
-    }
 
     public static void Load(string sceneName)
     {
-        if (MissionScenes.LoadMap(sceneName))
+        if (MissionScenes.LoadMap(sceneName) || DateScenes.Load(sceneName))
             return;
         if (SalonScenes.Load(sceneName))
         {
@@ -57,15 +43,6 @@ static class Scenes
         // Composed inactive, so every reference is set before the first Awake, as the loader does.
         GameObject root = new GameObject(components[0].Name);
         root.SetActive(false);
-        // A date scene's UI: a canvas drawn by its UI camera, under the manager.
-        if (typeof(DateGameSceneManagerBase).IsAssignableFrom(components[0]))
-        {
-            GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
-            canvas.transform.SetParent(root.transform, false);
-            GameObject uiCamera = new GameObject("UICamera");
-            uiCamera.transform.SetParent(root.transform, false);
-            canvas.AddComponent<Canvas>().worldCamera = uiCamera.AddComponent<Camera>();
-        }
         foreach (Type type in components)
             if (root.GetComponent(type) == null)
                 root.AddComponent(type);

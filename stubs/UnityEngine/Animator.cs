@@ -27,7 +27,7 @@ namespace UnityEngine
         public bool loop => m_loop;
     }
 
-    // An animator controller asset. A placeholder has no states; the host may describe states (length, loop, behaviours) as the asset would hold them.
+    // An animator controller asset: read from <path>.controller.json where it ships (Read), else a placeholder with no states; the host may describe states (length, loop, behaviours) as the asset would hold them.
     public class RuntimeAnimatorController : Object
     {
         internal sealed class State { public string name; public float length = 1; public bool loop; public AnimationClip clip; public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>(); }
@@ -41,6 +41,18 @@ namespace UnityEngine
         /// <summary>One clip per described state, named after it, with its length.</summary>
         public AnimationClip[] animationClips => states.Values.Select(s => s.clip ??= new AnimationClip { name = s.name, length = s.length }).ToArray();
         internal State Get(string n) { if (!states.TryGetValue(n, out var s)) states[n] = s = new State { name = n }; return s; }
+        /// <summary>An asset shipped as Resources/&lt;path&gt;.controller.json: {"states": [{"name": "...", "behaviours": ["ClassName", ...]}]}.</summary>
+        internal static RuntimeAnimatorController Read(string json)
+        {
+            var c = new RuntimeAnimatorController();
+            using var doc = System.Text.Json.JsonDocument.Parse(json, new System.Text.Json.JsonDocumentOptions { CommentHandling = System.Text.Json.JsonCommentHandling.Skip });
+            foreach (var s in doc.RootElement.GetProperty("states").EnumerateArray())
+            {
+                var st = c.Get(s.GetProperty("name").GetString());
+                if (s.TryGetProperty("behaviours", out var bs)) foreach (var b in bs.EnumerateArray()) st.behaviours.Add((StateMachineBehaviour)ScriptableObject.CreateInstance(b.GetString()));
+            }
+            return c;
+        }
         internal State Find(int hash) => states.Values.FirstOrDefault(s => Animator.StringToHash(s.name) == hash || Animator.StringToHash("Base Layer." + s.name) == hash);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources and TextAsset (stubs/UnityEngine): text is a real file under the Resources folder; art is a blank placeholder; a prefab is read from <path>.prefab.json.
+// Stand-in for the Unity engine's Resources and TextAsset (stubs/UnityEngine): text is a real file under the Resources folder; art is a blank placeholder; a prefab is read from <path>.prefab.json, an animator controller from <path>.controller.json.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +42,7 @@ namespace UnityEngine
             var full = Path.Combine(Root, path);
             var prefab = full + ".prefab.json";
             if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(prefab)) return PrefabReader.Read(File.ReadAllText(prefab), path);
+            if (type == typeof(RuntimeAnimatorController) && File.Exists(full + ".controller.json")) return RuntimeAnimatorController.Read(File.ReadAllText(full + ".controller.json"));
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
                 var file = textExt.Select(e => full + e).FirstOrDefault(File.Exists);

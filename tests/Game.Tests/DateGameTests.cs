@@ -7,91 +7,28 @@ using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
 using Object = UnityEngine.Object;
-using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
     /// <summary>Jobs 16 (date level in the eight date scenes) and 17 (love potion).</summary>
     public class DateGameTests
     {
-        static readonly (Type manager, TallenorSceneID id, string scene)[] Scenes =
+        // The eight date scenes, in the order of the first eight guided missions.
+        static readonly TallenorSceneID[] Dates =
         {
-            (typeof(DateGameParkSceneManager), TallenorSceneID.DateGame_Park, "DateGame_Park"),
-            (typeof(DateGameRestaurantSceneManager), TallenorSceneID.DateGame_Restaurant, "DateGame_Restaurant"),
-            (typeof(DateGameCinemaSceneManager), TallenorSceneID.DateGame_Cinema, "DateGame_Cinema"),
-            (typeof(DateGameNightclubSceneManager), TallenorSceneID.DateGame_Nightclub, "DateGame_Nightclub"),
-            (typeof(DateGameGYMSceneManager), TallenorSceneID.DateGame_GYM, "DateGame_GYM"),
-            (typeof(DateGameHomeSceneManager), TallenorSceneID.DateGame_Home, "DateGame_Home"),
-            (typeof(DateGameShoppingSceneManager), TallenorSceneID.DateGame_Shopping, "DateGame_Shopping"),
-            (typeof(DateGameStorySceneManager), TallenorSceneID.DateGame_School, "DateGame_Story"),
+            TallenorSceneID.DateGame_Park, TallenorSceneID.DateGame_Restaurant, TallenorSceneID.DateGame_Cinema, TallenorSceneID.DateGame_Nightclub,
+            TallenorSceneID.DateGame_GYM, TallenorSceneID.DateGame_Home, TallenorSceneID.DateGame_Shopping, TallenorSceneID.DateGame_School,
         };
 
-        // The scene as the engine holds it: the manager (with the time bar, observer server and couple
-        // control it requires), cameras, the canvas with the bar, the warning HUD and the popup root.
-        static void ComposeScene(Type manager, TallenorSceneID id)
+        static GameRecordStateModel Record { get { return CocoRoot.GetInstance<GameRecordStateModel>(); } }
+
+        // Boots (the date scenes load as the start composes them); the save is past the tutorials, and the next
+        // guided mission is mission `missionCount` of mission_config.
+        static GameRecordStateModel Boot(int missionCount = 9)
         {
-            GameObject root = new GameObject(id.ToString());
-            root.SetActive(false);
-            GameObject mainCamera = Node("Main Camera", root.transform);
-            mainCamera.tag = "MainCamera";
-            mainCamera.AddComponent<Camera>();
-            Camera uiCamera = Node("UICamera", root.transform).AddComponent<Camera>();
-            Canvas canvas = Node("Canvas", root.transform, true).AddComponent<Canvas>();
-            canvas.renderMode = RenderMode.ScreenSpaceCamera;
-            canvas.worldCamera = uiCamera;
-            Node("MissionParent", canvas.transform, true);
-
-            DateGameProcressBar bar = Node("ProcressBar", canvas.transform, true).AddComponent<DateGameProcressBar>();
-            Set(bar, "m_BarImage", Node("Fill", bar.transform, true).AddComponent<Image>());
-            Set(bar, "m_HeadTrans", Node("Head", bar.transform, true).transform);
-            Set(bar, "m_RootTrans", bar.transform);
-            Set(bar, "m_ProgressLight", Node("Light", bar.transform, true));
-            Set(bar, "m_HeadLight", Node("HeadLight", bar.transform, true));
-
-            DateGameWarningManager warnings = Node("Warnings", canvas.transform, true).AddComponent<DateGameWarningManager>();
-            Set(warnings, "waringParentTransform", warnings.transform);
-            Set(warnings, "UICanvas", canvas);
-            Set(warnings, "m_LeftWarning", Node("LeftWarning", warnings.transform, true));
-
-            DateGameSceneManagerBase scene = (DateGameSceneManagerBase)root.AddComponent(manager);
-            Set(scene, "ObserverParent", Node("Observers", root.transform).transform);
-            Set(scene, "m_ResultPopup", Node("ResultPopup", canvas.transform, true).transform);
-            Set(scene, "m_LocalSceneID", id);
-            scene.m_CupidCamera = Node("CupidCamera", root.transform).AddComponent<Camera>();
-
-            DateGameTimeBar time = root.GetComponent<DateGameTimeBar>();
-            time.m_Root = Node("TimeBar", canvas.transform, true).transform;
-            time.m_Center = Node("Center", canvas.transform, true).transform;
-            time.m_TimeBarImage = Node("Clock", time.m_Root, true).AddComponent<Image>();
-            time.m_CountDown = Node("Count", time.m_Root, true).AddComponent<Text>();
-            root.SetActive(true);
-        }
-
-        // The standing flirt controllers hold the boy's phone pose behaviour, as the assets do.
-        static void DescribeFlirtControllers()
-        {
-            DateGameAnimDate paths = Singleton<DateGameAnimDate>.GetInstance();
-            foreach (var field in typeof(DateGameAnimDate).GetFields())
-            {
-                string path = field.GetValue(paths) as string;
-                if (path != null && !path.EndsWith("seat_anim"))
-                    Resources.Load<RuntimeAnimatorController>(path).AddStateBehaviour("pose_002", ScriptableObject.CreateInstance<BoyPlayPose02>());
-            }
-        }
-
-        // Boots with the date scenes composed as they load; the save is past the tutorials unless told
-        // otherwise, and the next guided mission is mission `missionCount` of mission_config.
-        static GameRecordStateModel Boot(int missionCount = 9, bool tutorialsDone = true)
-        {
-            TestGame.Boot(name =>
-            {
-                foreach (var s in Scenes)
-                    if (s.scene == name)
-                        ComposeScene(s.manager, s.id);
-            });
-            DescribeFlirtControllers();
-            GameRecordStateModel record = CocoRoot.GetInstance<GameRecordStateModel>();
-            record.IsFirstTaskComplete = record.IsSecondTaskComplete = record.IsThirdTaskComplete = record.IsFourthTaskComplete = tutorialsDone;
+            TestGame.Boot();
+            GameRecordStateModel record = Record;
+            record.IsFirstTaskComplete = record.IsSecondTaskComplete = record.IsThirdTaskComplete = record.IsFourthTaskComplete = true;
             record.CreateMissionCount = missionCount;
             return record;
         }
@@ -126,52 +63,139 @@ namespace Game.Tests
             return CocoRoot.GetInstance<CocoRoleControl>().GetOrCreateMainRole(main.roleID.ToString(), main.name).GetComponentInChildren<Animator>();
         }
 
-        [Fact]
-        public void DateLevel_HoldingWhileNobodyLooksFillsTheBar_WinPopupRecordsTheDate()
+        // The date of the current mission (made when there is none, as a balloon makes it), entered as the mission
+        // popup's Date button enters it.
+        static void EnterMissionDate()
         {
-            GameRecordStateModel record = Boot();
-            int finished = record.DateGameFinishedTimes;
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            Play(Popup());
-            Animator couple = MainRoleAnimator();
+            TestGame.Enter(Singleton<MissionController>.GetInstance().GetCurMissionDataWithoutNull().DateSceneID);
+        }
 
-            bool warningSeen = false;
-            bool won = EngineHost.RunUntil(() =>
+        // What a player does from the date's start to its win or lose popup: the third tutorial's dialog tapped away,
+        // the potion popup's Play (with the potion of the fourth tutorial), then the flirt held while no watcher looks
+        // (or through a look when caught).
+        static CocoGenericPopupBase PlayDate(bool caught = false)
+        {
+            GameRecordStateModel record = Record;
+            if (record.IsSecondTaskComplete && !record.IsThirdTaskComplete)
             {
-                warningSeen |= GameObject.Find("Warning") != null;
-                bool nobodyLooks = Object.FindObjectsOfType<DateGameObserverBase>().All(o => o.State == DateGameObserverState.Idle);
-                EngineHost.SetMouseButton(0, nobodyLooks);
-                return Object.FindObjectOfType<DateGameWinPopup>() != null;
-            }, 60 * 90);
+                Assert.True(EngineHost.RunUntil(() => CocoStoryDialogManager.Instance.isUseMask, 300));
+                EngineHost.RunSeconds(1);
+                EventHost.Click(CocoStoryDialogManager.Instance.transform.Find("Canvas/Mask").gameObject);
+            }
+            else if (record.IsThirdTaskComplete)
+            {
+                DateGamePowerPotionPopup popup = Popup();
+                if (!record.IsFourthTaskComplete)
+                {
+                    EngineHost.RunSeconds(1);
+                    EventHost.Click(Part(popup, "Potion"));
+                }
+                Play(popup);
+            }
+            CocoGenericPopupBase result = null;
+            Assert.True(EngineHost.RunUntil(() =>
+            {
+                EngineHost.SetMouseButton(0, caught || Object.FindObjectsOfType<DateGameObserverBase>().All(o => o.State == DateGameObserverState.Idle));
+                return (result = (CocoGenericPopupBase)Object.FindObjectOfType<DateGameWinPopup>() ?? Object.FindObjectOfType<DateGameLosePopup>()) != null;
+            }, 60 * 120));
             EngineHost.SetMouseButton(0, false);
-
-            Assert.True(won);
-            Assert.True(warningSeen);
-            Assert.True(Bar.finish);
-            Assert.True(EngineHost.RunUntil(() => record.DateGameFinishedTimes == finished + 1, 120));
-            Assert.True(couple.GetBool("kiss"));
-
-            GameObject next = Object.FindObjectOfType<DateGameWinPopup>().transform.Find("Panel/Continue").gameObject;
-            Assert.True(EngineHost.RunUntil(() => next.activeInHierarchy, 600));
-            EventHost.Click(next);
-            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map, 600));
+            return result;
         }
 
         [Fact]
-        public void DateLevel_GivingUpAfterALoss_FailsTheMissionAndMovesOn()
+        public void Dates_AFreshPlayerPlaysSixInARow_EachEndsInItsPopupAndMovesOnAfterThePromotion()
         {
-            GameRecordStateModel record = Boot();
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            Play(Popup());
-            EngineHost.SetMouseButton(0, true);
-            DateGameLosePopup lose = null;
-            Assert.True(EngineHost.RunUntil(() => (lose = Object.FindObjectOfType<DateGameLosePopup>()) != null, 60 * 60));
-            EngineHost.SetMouseButton(0, false);
-            EngineHost.RunSeconds(1);
-            EventHost.Click(lose.transform.Find("Panel/Close").gameObject);
-            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map, 600));
+            TestGame.Boot();
+            GameRecordStateModel record = Record;
+            var popups = (TabTale.ModalityManager)CocoRoot.GetInstance<TabTale.IModalityManager>();
+            for (int date = 1; date <= 6; date++)
+            {
+                bool caught = date == 5;
+                EnterMissionDate();
+                TallenorSceneID scene = CocoMainController.Instance.CurrentSceneID;
+                Assert.Equal(date == 6 ? TallenorSceneID.DateGame_GYM : Dates[date - 1], scene);
+                if (date == 1)
+                    Assert.Empty(Object.FindObjectsOfType<DateGameObserverBase>());
+                // In a standing date the boy's phone pose is hooked up (Nightclub: the second role; GYM: the main).
+                if (date >= 4)
+                    Assert.Contains(Object.FindObjectsOfType<Animator>(), a => a.GetBehaviour<BoyPlayPose02>()?.open == true);
+                int finished = record.DateGameFinishedTimes, timeCount = record.CurTimeCount;
+
+                CocoGenericPopupBase result = PlayDate(caught);
+                GameObject next;
+                if (caught)
+                {
+                    Assert.IsType<DateGameLosePopup>(result);
+                    EngineHost.RunSeconds(1);
+                    next = result.transform.Find("Panel/Close").gameObject;
+                }
+                else
+                {
+                    Assert.IsType<DateGameWinPopup>(result);
+                    next = result.transform.Find("Panel/Continue").gameObject;
+                    Assert.True(EngineHost.RunUntil(() => next.activeInHierarchy, 600));
+                    // The win is recorded and saved; the hearts fly to the level's gift box; from the third date on the
+                    // time left fills the time-bonus gift.
+                    Assert.NotNull(result.transform.Find("Panel/Hearts/GiftBox").GetComponent<Image>().sprite);
+                    Assert.Equal(finished + 1, new GameRecordStateModel().DateGameFinishedTimes);
+                    if (date >= 3)
+                    {
+                        Assert.InRange(new GameRecordStateModel().CurTimeCount, timeCount + 1, record.MaxTimeCount);
+                        Assert.Equal(2, new GameRecordStateModel().TimeBounsGiftIDs.Count);
+                    }
+                }
+                EventHost.Click(next);
+                // The third and fifth date end in the promotion (the full version unbought), whose close moves on.
+                if (date == 3 || date == 5)
+                {
+                    TabTale.AppModalHandle promotion = null;
+                    Assert.True(EngineHost.RunUntil(() => (promotion = popups.Open.FirstOrDefault(h => h.PrefabPath == "Promotion_popup")) != null, 120));
+                    EngineHost.RunSeconds(1);
+                    Assert.Equal(scene, CocoMainController.Instance.CurrentSceneID);
+                    EventHost.Click(promotion.Popup.transform.Find("Panel/FullVersion").gameObject); // billing answers unpaid
+                    Assert.False(CocoRoot.GetInstance<CocoStoreControl>().IsPurchased(TallenorStoreID.FullVersion));
+                    EventHost.Click(promotion.Popup.transform.Find("Panel/Close").gameObject);
+                }
+                Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.CurrentSceneID == TallenorSceneID.Map && !CocoMainController.Instance.IsSwitchingScene, 600));
+                Assert.Empty(popups.Open);
+            }
+            Assert.Equal(5, new GameRecordStateModel().DateGameFinishedTimes);
             Assert.True(record.LastKissFail);
-            Assert.False(CocoRoot.GetInstance<GameGlobalData>().isReplayDataGame);
+            Assert.True(record.IsFourthTaskComplete);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void LovePotion_AtTheFourthDateOneIsCountedAndUsed_ThenThePurchaseStaysUnpaid()
+        {
+            GameRecordStateModel record = Boot(4);
+            record.IsFourthTaskComplete = false;
+            record.PowerNumber = 0;
+            EnterMissionDate();
+            DateGamePowerPotionPopup popup = Popup();
+            Assert.Equal("1", Part(popup, "Potion/Count/Number").GetComponent<Text>().text);
+            Assert.False(Part(popup, "Close").activeSelf);
+            EngineHost.RunSeconds(1);
+            EventHost.Click(Part(popup, "Potion"));
+            EventHost.Click(Part(popup, "Potion"));
+            Assert.True(Part(popup, "Potion/Use").activeSelf);
+            Play(popup);
+            Assert.Equal(0, record.PowerNumber);
+            Assert.InRange(Bar.progressAmount, 0.1f, 0.25f);
+
+            // None left, and no video ready: the store is offered; its purchase stays unpaid.
+            EnterMissionDate();
+            popup = Popup();
+            Assert.True(Part(popup, "Potion/Add").activeSelf);
+            Assert.False(Part(popup, "Potion/RV").activeSelf);
+            EngineHost.RunSeconds(1);
+            EventHost.Click(Part(popup, "Potion"));
+            GameMiniStoreManager store = Object.FindObjectOfType<GameMiniStoreManager>();
+            EventHost.Click(store.GetComponentsInChildren<GameStoreItemButton>().Single(b => b.StoreID == TallenorStoreID.LovePotion).gameObject);
+            EngineHost.Step(2);
+            Assert.Equal(0, record.PowerNumber);
+            Assert.True(Part(popup, "Potion/Add").activeSelf);
+            Assert.False(Part(popup, "Potion/Count").activeSelf);
         }
 
         [Fact]
@@ -205,12 +229,12 @@ namespace Game.Tests
         [Fact]
         public void DateLevel_EachOfTheEightScenesSetsUpTheMissionsObservers()
         {
-            for (int k = 0; k < Scenes.Length; k++)
+            for (int k = 0; k < Dates.Length; k++)
             {
                 Boot(k + 1);
                 MissionConfigData config = Singleton<CupidLevelControl>.GetInstance().MissionConfig.GetMissionConfigDataByID(k + 1);
-                Assert.Equal(Scenes[k].id, config.DateSceneID);
-                TestGame.Enter(Scenes[k].id);
+                Assert.Equal(Dates[k], config.DateSceneID);
+                TestGame.Enter(Dates[k]);
                 Play(Popup());
                 EngineHost.RunSeconds(1);
 
@@ -251,58 +275,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DateLevel_FirstDateIsTheTutorial_NoWatchersAndTheWinCompletesItsStep()
-        {
-            GameRecordStateModel record = Boot(1, false);
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            EngineHost.RunSeconds(2);
-            Assert.Null(Object.FindObjectOfType<DateGamePowerPotionPopup>());
-            Assert.Empty(Object.FindObjectsOfType<DateGameObserverBase>());
-
-            EngineHost.SetMouseButton(0, true);
-            Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<DateGameWinPopup>() != null, 60 * 60));
-            EngineHost.SetMouseButton(0, false);
-            Assert.True(EngineHost.RunUntil(() => record.IsFirstTaskComplete, 120));
-        }
-
-        [Fact]
-        public void LovePotion_ChosenInThePopupIsUsedOnceAndAddsTheStartFill()
-        {
-            GameRecordStateModel record = Boot();
-            record.PowerNumber = 2;
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            DateGamePowerPotionPopup popup = Popup();
-            Assert.Equal("2", Part(popup, "Potion/Count/Number").GetComponent<Text>().text);
-
-            GameObject potion = Part(popup, "Potion");
-            EngineHost.RunSeconds(1);
-            EventHost.Click(potion);
-            EventHost.Click(potion);
-            EventHost.Click(potion);
-            Assert.True(Part(popup, "Potion/Use").activeSelf);
-            Play(popup);
-
-            Assert.Equal(1, record.PowerNumber);
-            Assert.InRange(Bar.progressAmount, 0.1f, 0.25f);
-        }
-
-        [Fact]
-        public void LovePotion_NoneLeft_OffersTheStoreOrAWatchedVideoGivesOne()
+        public void LovePotion_NoneLeft_AWatchedVideoGivesOne_OfferedOnlyInTheFirstTenDays()
         {
             GameRecordStateModel record = Boot();
             record.PowerNumber = 0;
-            record.FirstEnterGameGameDateTimeTicker = DateTime.Now.Ticks;
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            DateGamePowerPotionPopup popup = Popup();
-            EngineHost.RunSeconds(1);
-            Assert.True(Part(popup, "Potion/Add").activeSelf);
-            Assert.False(Part(popup, "Potion/RV").activeSelf);
-
+            record.FirstEnterGameGameDateTimeTicker = DateTime.Now.AddDays(-11).Ticks;
             TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(true);
+            DateGamePowerPotionPopup popup;
             try
             {
+                TestGame.Enter(TallenorSceneID.DateGame_Park);
+                popup = Popup();
+                Assert.True(Part(popup, "Potion/Add").activeSelf);
+                Assert.False(Part(popup, "Potion/RV").activeSelf);
+
+                record.FirstEnterGameGameDateTimeTicker = DateTime.Now.Ticks;
                 CocoRoot.GetInstance<UpdateRvStatusSignal>().Dispatch();
                 Assert.True(Part(popup, "Potion/RV").activeSelf);
+                EngineHost.RunSeconds(1);
                 EventHost.Click(Part(popup, "Potion"));
             }
             finally
@@ -313,30 +303,6 @@ namespace Game.Tests
             Play(popup);
             Assert.Equal(0, record.PowerNumber);
             Assert.InRange(Bar.progressAmount, 0.1f, 0.25f);
-        }
-
-        [Fact]
-        public void LovePotion_TheFourthTutorialGrantsOneAndTheVideoIsOfferedOnlyInTheFirstTenDays()
-        {
-            GameRecordStateModel record = Boot();
-            record.IsFourthTaskComplete = false;
-            record.PowerNumber = 0;
-            TestGame.Enter(TallenorSceneID.DateGame_Park);
-            Assert.Equal(1, record.PowerNumber);
-            Assert.True(Part(Popup(), "Potion/Count").activeSelf);
-
-            record.PowerNumber = 0;
-            record.FirstEnterGameGameDateTimeTicker = DateTime.Now.AddDays(-11).Ticks;
-            TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(true);
-            try
-            {
-                CocoRoot.GetInstance<UpdateRvStatusSignal>().Dispatch();
-                Assert.True(Part(Popup(), "Potion/Add").activeSelf);
-            }
-            finally
-            {
-                TabTale.Plugins.Ads.RewardedAds.SetReadyForTest(false);
-            }
         }
     }
 }
