@@ -46,10 +46,12 @@ public class CocoGcGpgsService : GameView
 	protected override void OnRegister()
 	{
 		base.OnRegister ();
+		showAchievementsSignal.AddListener (ShowAchievements);
 	}
 
 	protected override void OnUnRegister()
 	{
+		showAchievementsSignal.RemoveListener (ShowAchievements);
 		base.OnUnRegister();
 	}
 

@@ -41,8 +41,21 @@ public class CountryScoreDataTool
 
     #region Public Method
 
+    /// <summary>
+    /// The saved country list is made once, a row for each country of countryjson (the player's
+    /// own marked); it is sorted and the player ranked among the countries.
+    /// </summary>
     public void Init()
     {
+        CountryJsonData countries = CountryJsonData.Instance;
+        if (countryScoreState.CountryDataList.Count == 0)
+        {
+            countryScoreState.CountryDataList = Enumerable.Range(0, countries.GetCountryCount()).Select(i => new CountryData() {
+                countryName = countries.GetCountryName(i), countrySimpleName = countries.GetCountryIcon(i), isMy = i == countries.RecordCountryIndex
+            }).ToList();
+        }
+        SortCountryDataList();
+        CheckLevel();
     }
 
     /// <summary>

@@ -61,6 +61,7 @@ public class RankCharacterDataView
 	private RankCharacterDataView ()
 	{
         recordStateModel = CocoRoot.GetInstance<GameRecordStateModel>();
+        InitData();
 	}
 
     /// <summary>
@@ -77,8 +78,31 @@ public class RankCharacterDataView
         }
     }
 
+    /// <summary>
+    /// The saved rows are made once: a row for each country drawn by group (CreateCountryListByClass), named
+    /// after it, and the player's row under them (the player enters at the bottom). The player's row takes the
+    /// saved fans and CalculateIndex ranks it; the row stays at its last rank, from where the popup moves it.
+    /// </summary>
     public void InitData ()
     {
+        List<RankCharacterData> list = recordStateModel.RankItemDataList;
+        if (list.Count == 0)
+        {
+            CreateCountryListByClass();
+            for (int i = 0; i < countrySimpleNameList.Count; i++)
+            {
+                int index = CountryJsonData.Instance.CountryIconNameToIndex(countrySimpleNameList[i]);
+                list.Add(new RankCharacterData() { Name = CountryJsonData.Instance.GetCountryName(index), countrySimpleName = countrySimpleNameList[i], countryGroup = group[i] });
+            }
+            string name = recordStateModel.GetRoleNameByRoleID(CocoRoot.GetInstance<GameGlobalData>().CurGameRoleId);
+            list.Add(new RankCharacterData() { Name = name, isMy = true, countrySimpleName = CountryJsonData.Instance.GetRecordCountryIcon() });
+            recordStateModel.CharacterLastIndex = list.Count;
+        }
+        RankCharacterData my = list.Find(x => x.isMy);
+        my.fansNum = recordStateModel.CharacterFans;
+        CalculateIndex(recordStateModel.LastCharacterFans);
+        list.Remove(my);
+        list.Insert(recordStateModel.CharacterLastIndex - 1, my);
     }
 
     /// <summary>
@@ -190,8 +214,8 @@ public class RankCharacterDataView
 
     /// <summary>
     /// Sorts the shared model list in place by fansNum, highest first. List.Sort is not stable, so
-    /// tied entries may swap order between calls. The rank is read from the player's own Level
-    /// rather than the list position. It stays 50 when no entry has isMy set.
+    /// tied entries may swap order between calls. The rank is the player's list position. It stays
+    /// 50 when no entry has isMy set.
     /// </summary>
     public void CalculateIndex(int oldFans)
     {
@@ -212,7 +236,7 @@ public class RankCharacterDataView
         {
             if (list[j].isMy)
             {
-                index = list[j].Level;
+                index = j + 1;
             }
         }
         // Compared against the last stored index, so this is true whenever the player's rank moved

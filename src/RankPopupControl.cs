@@ -485,6 +485,9 @@ public class RankPopupControl : GameView, IBackButtonListener
         RankCharacterDataView.Instance.isLevelup = false;
         RankCharacterDataView.Instance.isLevelChanged = false;
         recordStateModel.CharacterLastIndex = RankCharacterDataView.Instance.CharacterCurIndex;
+        // The player's saved row takes its new place too, so the next opening builds it there.
+        recordStateModel.RankItemDataList.Remove(myRank.MyData);
+        recordStateModel.RankItemDataList.Insert(RankCharacterDataView.Instance.CharacterCurIndex - 1, myRank.MyData);
 
         yield return DoHandTips();
     }

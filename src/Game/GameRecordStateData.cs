@@ -61,7 +61,6 @@ namespace Game
         public int lastCharacterFans;
         public int characterLastIndex = 50;
         public int countryLastIndex = 8;
-        public int countryScore;
         public int showCompleteTimes;
         public List<RankCharacterData> rankItemDataList = new List<RankCharacterData>();
 

@@ -54,7 +54,8 @@ namespace Game
         public int LastCharacterFans { get { return _data.lastCharacterFans; } set { _data.lastCharacterFans = value; Save(); } }
         public int CharacterLastIndex { get { return _data.characterLastIndex; } set { _data.characterLastIndex = value; Save(); } }
         public int CountryLastIndex { get { return _data.countryLastIndex; } set { _data.countryLastIndex = value; Save(); } }
-        public int CountryScore { get { return _data.countryScore; } }
+        /// <summary>The player's score in the country ranking (CountryScoreDataTool.CheckLevel): the saved fans.</summary>
+        public int CountryScore { get { return CharacterFans; } }
         public int ShowCompleteTimes { get { return _data.showCompleteTimes; } }
         public List<RankCharacterData> RankItemDataList { get { return _data.rankItemDataList; } }
 

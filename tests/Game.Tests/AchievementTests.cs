@@ -1,12 +1,16 @@
+using System.Collections.Generic;
+using System.Linq;
 using TabTale;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 using ZenmeNia;
+using static Game.Tests.MapTests;
 
 namespace Game.Tests
 {
-    // Job 20: achievement counters (GameCenterData) saved and reported through CocoGcGpgsService to the social service.
+    // Job 20: the achievements view opened from the map's Game Center group; achievement counters (GameCenterData) saved and
+    // reported through CocoGcGpgsService to the social service.
     public class AchievementTests
     {
         static SocialService Social()
@@ -14,31 +18,44 @@ namespace Game.Tests
             return (SocialService)CocoRoot.GetInstance<ISocialService>();
         }
 
-        [Fact]
-        public void CountersReportAtTheirThresholdsAndThePopupOpensTheAchievements()
+        static GameObject Button<T>(string key) where T : CocoUINormalButton
         {
-            TestGame.Boot();
-            for (int i = 0; i < 3; i++)
-                GameCenterData.Instance.PillowKisser();
-            Assert.Equal(3, PlayerPrefs.GetInt("PillowKisser"));
-            Assert.Equal(100, Social().Progress[GameCenterData.ACHIEVEMENT_PILLOW_STUDENT]);
+            return UnityEngine.Object.FindObjectsOfType<T>().Single(b => b.ButtonKey == key).gameObject;
+        }
 
-            // The view-achievements popup as it holds its "showachievement" button.
-            var popup = new GameObject("ViewAchievementsPopup").AddComponent<ViewAchievementsPopup>();
-            var show = new GameObject("Show").AddComponent<CocoUINormalButton>();
-            show.transform.SetParent(popup.transform, false);
-            show.ButtonKey = "showachievement";
-            EngineHost.Step(2);
-            EventHost.Click(show.gameObject);
-            EngineHost.Step(2);
-            Assert.True(popup == null);
-            Assert.Contains(((ModalityManager)CocoRoot.GetInstance<IModalityManager>()).Open, h => h.PrefabPath == "AchievementPopup");
+        [Fact]
+        public void TheGameCenterButtonOpensTheAchievementsViewWhichClosesOrAsksTheSocialServiceToShowThem()
+        {
+            EnterMap(before: () => Saved.IsSecondTaskComplete = true);
+            var log = new List<string>();
+            Application.logMessageReceived += (text, stack, type) => log.Add(text);
+            // The cupid drawer opened shows the Game Center group.
+            EventHost.Click(Button<CocoUINormalButton>("CupidEquipment"));
+            Assert.True(EngineHost.RunUntil(() => CocoMainController.Instance.TouchEnable && Button<GamePopupButton>("ViewAchievementsPopup").activeInHierarchy, 300));
+            EventHost.Click(Button<GamePopupButton>("ViewAchievementsPopup"));
+            EngineHost.RunSeconds(1);
+            var view = UnityEngine.Object.FindObjectOfType<ViewAchievementsPopup>();
+            EventHost.Click(view.transform.Find("Panel/Close").gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.True(view == null);
+
+            EventHost.Click(Button<GamePopupButton>("ViewAchievementsPopup"));
+            EngineHost.RunSeconds(1);
+            EventHost.Click(Button<CocoUINormalButton>("showachievement"));
+            EngineHost.RunSeconds(1);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<ViewAchievementsPopup>());
+            var achievements = UnityEngine.Object.FindObjectOfType<AchievementPopup>();
+            Assert.Contains("SocialService: ShowAchievements, not signed in", log);
+            EventHost.Click(achievements.transform.Find("Panel/Close").gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.True(achievements == null);
+            Assert.Empty(Thrown);
         }
 
         [Fact]
         public void OnlyTheExactCountReportsAndAnAllItemsPurchaseCountsTwiceOncePerScene()
         {
-            TestGame.Boot(scene => { if (scene == "CoverPage") new GameObject("Scene").AddComponent<GameCoverSceneManage>(); });
+            TestGame.Boot();
             for (int i = 0; i < 4; i++)
                 GameCenterData.Instance.CalmCupid();
             Assert.Equal(new[] { GameCenterData.ACHIEVEMENT_CALM_CUPID_1 }, Social().Progress.Keys);

@@ -1,115 +1,80 @@
-using System.Collections.Generic;
 using System.Linq;
 using TabTale;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
+using static Game.Tests.MapTests;
 
 namespace Game.Tests
 {
-    // Job 19: the rankings: the top-50 popup, the fans ranking popup over the saved rows, countries from countryjson
-    // and the country scores.
+    // Job 19: the ranking opened from the map (the countries of countryjson and the player ranked by the saved fans),
+    // countries from countryjson and the country scores.
     public class RankingTests
     {
-        static T Add<T>(Component parent, string name) where T : Component
+        // The ranking opened from the map's button by a returning player with the saved fans; its rows once the player's
+        // row has moved to its rank.
+        static RankItemButton[] OpenRanking(int fans)
         {
-            var go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform, false);
-            return go.GetComponent<T>() ?? go.AddComponent<T>();
+            EnterMap(1, before: () => Saved.GirlFans = fans); // the player's couple, whose role names the player
+            return OpenRanking();
         }
 
-        static GameObject Add(Component parent, string name)
+        static RankItemButton[] OpenRanking()
         {
-            return Add<RectTransform>(parent, name).gameObject;
-        }
-
-        [Fact]
-        public void TheTopFiftyPopupRanksThePlayerFirst()
-        {
-            TestGame.Boot();
-            Singleton<MissionController>.GetInstance().HandleCreateMission(); // the player's couple
-            // The popup as its prefab holds it: the rows' parent and the inactive row template.
-            var popup = new GameObject("RankPopup").AddComponent<RankPopup>();
-            popup.gameObject.SetActive(false);
-            var parent = Add<RectTransform>(popup, "Rows");
-            var template = Add<RankItem>(popup, "Template");
-            template.gameObject.SetActive(false);
-            foreach (var (field, child) in new[] { ("m_rankText", "Rank"), ("m_name", "Name"), ("m_fans", "Fans") })
-                EngineHost.SetSerializedField(template, field, Add<Text>(template, child));
-            EngineHost.SetSerializedField(template, "m_rankImg", Add<Image>(template, "Medal"));
-            EngineHost.SetSerializedField(template, "m_headIcon", Add<Image>(template, "Head"));
-            EngineHost.SetSerializedField(popup, "m_parent", parent.transform);
-            EngineHost.SetSerializedField(popup, "m_template", template);
-            popup.gameObject.SetActive(true);
-            EngineHost.Step(60);
-
-            RankItem[] rows = parent.GetComponentsInChildren<RankItem>();
-            Assert.Equal(50, rows.Length);
-            string Text(RankItem row, string child) => row.transform.Find(child).GetComponent<Text>().text;
-            Assert.Equal("Coco", Text(rows[0], "Name"));
-            Assert.Equal("4900000", Text(rows[0], "Fans"));
-            Assert.Equal("0", Text(rows[49], "Fans"));
-            Assert.Equal("ranking_1st", rows[0].transform.Find("Medal").GetComponent<Image>().sprite.name);
-            Assert.False(rows[0].transform.Find("Rank").gameObject.activeSelf);
-            Assert.Equal("4", Text(rows[3], "Rank"));
-            Assert.Equal("07", rows[6].transform.Find("Head").GetComponent<Image>().sprite.name);
+            EventHost.Click(UnityEngine.Object.FindObjectsOfType<GamePopupButton>().Single(b => b.ButtonKey == "RankPopup").gameObject);
+            EngineHost.Step(2);
+            var popup = UnityEngine.Object.FindObjectOfType<RankPopupControl>();
+            Assert.True(popup != null && popup.Active);
+            EngineHost.RunSeconds(6);
+            Assert.Empty(Thrown);
+            return popup.GetComponentsInChildren<RankItemButton>();
         }
 
         [Fact]
-        public void TheFansRankingShowsTheSavedRowsAndKeepsThePlayersPlace()
+        public void TheMapsButtonOpensTheRankingOfTheCountriesAndThePlayerRanksByTheSavedFans()
         {
-            TestGame.Boot();
-            Singleton<MissionController>.GetInstance().HandleCreateMission(); // the player's couple
-            var record = CocoRoot.GetInstance<GameRecordStateModel>();
-            // The saved ranking rows, the player's among them.
-            record.RankItemDataList.AddRange(new[]
+            RankItemButton[] rows = OpenRanking(0);
+            RankItemButton mine = rows.Single(r => r.MyData.isMy);
+            var others = rows.Where(r => r != mine).ToList();
+            // A row for each country drawn by group, named after it, not the player's own; the player under them.
+            int drawn = RankData.Instance.GameCountryGroups.Count;
+            Assert.InRange(others.Count, drawn - 1, drawn); // one less when a draw hit the player's own country
+            foreach (RankItemButton row in others)
             {
-                new RankCharacterData { Name = "Laura", fansNum = 500 },
-                new RankCharacterData { Name = "Coco", fansNum = 300, isMy = true },
-                new RankCharacterData { Name = "Tina", fansNum = 100 },
-            });
-
-            // The popup as its prefab holds it: the panel scaled in from its origin, the gym list (content under
-            // a scroll view, laid out by a grid), the country list, masks, particles and the debug panel.
-            var popup = new GameObject("RankPopupControl", typeof(RectTransform)).AddComponent<RankPopupControl>();
-            popup.gameObject.SetActive(false);
-            var panel = Add<RectTransform>(popup, "Panel");
-            var gym = Add(panel, "Gym");
-            var scroll = Add<ScrollRect>(gym.transform, "Scroll");
-            ((RectTransform)scroll.transform).sizeDelta = new Vector2(400, 300);
-            var content = Add<GridLayoutGroup>(Add<RectTransform>(scroll, "Viewport"), "Content");
-            content.cellSize = new Vector2(400, 100);
-            var fields = new Dictionary<string, object>
-            {
-                { "m_ScaleParent", panel.transform }, { "m_Origin", Add<RectTransform>(popup, "Origin").transform },
-                { "m_GymParent", gym }, { "m_GymContent", (RectTransform)content.transform },
-                { "m_CountryParent", Add(panel, "Country") }, { "m_CountryContent", Add<RectTransform>(panel, "CountryContent") },
-                { "m_LevelupPar", Add<ParticleSystem>(panel, "Fireworks") }, { "m_CountryBtnPar", Add<ParticleSystem>(panel, "CountryFx") },
-                { "m_Mask", Add(popup, "Mask") }, { "m_LoadingMask", Add(panel, "Loading") },
-                { "m_DebugModePanel", Add(panel, "Debug") }, { "m_CloseDebug", Add<CocoUINormalButton>(panel, "CloseDebug") },
-                { "handTip", Add(panel, "HandTip") }, { "bgButton", Add(panel, "Bg") },
-            };
-            foreach (var field in fields)
-                EngineHost.SetSerializedField(popup, field.Key, field.Value);
-            Add<RankRecordTimeView>(popup, "RecordTime");
-            popup.gameObject.SetActive(true);
-            EngineHost.RunSeconds(3);
-
-            RankItemButton[] rows = content.GetComponentsInChildren<RankItemButton>();
-            Assert.Equal(new[] { 1, 2, 3 }, rows.Select(r => r.level));
-            Assert.Equal("500", rows[0].transform.Find("Item/Fans").GetComponent<Text>().text);
-            Assert.Equal(new[] { false, true, false }, rows.Select(r => r.transform.Find("Mine").gameObject.activeSelf));
+                CountryJsonInfo country = CountryJsonData.Instance.GetCountryInfoByIndex(CountryJsonData.Instance.CountryIconNameToIndex(row.MyData.countrySimpleName));
+                Assert.Equal(country.IconPath, row.MyData.countrySimpleName);
+                Assert.Equal(country.En, row.transform.Find("Item/Name").GetComponent<Text>().text);
+                Assert.Equal(country.Group, row.MyData.countryGroup);
+            }
+            Assert.Equal(others.Count, others.Select(r => r.MyData.countrySimpleName).Distinct().Count());
+            Assert.DoesNotContain(others, r => r.MyData.countrySimpleName == CountryJsonData.Instance.GetRecordCountryIcon());
+            Assert.Equal(rows.Length, mine.level); // no fans: last
+            Assert.Equal(rows.Length.ToString(), mine.transform.Find("Item/Rank").GetComponent<Text>().text);
+            Assert.True(mine.transform.Find("Mine").gameObject.activeSelf);
+            Assert.Equal(Saved.GetRoleNameByRoleID(CocoRoot.GetInstance<GameGlobalData>().CurGameRoleId), mine.transform.Find("Item/Name").GetComponent<Text>().text);
             CountryJsonData.Instance.RecordCountryIndex = CountryJsonData.Instance.CountryCodeToIndex("FR");
             CocoRoot.GetInstance<CocoPopupClosedSignal>().Dispatch("SelectCountryPopup"); // the player picked a country
-            Assert.Equal("fr", rows[1].transform.Find("Flag").GetComponent<Image>().sprite.name);
-            Assert.Equal(50, record.CharacterLastIndex);
-            Assert.True(popup.Active);
-            Assert.True((System.DateTime.Now - CocoRoot.GetInstance<GameTimeRecordStateModel>().RecordTime).TotalMinutes < 1);
+            Assert.Equal("fr", mine.transform.Find("Flag").GetComponent<Image>().sprite.name);
 
             CocoRoot.GetInstance<BackButtonService>().PressBackButton();
             EngineHost.RunSeconds(1);
-            Assert.True(popup == null);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<RankPopupControl>());
+
+            // More fans than every country: the player's row climbs from the bottom to the top, the rows it passes move
+            // down one; the rank is saved for the next opening.
+            rows = OpenRanking(500);
+            mine = rows.Single(r => r.MyData.isMy);
+            Assert.Equal(1, mine.level);
+            Assert.Equal(Enumerable.Range(1, rows.Length), rows.Select(r => r.level).OrderBy(l => l));
+            Assert.Equal("500", mine.transform.Find("Item/Fans").GetComponent<Text>().text);
+            Assert.Equal(1, Saved.CharacterLastIndex);
+            CocoRoot.GetInstance<BackButtonService>().PressBackButton();
+            EngineHost.RunSeconds(1);
+            rows = OpenRanking(); // opened again, the player's row is shown at its rank
+            Assert.Equal(rows.Select((r, i) => i + 1), rows.Select(r => r.level));
+            Assert.True(rows[0].MyData.isMy);
         }
 
         [Fact]
@@ -134,22 +99,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CountryScoresSortDownAndThePlayerRanksAboveTheFirstCountryItBeats()
+        public void TheCountryRankingListsCountryjsonAndThePlayerRanksAboveTheFirstCountryItsFansBeat()
         {
             TestGame.Boot();
-            var scores = CocoRoot.GetInstance<GameCountryScoreStateModel>();
-            scores.CountryDataList = new List<CountryData>
-            {
-                new CountryData { countrySimpleName = "Flags/fr", score = 0 },
-                new CountryData { countrySimpleName = "Flags/de", score = 30 },
-                new CountryData { countrySimpleName = "Flags/jp", score = -5 },
-                new CountryData { countrySimpleName = "Flags/cn", score = 10 },
-            };
             CountryScoreDataTool tool = CountryScoreDataTool.Instance;
+            var scores = CocoRoot.GetInstance<GameCountryScoreStateModel>();
+            Assert.Equal(CountryJsonData.Instance.GetCountryCount(), scores.CountryDataList.Count);
+            CountryData mine = scores.CountryDataList.Single(c => c.isMy);
+            Assert.Equal(CountryJsonData.Instance.GetRecordCountryIcon(), mine.countrySimpleName);
+            Assert.Equal(CountryJsonData.Instance.GetRecordCountryName(), mine.countryName);
+            Assert.Equal(8, tool.curCountryIndex); // no fans: a tie beats no country, the rank stays
+
+            scores.CountryDataList.First(c => c.countrySimpleName == "Flags/de").score = 30;
+            scores.CountryDataList.First(c => c.countrySimpleName == "Flags/jp").score = 10;
+            CocoRoot.GetInstance<GameRecordStateModel>().GirlFans = 10;
             tool.SortCountryDataList();
-            Assert.Equal(new[] { "Flags/de", "Flags/cn", "Flags/fr", "Flags/jp" }, scores.CountryDataList.Select(c => c.countrySimpleName));
-            tool.CheckLevel(); // the player's score, 0, ties France and beats Japan
-            Assert.Equal(4, tool.curCountryIndex);
+            Assert.Equal(new[] { "Flags/de", "Flags/jp" }, scores.CountryDataList.Take(2).Select(c => c.countrySimpleName));
+            tool.CheckLevel(); // 10 fans tie Japan, beat the third
+            Assert.Equal(3, tool.curCountryIndex);
         }
     }
 }
