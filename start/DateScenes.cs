@@ -4,6 +4,7 @@ using Game;
 using UnityEngine;
 using UnityEngine.UI;
 using ZenmeNia;
+using static MissionScenes;
 
 // The engine's part of loading the eight date scenes: the objects each scene holds, with the serialized fields set as
 // the engine's loader sets them (the manager creates the couple, the cupid and the watchers it loads). Scenes.Load
@@ -35,58 +36,44 @@ public static class DateScenes
             return false;
         GameObject root = new GameObject(sceneName);
         root.SetActive(false);
-        GameObject mainCamera = Child(root.transform, "Main Camera");
+        GameObject mainCamera = Node(root.transform, "Main Camera");
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
-        Canvas canvas = UI(root.transform, "Canvas").AddComponent<Canvas>();
+        Canvas canvas = Child(root, "Canvas").AddComponent<Canvas>();
         canvas.renderMode = RenderMode.ScreenSpaceCamera;
-        canvas.worldCamera = Child(root.transform, "UICamera").AddComponent<Camera>();
-        UI(canvas.transform, "MissionParent");
+        canvas.worldCamera = Node(root.transform, "UICamera").AddComponent<Camera>();
+        Child(canvas.gameObject, "MissionParent");
 
-        DateGameProcressBar bar = UI(canvas.transform, "ProcressBar").AddComponent<DateGameProcressBar>();
-        Set(bar, "m_BarImage", UI(bar.transform, "Fill").AddComponent<Image>());
-        Set(bar, "m_HeadTrans", UI(bar.transform, "Head").transform);
+        DateGameProcressBar bar = Child(canvas.gameObject, "ProcressBar").AddComponent<DateGameProcressBar>();
+        Set(bar, "m_BarImage", Child(bar.gameObject, "Fill").AddComponent<Image>());
+        Set(bar, "m_HeadTrans", Child(bar.gameObject, "Head").transform);
         Set(bar, "m_RootTrans", bar.transform);
-        Set(bar, "m_ProgressLight", UI(bar.transform, "Light"));
-        Set(bar, "m_HeadLight", UI(bar.transform, "HeadLight"));
+        Set(bar, "m_ProgressLight", Child(bar.gameObject, "Light"));
+        Set(bar, "m_HeadLight", Child(bar.gameObject, "HeadLight"));
 
-        DateGameWarningManager warnings = UI(canvas.transform, "Warnings").AddComponent<DateGameWarningManager>();
+        DateGameWarningManager warnings = Child(canvas.gameObject, "Warnings").AddComponent<DateGameWarningManager>();
         Set(warnings, "waringParentTransform", warnings.transform);
         Set(warnings, "UICanvas", canvas);
-        Set(warnings, "m_LeftWarning", UI(warnings.transform, "LeftWarning"));
+        Set(warnings, "m_LeftWarning", Child(warnings.gameObject, "LeftWarning"));
 
         DateGameSceneManagerBase manager = (DateGameSceneManagerBase)root.AddComponent(scene.manager);
-        Set(manager, "ObserverParent", Child(root.transform, "Observers").transform);
-        Set(manager, "m_ResultPopup", UI(canvas.transform, "ResultPopup").transform);
+        Set(manager, "ObserverParent", Node(root.transform, "Observers").transform);
+        Set(manager, "m_ResultPopup", Child(canvas.gameObject, "ResultPopup").transform);
         Set(manager, "m_LocalSceneID", scene.id);
-        manager.m_CupidCamera = Child(root.transform, "CupidCamera").AddComponent<Camera>();
+        manager.m_CupidCamera = Node(root.transform, "CupidCamera").AddComponent<Camera>();
 
         DateGameTimeBar time = root.GetComponent<DateGameTimeBar>();
-        time.m_Root = UI(canvas.transform, "TimeBar").transform;
-        time.m_Center = UI(canvas.transform, "Center").transform;
-        time.m_TimeBarImage = UI(time.m_Root, "Clock").AddComponent<Image>();
-        time.m_CountDown = UI(time.m_Root, "Count").AddComponent<Text>();
+        time.m_Root = Child(canvas.gameObject, "TimeBar").transform;
+        time.m_Center = Child(canvas.gameObject, "Center").transform;
+        time.m_TimeBarImage = Child(time.m_Root.gameObject, "Clock").AddComponent<Image>();
+        time.m_CountDown = Child(time.m_Root.gameObject, "Count").AddComponent<Text>();
         root.SetActive(true);
         return true;
     }
 
-    static GameObject Child(Transform parent, string name)
+    // An object of the scene that is not UI.
+    static GameObject Node(Transform parent, string name)
     {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    // A UI object (RectTransform) of the scene.
-    static GameObject UI(Transform parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<RectTransform>();
-        return go;
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        EngineHost.SetSerializedField(target, field, value);
+        return Scenes.Part<Transform>(name, parent).gameObject;
     }
 }
