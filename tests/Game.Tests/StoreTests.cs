@@ -44,6 +44,8 @@ namespace Game.Tests
             EventHost.Click(items[1].gameObject); // billing answers unpaid
             EngineHost.Step(2);
             Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
+            CocoRoot.GetInstance<InventoryStateModel>().SetQuantity("Kiss", 1); // a saved inventory line is no purchase
+            Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
             miniStore.Close();
             EngineHost.Step(2);
 

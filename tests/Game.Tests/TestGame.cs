@@ -66,28 +66,13 @@ namespace Game.Tests
             return controller;
         }
 
-        /// <summary>Enters the scene through the controller's own EnterScene and runs frames until the switch is over.</summary>
-        // A scene object as the scene file holds it, and a serialized field set as the engine's loader sets it.
-        public static GameObject Node(string name, Transform parent, bool ui = false)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            if (ui)
-                go.AddComponent<RectTransform>();
-            return go;
-        }
-
-        public static void Set(object target, string field, object value)
-        {
-            EngineHost.SetSerializedField(target, field, value);
-        }
-
         // A test's own purchase through the billing stand-in.
         public static void Buy(TallenorStoreID storeID)
         {
             TabTale.BillingService.MarkPurchasedForTest(CocoRoot.GetInstance<CocoStoreControl>().GetStoreKey(storeID));
         }
 
+        /// <summary>Enters the scene through the controller's own EnterScene and runs frames until the switch is over.</summary>
         public static void Enter(TallenorSceneID sceneID, int maxFrames = 600)
         {
             // The purchase lock stays in force: a test buys a locked scene first, as a player would.

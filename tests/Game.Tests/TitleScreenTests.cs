@@ -143,7 +143,8 @@ namespace Game.Tests
 
             BillingService.MarkPurchasedForTest("Spa");
             TestGame.Enter(TallenorSceneID.CoverPage);
-            Assert.True(store.IsPurchased(TallenorStoreID.NoAds));
+            Assert.Equal(1, CocoRoot.GetInstance<InventoryStateModel>().GetQuantity(store.GetStoreKey(TallenorStoreID.NoAds)));
+            Assert.False(store.IsPurchased(TallenorStoreID.NoAds)); // billing alone answers bought
             Assert.True(CocoRoot.GetInstance<GameRecordStateModel>().IsUpdateBuyAds);
         }
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace ZenmeNia
 {
 	/// <summary>
-	/// The store: whether a product is bought (billing says so, or the inventory holds its key), its
+	/// The store: whether a product is bought (billing alone says so; the saved inventory does not), its
 	/// price (none from the billing stand-in: empty) and buying it through billing. A finished
 	/// purchase (IAPPurchaseDoneSignal) that succeeded puts the product in the inventory and dispatches
 	/// CocoStoreUpdateStateSignal.
@@ -53,7 +53,7 @@ namespace ZenmeNia
 			string key = GetStoreKey(storeID);
 			if (string.IsNullOrEmpty(key))
 				return false;
-			return BillingService.IsPurchased(key) || (inventoryStateModel != null && inventoryStateModel.GetQuantity(key) > 0);
+			return BillingService.IsPurchased(key);
 		}
 
 		/// <summary>The product's price as the store shows it; empty while billing knows none.</summary>
