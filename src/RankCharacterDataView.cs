@@ -88,13 +88,13 @@ public class RankCharacterDataView
         List<RankCharacterData> list = recordStateModel.RankItemDataList;
         if (list.Count == 0)
         {
+            string name = recordStateModel.GetRoleNameByRoleID(CocoRoot.GetInstance<GameGlobalData>().CurGameRoleId);
             CreateCountryListByClass();
             for (int i = 0; i < countrySimpleNameList.Count; i++)
             {
                 int index = CountryJsonData.Instance.CountryIconNameToIndex(countrySimpleNameList[i]);
                 list.Add(new RankCharacterData() { Name = CountryJsonData.Instance.GetCountryName(index), countrySimpleName = countrySimpleNameList[i], countryGroup = group[i] });
             }
-            string name = recordStateModel.GetRoleNameByRoleID(CocoRoot.GetInstance<GameGlobalData>().CurGameRoleId);
             list.Add(new RankCharacterData() { Name = name, isMy = true, countrySimpleName = CountryJsonData.Instance.GetRecordCountryIcon() });
             recordStateModel.CharacterLastIndex = list.Count;
         }

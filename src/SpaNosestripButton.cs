@@ -5,8 +5,8 @@ using ZenmeNia;
 
 /// <summary>
 /// The nose strip: dragged onto the face it sticks there (OnMoveEnd(this, true)); dragged again it
-/// is peeled off into the tray slot given by PrepareRemove (OnMoveEnd(this, false)). Every drag end
-/// also runs OnDragEnd.
+/// is peeled off into the tray slot given by PrepareRemove (OnMoveEnd(this, false)). Those drag ends
+/// also run OnDragEnd; a strip dropped beside the face goes back to its stand.
 /// </summary>
 public class SpaNosestripButton : SpaDragButton
 {
@@ -33,7 +33,7 @@ public class SpaNosestripButton : SpaDragButton
             LeanTween.cancel(m_DragTrans.gameObject);
             transform.SetParent(GetComponentInParent<SpaPlantControl>().transform.parent, true);
         }
-        if (OnDragEnd != null)
+        if (OnDragEnd != null && (stick || m_OnFace))
         {
             OnDragEnd();
         }

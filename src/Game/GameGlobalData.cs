@@ -57,9 +57,14 @@ namespace Game
             get { return _gameRoleStateModel; }
         }
 
+        /// <summary>The current mission's main role; Tallenor, the date scenes' default main role, while no mission exists yet.</summary>
         public GameRoleID CurGameRoleId
         {
-            get { return MissionController.GetInstance().GetCurMissionData().GetMainEntity().roleID; }
+            get
+            {
+                MissionData mission = MissionController.GetInstance().GetCurMissionData();
+                return mission == null ? GameRoleID.Tallenor : mission.GetMainEntity().roleID;
+            }
         }
 
         public GameRoleDB curRoleDB

@@ -46,7 +46,15 @@ namespace Game.Tests
             EventHost.Click((GameObject)MapScene.Get(MapScene.UI, "m_levelReachedOkBtn"));
             Assert.True(EngineHost.RunUntil(() => !GameMapUI.isTimeBouns, 900));
             Assert.Equal(Saved.TimeBounsGiftIDs.Count(id => id == "potion"), Saved.PowerNumber);
-            Assert.Equal("30/100", ((Text)MapScene.Get(MapScene.Get(MapScene.UI, "m_giftProgress"), "m_progresText")).text);
+            var gift = (GameMapGiftProgress)MapScene.Get(MapScene.UI, "m_giftProgress");
+            Assert.Equal("30/100", ((Text)MapScene.Get(gift, "m_progresText")).text);
+            EventHost.Click(gift.gameObject); // not full: nothing opens
+            EngineHost.RunSeconds(1);
+            Assert.False(GameMapUI.isTimeBouns);
+            Saved.CurTimeCount = 100; // filled while on the map: the player taps the box
+            EventHost.Click(gift.gameObject);
+            Assert.True(EngineHost.RunUntil(() => MapScene.UI.showReachedEnable && CocoMainController.Instance.TouchEnable, 900));
+            Assert.Equal(0, Saved.CurTimeCount);
             Assert.Empty(Thrown);
         }
 

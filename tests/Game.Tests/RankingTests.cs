@@ -78,6 +78,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ANewPlayerOpensTheRankingDuringTheMapsIntroBeforeTheFirstMission()
+        {
+            EnterMap(created: 0, before: () => Saved.IsFirstTaskComplete = false); // a fresh save: the map's intro
+            EngineHost.RunSeconds(1);
+            EventHost.Click(CocoStoryDialogManager.Instance.transform.Find("Canvas/Mask").gameObject); // the first dialog
+            EngineHost.RunSeconds(1);
+            Assert.Null(Singleton<MissionController>.GetInstance().GetCurMissionData());
+            RankItemButton mine = OpenRanking().Single(r => r.MyData.isMy);
+            Assert.Equal(Saved.GetRoleNameByRoleID(GameRoleID.Tallenor), mine.transform.Find("Item/Name").GetComponent<Text>().text);
+            Assert.Contains(Saved.RankItemDataList, r => r.isMy);
+            CocoRoot.GetInstance<BackButtonService>().PressBackButton();
+            EngineHost.RunSeconds(1);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<RankPopupControl>());
+        }
+
+        [Fact]
         public void CountriesComeFromCountryjsonAndTheChosenOneIsKept()
         {
             TestGame.Boot();

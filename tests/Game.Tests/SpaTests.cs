@@ -100,6 +100,13 @@ namespace Game.Tests
                 Drag("PimpleSwab", SpaData.Instance.m_PimplePos);
                 Assert.Equal(SpaCategory.Nosestrip, Step());
                 Vector2[] nose = { new Vector2(0.5f, 0.5f) };
+                SpaDragButton strip = Object.FindObjectsOfType<SpaDragButton>().Single(b => b.name == "Strip");
+                EventHost.PointerDown(strip.gameObject, Vector2.zero); // dropped in a corner, beside the face: back to its stand
+                EventHost.Move(new Vector3(40f, 40f, 0f));
+                EventHost.PointerUp(null, new Vector3(40f, 40f, 0f));
+                EngineHost.RunSeconds(1);
+                Assert.True(strip.gameObject.activeInHierarchy);
+                Assert.Equal(SpaCategory.Nosestrip, Step());
                 Drag("Strip", nose);
                 Drag("Strip", nose);
                 Assert.Equal(SpaCategory.Steam, Step());

@@ -1,6 +1,7 @@
 using System.Linq;
 using TabTale;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using ZenmeNia;
@@ -60,7 +61,10 @@ namespace Game.Tests
             played.StartSession();
             played.StartSession();
             EngineHost.RunSeconds(2);
-            popups.Open.Single(h => h.PrefabPath == "SpecialOffer").Close();
+            AppModalHandle popup = popups.Open.Single(h => h.PrefabPath == "SpecialOffer");
+            EventHost.Click(popup.Popup.transform.Find("Close").gameObject);
+            EngineHost.RunSeconds(1);
+            Assert.False(popup.IsOpen);
             TestGame.Enter(TallenorSceneID.CoverPage);
             TestGame.Enter(TallenorSceneID.Map);
             EngineHost.RunSeconds(2);
