@@ -88,7 +88,7 @@ namespace Game.Tests
             RankItemButton mine = OpenRanking().Single(r => r.MyData.isMy);
             Assert.Equal(Saved.GetRoleNameByRoleID(GameRoleID.Tallenor), mine.transform.Find("Item/Name").GetComponent<Text>().text);
             Assert.Contains(Saved.RankItemDataList, r => r.isMy);
-            CocoRoot.GetInstance<BackButtonService>().PressBackButton();
+            EventHost.Click(UnityEngine.Object.FindObjectOfType<RankPopupControl>().transform.Find("Panel/Close").gameObject);
             EngineHost.RunSeconds(1);
             Assert.Null(UnityEngine.Object.FindObjectOfType<RankPopupControl>());
         }

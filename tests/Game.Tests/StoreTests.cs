@@ -46,8 +46,9 @@ namespace Game.Tests
             Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
             CocoRoot.GetInstance<InventoryStateModel>().SetQuantity("Kiss", 1); // a saved inventory line is no purchase
             Assert.True(MissionFactory.CheckIsLockedScene(TallenorSceneID.Kiss));
-            miniStore.Close();
+            EventHost.Click(miniStore.Popup.transform.Find("Close").gameObject);
             EngineHost.Step(2);
+            Assert.False(miniStore.IsOpen);
 
             TestGame.Buy(TallenorStoreID.Kiss);
             EventHost.Click(kiss.gameObject);
@@ -115,8 +116,9 @@ namespace Game.Tests
             EventHost.Click(mainStore.Popup.GetComponentInChildren<GameNoAdsButton>().gameObject);
             EngineHost.Step(2);
             Assert.False(CocoRoot.GetInstance<CocoStoreControl>().IsPurchased(TallenorStoreID.NoAds)); // billing answers unpaid
-            mainStore.Close();
+            EventHost.Click(mainStore.Popup.transform.Find("Close").gameObject);
             EngineHost.Step(2);
+            Assert.False(mainStore.IsOpen);
 
             // The full version unlocks every scene, for the scene button and for the lock a scene shows on loading.
             TestGame.Buy(TallenorStoreID.FullVersion);
