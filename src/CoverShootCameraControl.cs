@@ -173,7 +173,7 @@ public class CoverShootCameraControl : GameView
         }
 
         SetFlowBone(index);
-        StartCoroutine(MoveInAction(index));
+        m_MoveCoroutine = StartCoroutine(MoveInAction(index));
     }
 
     private void setPos(int index)
