@@ -271,7 +271,8 @@ public class CupidLevelControl : Singleton<CupidLevelControl>
         }
         else
         {
-            RecordStateModel.PreExp = levelConfig.xp_to_next_lvl_real;
+            RecordStateModel.PreExp = recordStateModel.CupidExp;
+            recordStateModel.CupidExp += exp;
         }
     }
 
