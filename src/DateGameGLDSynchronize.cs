@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 /// <summary>
@@ -59,21 +60,21 @@ public class DateGameGLDSynchronize : GoogleSheetDownloadSingleton<DateGameGLDSy
         }
 
         string timeStr = pItem[1];
-        if (!float.TryParse(timeStr, out data.sceneTime))
+        if (!float.TryParse(timeStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.sceneTime))
         {
             Debug.LogError("22222");
             return null;
         }
 
         string progressBarUpStr = pItem[2];
-        if (!float.TryParse(progressBarUpStr, out data.sceneProcressBarUpTime))
+        if (!float.TryParse(progressBarUpStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.sceneProcressBarUpTime))
         {
             Debug.LogError("33333");
             return null;
         }
 
         string progressBarDownStr = pItem[3];
-        if (!float.TryParse(progressBarDownStr, out data.sceneProcressBarDownTime))
+        if (!float.TryParse(progressBarDownStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.sceneProcressBarDownTime))
         {
             Debug.LogError("44444");
             return null;
@@ -156,11 +157,11 @@ public class DateGameGLDSynchronize : GoogleSheetDownloadSingleton<DateGameGLDSy
         // failed.
         bool result = true;
 
-        result &= float.TryParse(pItem[pIndex[1]], out observer.startTime);
-        result &= float.TryParse(pItem[pIndex[2]], out observer.idleTime_Min);
-        result &= float.TryParse(pItem[pIndex[3]], out observer.idleTime_Max);
-        result &= float.TryParse(pItem[pIndex[4]], out observer.warningTime);
-        result &= float.TryParse(pItem[pIndex[5]], out observer.observerTime);
+        result &= float.TryParse(pItem[pIndex[1]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out observer.startTime);
+        result &= float.TryParse(pItem[pIndex[2]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out observer.idleTime_Min);
+        result &= float.TryParse(pItem[pIndex[3]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out observer.idleTime_Max);
+        result &= float.TryParse(pItem[pIndex[4]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out observer.warningTime);
+        result &= float.TryParse(pItem[pIndex[5]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out observer.observerTime);
         
         if (result)
         {
