@@ -109,7 +109,7 @@ public class DateGamePowerPotionPopup : CocoGenericPopupBase, ICocoLockableState
         // shows it itself) or the fourth task is in progress.
         LeanTween.delayedCall(1.5f, () =>
         {
-            if (!usePowerPotion && !IsFourthTask)
+            if (play_btn != null && !usePowerPotion && !IsFourthTask)
             {
                 play_btn.SetActive(true);
             }
