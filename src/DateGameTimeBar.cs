@@ -144,6 +144,8 @@ public class DateGameTimeBar : TabTale.GameView
         if (_CountDownSound != null)
         {
            CocoAudio.StopOnTarget(_CountDownSound); 
+           Destroy(_CountDownSound);
+           _CountDownSound = null;
         }
 
         if(tCountDownEffect != null)
