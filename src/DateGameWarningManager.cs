@@ -152,6 +152,10 @@ public class DateGameWarningManager : GameView
         m_LeftWarning.SetActive(pEnable);
         if (pEnable)
         {
+            if (m_LeftWarningCoroutine != null)
+            {
+                StopCoroutine(m_LeftWarningCoroutine);
+            }
             m_LeftWarningCoroutine = StartCoroutine(StartLeftWarning());
         }
         else
