@@ -184,7 +184,7 @@ namespace Game.CoverShoot
 	        // Stickers are deselected first so their selection state is not in the captured image.
 	        // Entries whose GameObject is gone are skipped.
 	        contestData.Stickers.ForEach(item => {
-		        if (item.gameObject != null)
+		        if (item != null)
 		        {
 			        item.isSelected = false;
 		        }

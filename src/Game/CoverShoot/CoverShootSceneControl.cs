@@ -218,8 +218,8 @@ namespace Game.CoverShoot
 
         /// <summary>
         /// Appends to PlayerStickerSaveInfos without clearing it, so running it twice duplicates
-        /// entries. PlayEnd clears the list. Unity's null check on transform skips stickers whose
-        /// objects were destroyed.
+        /// entries. PlayEnd clears the list. Unity's null check skips stickers whose objects were
+        /// destroyed.
         /// </summary>
         private void SaveStickerInfos()
         {
@@ -227,7 +227,7 @@ namespace Game.CoverShoot
             for (var i = 0; i < data.Stickers.Count; i++)
             {
                 var _sticker = data.Stickers[i];
-                if (_sticker.transform != null)
+                if (_sticker != null)
                 {
                     data.PlayerStickerSaveInfos.Add(_sticker.CreateStickerSaveInfo());
                 }
