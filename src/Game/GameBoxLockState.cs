@@ -88,7 +88,7 @@ namespace Game
 
                 // Fields are not zero padded, and whole days are dropped: 90 minutes shows
                 // "1:30:0", and 25 hours shows "1:0:0".
-                TimeSpan ts = TimeSpan.FromTicks(endtime - DateTime.Now.Ticks);
+                TimeSpan ts = GameMapUI.GreenwichTime.AddSeconds(endtime) - DateTime.Now;
                 m_timeCount.text = string.Format("{0}:{1}:{2}", ts.Hours, ts.Minutes, ts.Seconds);
             }
         }
