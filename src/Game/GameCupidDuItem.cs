@@ -378,7 +378,10 @@ namespace Game
             // Order matters: the button control ends up active per m_enableClick. Later, data with
             // a holder forces it on.
             m_buttonStateControl.gameObject.SetActive(!(m_giftData == null));
-            m_boxLockState.gameObject.SetActive(m_giftData == null);
+            if (m_boxLockState != null)
+            {
+                m_boxLockState.gameObject.SetActive(m_giftData == null);
+            }
 
             m_buttonStateControl.gameObject.SetActive(m_enableClick);
 
