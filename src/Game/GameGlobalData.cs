@@ -380,7 +380,7 @@ namespace Game
             }
             else
             {
-                GameCharacterMakeupData item = new GameCharacterMakeupData(pData.Category, pData.m_Index);
+                GameCharacterMakeupData item = new GameCharacterMakeupData(category, pData.m_Index);
                 list.Add(item);
             }
             // Saved after every edit, so a change persists even if the scene is left right away.
