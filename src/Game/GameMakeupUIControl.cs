@@ -573,8 +573,8 @@ namespace Game
 				tIndexs = GetItemIndexs(category);
 				m_ButtonList.ForEach(item =>
 				{
-					// Matches by position in the grid, not by m_Index.
-					if (tIndexs.Contains(item.transform.GetSiblingIndex()))
+					// Matches by m_Index, not by position in the grid.
+					if (tIndexs.Contains(item.MakeupItemData.m_Index))
 					{
 						item.SetSelected();
 					}
