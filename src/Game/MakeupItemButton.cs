@@ -177,6 +177,7 @@ namespace Game
                 if (im != null)
                 {
                     im.SetNativeSize();
+                    m_SelectBGRT.sizeDelta = bgInfo.size;
                 }
             }
             FreshNewFlag();
