@@ -567,7 +567,7 @@ public class GameCreateRoleTool : MonoBehaviour {
         // For example, Female and "top" give the key "girl_top". That category must exist in the
         // config holder.
         string categoryKey = pGender + "_" + pCategorey;
-        List<CocoDressItemHolder> itemHolders = assetConfigHolder.GetCategoryHolder(categoryKey).itemHolders;
+        List<CocoDressItemHolder> itemHolders = new List<CocoDressItemHolder>(assetConfigHolder.GetCategoryHolder(categoryKey).itemHolders);
         itemHolders.RemoveAll(pRemove);
         if (itemHolders.Count > 0)
         {

@@ -78,5 +78,19 @@ namespace Game.Tests
             EventHost.Click(tops[1].gameObject);
             Assert.False(task.SceneChildTaskComplete);
         }
+
+        // A mission's couple is dressed at random from the asset configuration's lists, a boy without the two suit
+        // tops; the lists themselves stay whole for the dress-up.
+        [Fact]
+        public void RandomCouplesLeaveTheSuitTopsListed()
+        {
+            Enter();
+            for (int i = 0; i < 3; i++)
+                Singleton<MissionController>.GetInstance().HandleCreateMission();
+            Assert.Contains(MissionController.GetInstance().GetMissionDatas(), m => m != null && !(RoleUtils.IsGirl(m.GetMainEntity().roleID) && RoleUtils.IsGirl(m.GetSecondEntity().roleID)));
+            string[] tops = CocoRoot.GetInstance<CocoAssetControl>().ConfigHolder.GetCategoryHolder("boy_top").itemHolders.Select(h => h.id).ToArray();
+            Assert.Contains("boy_top_003", tops);
+            Assert.Contains("boy_top_004", tops);
+        }
     }
 }
