@@ -32,6 +32,7 @@ public class GameMapMissionButton : CocoUINormalButton
     #region Private Properties
 
     private Int32 m_missionId;
+    private Coroutine m_headRoutine;
     /// <summary>
     /// This is static, so a single handler serves every mission button on the map.
     /// </summary>
@@ -119,7 +120,11 @@ public class GameMapMissionButton : CocoUINormalButton
         // button is in the active hierarchy.
         if (this.gameObject.activeInHierarchy)
         {
-            StartCoroutine(FreshHead());
+            if (m_headRoutine != null)
+            {
+                StopCoroutine(m_headRoutine);
+            }
+            m_headRoutine = StartCoroutine(FreshHead());
         }
     }
 
