@@ -24,7 +24,7 @@ public class GameMiniStoreManager : MiniStoreManager
     /// </summary>
     protected override void Start()
     {
-        CocoStoreItemButton[] itemArray = itemsParent.GetComponentsInChildren<CocoStoreItemButton>();
+        CocoStoreItemButton[] itemArray = itemsParent.GetComponentsInChildren<CocoStoreItemButton>(true);
         for (int i = 0; i < itemArray.Length; i++)
         {
             if (itemArray[i].StoreID == MiniStoreManager.MiniStoreID || itemArray[i].StoreID == MiniStoreIDEnum.SaleMiniStore)
