@@ -23,7 +23,7 @@ public class GameTimeRecordData : IStateData
     }
 
     /// <summary>
-    /// The clone starts from a fresh instance; recordTime is not copied.
+    /// The clone starts from a fresh instance; recordTime is copied.
     /// </summary>
-    public IStateData Clone() { return new GameTimeRecordData(); }
+    public IStateData Clone() { return new GameTimeRecordData { recordTime = recordTime }; }
 }
