@@ -212,6 +212,7 @@ public class HairSalonNewControl : TallenorMakeupControl {
     protected override void PlayFaceEffect()
     {
         base.PlayFaceEffect();
+        if (ParticleClearTags == null) return;
         foreach (var item in ParticleClearTags)
         {
             // Only particles carrying the last tag from the clean signal play. The click sound
