@@ -119,7 +119,7 @@ public class ItemColorConfig : JsonData
     /// <summary> Random color group.</summary>
     public ColorGroupData RandomColorGroupData()
     {
-        int index = UnityEngine.Random.Range(0, color_group.Count - 1);      
+        int index = UnityEngine.Random.Range(0, color_group.Count);      
         return color_group[index];
     }
     
