@@ -601,6 +601,9 @@ public class MakeupNewControl : TallenorMakeupControl
             case TallenorMakeupCategory.GirlHairColor:
             case TallenorMakeupCategory.BoyHairColor:                
                 break;
+            case TallenorMakeupCategory.BoyBeardColor:
+            case TallenorMakeupCategory.BoyMoustacheColor:
+                break;
             case TallenorMakeupCategory.Eyecolor_Boy:
             case TallenorMakeupCategory.boy_eyebrow:
             case TallenorMakeupCategory.Eyebrow:
