@@ -475,7 +475,7 @@ public class MissionController : Singleton<MissionController>
         var gameData = ZenmeNia.CocoRoot.GetInstance<Game.GameGlobalData>();
         // If the current scene has no task in this mission, the player returns to the map without
         // the popup.
-        if (!data.CheckHasTask(gameData.CurSceneID))
+        if (data == null || !data.CheckHasTask(gameData.CurSceneID))
         {
             ZenmeNia.CocoMainController.EnterScene(Game.TallenorSceneID.Map);
             return;
