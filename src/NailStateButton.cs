@@ -50,6 +50,7 @@ public class NailStateButton : CocoUINormalButton
 	protected override void Start()
 	{
 		base.Start ();
+		m_State = NailButtonState.Hand;
 		SetState (NailButtonState.Finger);
 	}
 	#endregion
