@@ -36,7 +36,7 @@ public class RankCharacterData
     {
         return new RankCharacterData () {
             Level = Level, Name = Name, isMy = isMy, avatarImage = avatarImage, fansNum = fansNum,
-            newTag = newTag, countryGroup = countryGroup, videoDataIndex = videoDataIndex
+            newTag = newTag, countryGroup = countryGroup, countrySimpleName = countrySimpleName, videoDataIndex = videoDataIndex
         };
     }
 }
