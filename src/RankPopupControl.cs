@@ -450,7 +450,7 @@ public class RankPopupControl : GameView, IBackButtonListener
             LeanTween.scale(myRank.gameObject, Vector3.one, 0.06f);
         });
 
-        for (int i = 0; i < recordStateModel.CharacterLastIndex; i++)
+        for (int i = 0; i < Mathf.Max(recordStateModel.CharacterLastIndex, RankCharacterDataView.Instance.CharacterCurIndex); i++)
         {
             int index = i + 1;
             if (RankInRange(index))
