@@ -50,8 +50,8 @@ public class SelectStagePopup : GameView
     }
 
     /// <summary>
-    /// Each stage button sets CurShootType before entering the CoverShoot scene. "photoBack" only
-    /// disables touch.
+    /// Each stage button sets CurShootType before entering the CoverShoot scene. "photoBack"
+    /// disables touch and hides the popup.
     /// </summary>
     private void OnButtonClick(CocoUINormalButton button)
     {
@@ -80,6 +80,7 @@ public class SelectStagePopup : GameView
                 // Touch stays off until HideCoroutine finishes or this popup is destroyed; both
                 // turn it back on.
                 CocoMainController.Instance.TouchEnable = false;
+                Hide(() => { });
 
                 break;
         }
