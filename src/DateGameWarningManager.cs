@@ -128,9 +128,8 @@ public class DateGameWarningManager : GameView
 
     GameObject GetThinkPopupPrefab()
     {
-        // Cycles the three think-popup prefabs in order 0, 1, 2, 0; the modulus must match
-        // _ThinkPopupPrefabs.Length.
-        int tIndex = _ThinkPopupIndex % 3;
+        // Cycles the three think-popup prefabs in order 0, 1, 2, 0.
+        int tIndex = _ThinkPopupIndex % _ThinkPopupPrefabs.Length;
         string tPrefabName = _ThinkPopupPrefabs[tIndex];
         GameObject tGo = CocoLoad.InstantiateOrCreate(tPrefabName, waringParentTransform, CocoLoad.TransStayOption.Non);
         CocoAudio.PlayOnTarget(this.gameObject, "sound_effect/Watcher", false);
