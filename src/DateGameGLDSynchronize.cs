@@ -32,7 +32,6 @@ public class DateGameGLDSynchronize : GoogleSheetDownloadSingleton<DateGameGLDSy
     public DateGameSceneLevel GetDateGameSceneLevelByDifficult(int pDifficult)
     {
 
-        List<DateGameSceneLevel> t = DB;
         DateGameSceneLevel level = DB.Find(
             delegate (DateGameSceneLevel item)
             { return item.sceneLevel == pDifficult; }

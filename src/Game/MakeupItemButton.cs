@@ -196,7 +196,7 @@ namespace Game
             // first icon only.
             if (m_ItemData.m_IconPaths.Length > 1)
             {
-                Material matp = Resources.Load<Material>(m_ItemData.m_IconPaths[1]) as Material;
+                Material matp = Resources.Load<Material>(m_ItemData.m_IconPaths[1]);
                 m_Icons[0].material = matp;
             }
             m_Icons[0].transform.localScale = Vector3.one;
