@@ -600,7 +600,6 @@ public class MakeupNewControl : TallenorMakeupControl
                 break;
             case TallenorMakeupCategory.GirlHairColor:
             case TallenorMakeupCategory.BoyHairColor:                
-                break;
             case TallenorMakeupCategory.BoyBeardColor:
             case TallenorMakeupCategory.BoyMoustacheColor:
                 break;
