@@ -576,9 +576,6 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 		MainRoleDB = curMissionData.GetMainEntity();
 		LessRoleDB = curMissionData.GetSecondEntity();
 
-		_MainRoleID = MainRoleDB.roleID.ToString();
-		_MainRoleName = MainRoleDB.name;
-
 		if (MainRoleDB == null)
 		{
 			MainRoleDB = new GameRoleDB(GameRoleID.Tallenor, GameRoleID.Tallenor.ToString());
@@ -587,6 +584,9 @@ public class DateGameSceneManagerBase : GameGenericSceneBase
 		{
 			LessRoleDB = new GameRoleDB(GameRoleID.Mark, GameRoleID.Mark.ToString());
 		}
+
+		_MainRoleID = MainRoleDB.roleID.ToString();
+		_MainRoleName = MainRoleDB.name;
 
 		MainRoleEntity = roleControl.GetOrCreateMainRole(MainRoleDB.roleID.ToString(), MainRoleDB.name);
 		// Roles whose ID is "Cupid" skip the hair morph.
