@@ -101,9 +101,8 @@ namespace Game
         {
             base.cleanCharacter();
 
-            // The hat and glasses are shown again only when at least one hat item was hidden on
-            // entry.
-            if (m_dressItemList == null || m_dressItemList.Count == 0) return;
+            // The hat and glasses hidden on entry are shown again, with or without a hat item.
+            if (m_dressItemList == null) return;
 
             for (int i = 0; i < m_dressItemList.Count; i++)
             {

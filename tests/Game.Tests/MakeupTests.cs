@@ -135,6 +135,20 @@ namespace Game.Tests
             Assert.Contains(saved.makeupData, d => d.m_CurMakeupCategory == TallenorMakeupCategory.BoyBeardColor && d.m_Index == 6);
         }
 
+        // Glasses worn without a hat are hidden while the face is made up and shown again when the scene is left.
+        [Fact]
+        public void GlassesHiddenForTheMakeupComeBackWithoutAHat()
+        {
+            TestGame.Boot();
+            MissionController.GetInstance().GetCurMissionDataWithoutNull().GetMainEntity().dressupData.Add("girl_glasses_001");
+            TestGame.Enter(TallenorSceneID.Makeup);
+            CocoDressItemModelSet glasses = CocoRoot.GetInstance<CocoRoleControl>().CurRole.Dress.GetDressItem("girl_glasses_001");
+            Assert.False(glasses.IsActive);
+
+            TestGame.Enter(TallenorSceneID.Map);
+            Assert.True(glasses.IsActive);
+        }
+
         // A role made from the saved makeup (the spa's patient) shows it as the makeup scene painted it.
         [Fact]
         public void RoleMadeFromSavedMakeupShowsItsPaint()
