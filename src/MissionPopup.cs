@@ -113,8 +113,8 @@ public class MissionPopup : GameView, IBackButtonListener
 
     /// <summary>
     /// When the card is already open, isSwitch closes it and reopens it at the new position after
-    /// the close tween. Without isSwitch the call just closes it. The back button is subscribed
-    /// first even on that path, and HidePoup removes it again.
+    /// the close tween, subscribing the back button again. Without isSwitch the call just closes it.
+    /// The back button is subscribed first even on that path, and HidePoup removes it again.
     /// </summary>
     public void ShowPopup(Vector3 position, bool isSwitch)
     {
@@ -126,6 +126,7 @@ public class MissionPopup : GameView, IBackButtonListener
             {
                 Action action = () =>
                 {
+                    SubscribeToBackButtonEvent();
                     Show(position);
                 };
 
@@ -184,10 +185,7 @@ public class MissionPopup : GameView, IBackButtonListener
 
         // Until the first task is done the close button is hidden. The back button then reports
         // the press as unhandled.
-        if (!recordStateModel.IsFirstTaskComplete)
-        {
-            m_CloseButton.SetActive(false);
-        }
+        m_CloseButton.SetActive(recordStateModel.IsFirstTaskComplete);
 
         m_position = position;
 
