@@ -150,6 +150,7 @@ public class NailColliderControl : GameView
 		nailItemTag.category = category;
 		nailItemTag.index = index;
 		nailItemTag.name = category.GetRVKey(index);
+		nailItemTag.texture_index = 0;
 		NailItemTag item = m_NailControl.GetItem(category, index);
 		if (item != null)
 		{
@@ -162,7 +163,6 @@ public class NailColliderControl : GameView
 			m_ColliderDict.Add(category, new List<NailItemTag>());
 		}
 		m_ColliderDict[category].Add(nailItemTag);
-		nailItemTag.texture_index = 0;
 	}
 
 	public NailItemTag GetTouchCollider(NailCategory category, Vector3 position)
