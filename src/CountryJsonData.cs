@@ -342,13 +342,13 @@ public class CountryJsonData
 
         set
         {
-            // The signal fires before the new value is stored, so listeners reading
-            // RecordCountryIndex during dispatch still see the old index.
-            if (RecordCountryIndex != value)
+            // The new value is stored before the signal fires, so listeners read the new index.
+            bool changed = RecordCountryIndex != value;
+            recordStateModel.SetData(recordCountryIndexKey, value);
+            if (changed)
             {
                 CountryChangeSignal.Dispatch();
             }
-            recordStateModel.SetData(recordCountryIndexKey, value);
         }
     }
 
